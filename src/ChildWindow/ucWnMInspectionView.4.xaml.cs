@@ -1,0 +1,544 @@
+using System;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using Common;
+using Common.SmartePDSService;
+using DevExpress.Data;
+using DevExpress.Xpf.Grid;
+using GalaSoft.MvvmLight.Command;
+using DevExpress.Xpf.Editors;
+
+
+namespace WnMModule.ChildWindow
+{		
+	public partial class ucWnMInspectionView : UserControl, System.ComponentModel.INotifyPropertyChanged
+	{
+
+		#region Manage Control
+
+        /// <summary>
+        /// Each case pair shares one equipment lookup, and the request always uses the first id of
+        /// the pair. For example, both 1368 and 1401 request the lookup for 1368. A new process id
+        /// needs its own case here, or no lookup is requested for it.
+        /// </summary>
+        public void SetDinominationlookUp(int intBPId)
+        {
+            switch (intBPId)
+            {
+                case 1191:
+                case 1207:
+                    { Agent.EquipementViewGetByBPId(1191, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case 1368:
+                case 1401:
+                    { Agent.EquipementViewGetByBPId(1368, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case 1369:
+                case 1402:
+                    { Agent.EquipementViewGetByBPId(1369, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case 1370:
+                case 1403:
+                    { Agent.EquipementViewGetByBPId(1370, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case 1371:
+                case 1404:
+                    { Agent.EquipementViewGetByBPId(1371, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case 1372:
+                case 1405:
+                    { Agent.EquipementViewGetByBPId(1372, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case 1373:
+                case 1406:
+                    { Agent.EquipementViewGetByBPId(1373, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case 1374:
+                case 1407:
+                    { Agent.EquipementViewGetByBPId(1374, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case 1375:
+                case 1408:
+                    { Agent.EquipementViewGetByBPId(1375, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case 1376:
+                case 1409:
+                    { Agent.EquipementViewGetByBPId(1376, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case 1377:
+                case 1410:
+                    { Agent.EquipementViewGetByBPId(1377, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case 1378:
+                case 1411:
+                    { Agent.EquipementViewGetByBPId(1378, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case 1379:
+                case 1412:
+                    { Agent.EquipementViewGetByBPId(1379, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case 1193:
+                case 1208:
+                    { Agent.EquipementViewGetByBPId(1193, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case 1381:
+                case 1413:
+                    { Agent.EquipementViewGetByBPId(1381, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case 1382:
+                case 1414:
+                    { Agent.EquipementViewGetByBPId(1382, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case 1383:
+                case 1415:
+                    { Agent.EquipementViewGetByBPId(1383, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case 1384:
+                case 1416:
+                    { Agent.EquipementViewGetByBPId(1384, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case 1385:
+                case 1417:
+                    { Agent.EquipementViewGetByBPId(1385, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case 1386:
+                case 1418:
+                    { Agent.EquipementViewGetByBPId(1386, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case 1195:
+                case 1210:
+                    { Agent.EquipementViewGetByBPId(1195, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case 1366:
+                case 1423:
+                    { Agent.EquipementViewGetByBPId(1366, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case 1196:
+                case 1211:
+                    { Agent.EquipementViewGetByBPId(1196, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case 1197:
+                case 1212:
+                    { Agent.EquipementViewGetByBPId(1197, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case 1388:
+                case 1419:
+                    { Agent.EquipementViewGetByBPId(1388, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case 1389:
+                case 1420:
+                    { Agent.EquipementViewGetByBPId(1389, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case 1390:
+                case 1421:
+                    { Agent.EquipementViewGetByBPId(1390, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case 1391:
+                case 1422:
+                    { Agent.EquipementViewGetByBPId(1391, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case 1192:
+                case 1213:
+                    { Agent.EquipementViewGetByBPId(1192, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case 1487:
+                case 1488:
+                    { Agent.EquipementViewGetByBPId(1487, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case 1490:
+                case 1491:
+                    { Agent.EquipementViewGetByBPId(1490, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+
+                // These process ids deliberately request no equipment lookup. Any lookup already
+                // bound from an earlier call stays as it was.
+                case 1194:
+                case 1198:
+                case 1199:
+                case 1200:
+                case 1201:
+                case 1202:
+                case 1203:
+                case 1204:
+                case 1205:
+                case 1206:
+                case 1209:
+                case 1367:
+                case 1380:
+                case 1387:
+                case 1392:
+                case 1393:
+                case 1394:
+                case 1395:
+                case 1396:
+                case 1397:
+                case 1398:
+                case 1399:
+                case 1400:
+                case 1489:
+                    { break; }
+
+                // Unknown ids also request nothing, so this method has no effect for them.
+                default:
+                    { break; }
+            }
+        }
+
+        /// <summary>
+        /// Other charges are shown for every process id, including ids with no case below. Only the
+        /// matching cases make Destroy and Renew visible.
+        /// </summary>
+        public void SetShowRenewalControl(int intBPId)
+        {
+            txtblockOtherCharges.Visibility = txtOtherCharges.Visibility = Visibility.Visible;
+            switch (intBPId)
+            {
+               case 1191:
+               case 1207:
+               case 1368:
+               case 1369:
+               case 1370:
+               case 1371:
+               case 1372:
+               case 1373:
+               case 1374:
+               case 1375:
+               case 1376:
+               case 1377:
+               case 1378:
+               case 1379:
+               case 1401:
+               case 1402:
+               case 1403:
+               case 1404:
+               case 1405:
+               case 1406:
+               case 1407:
+               case 1408:
+               case 1409:
+               case 1410:
+               case 1411:
+               case 1412:
+               case 1490:
+               case 1491:
+                    {
+                        // The visible index depends on how many columns this process shows before
+                        // Destroy and Renew. Here Destroy goes at 7 and Renew at 8. Renew must
+                        // stay one position after Destroy, or the two columns swap places or
+                        // collide with another column.
+                        grdInspection.Columns["Destroy"].Visible = true;
+                        grdInspection.Columns["Renew"].Visible = true;
+                        grdInspection.Columns["Destroy"].VisibleIndex = 7;
+                        grdInspection.Columns["Renew"].VisibleIndex = 8;
+                        break;
+                    }
+               case 1193:
+               case 1208:
+               case 1381:
+               case 1382:
+               case 1383:
+               case 1384:
+               case 1385:
+               case 1386:
+               case 1413:
+               case 1414:
+               case 1415:
+               case 1416:
+               case 1417:
+               case 1418:
+                    {
+                        // This group has a wider column set than the 1191 group, so Destroy moves
+                        // to 11 and Renew to 12.
+                        grdInspection.Columns["Destroy"].Visible = true;
+                        grdInspection.Columns["Renew"].Visible = true;
+                        grdInspection.Columns["Destroy"].VisibleIndex = 11;
+                        grdInspection.Columns["Renew"].VisibleIndex = 12;
+                        break;
+                    }
+               case 1389:
+               case 1390:
+               case 1420:
+               case 1421:
+                    {
+                        grdInspection.Columns["Destroy"].Visible = true;
+                        grdInspection.Columns["Renew"].Visible = true;
+                        // This group has the widest layout here, with Destroy at 17 and Renew at
+                        // 18.
+                        grdInspection.Columns["Destroy"].VisibleIndex = 17;
+                        grdInspection.Columns["Renew"].VisibleIndex = 18;
+                        break;
+                    }
+                // Each of the groups below sets its own pair of indexes. Their values differ, so
+                // keep each pair matched to the columns that process shows.
+                case 1197:
+               case 1212:
+                    {
+                        grdInspection.Columns["Destroy"].Visible = true;
+                        grdInspection.Columns["Renew"].Visible = true;
+                        grdInspection.Columns["Destroy"].VisibleIndex = 9;
+                        grdInspection.Columns["Renew"].VisibleIndex = 10;
+                        break;
+                    }
+                case 1196:
+                case 1211:
+                    {
+                        grdInspection.Columns["Destroy"].Visible = true;
+                        grdInspection.Columns["Renew"].Visible = true;
+                        grdInspection.Columns["Destroy"].VisibleIndex = 11;
+                        grdInspection.Columns["Renew"].VisibleIndex = 12;
+                        break;
+                    }
+                case 1195:
+                case 1210:
+                case 1388:
+                case 1391:
+                case 1419:
+                case 1422:
+                    {
+                        grdInspection.Columns["Destroy"].Visible = true;
+                        grdInspection.Columns["Renew"].Visible = true;
+                        grdInspection.Columns["Destroy"].VisibleIndex = 10;
+                        grdInspection.Columns["Renew"].VisibleIndex = 11;
+                        break;
+                    }
+                case 1366:
+                case 1423:
+                    {
+                        grdInspection.Columns["Destroy"].Visible = true;
+                        grdInspection.Columns["Renew"].Visible = true;
+                        grdInspection.Columns["Destroy"].VisibleIndex = 8;
+                        grdInspection.Columns["Renew"].VisibleIndex = 9;
+                        break;
+                    }
+                case 1487:
+                case 1488:
+                    {
+                        grdInspection.Columns["Destroy"].Visible = true;
+                        grdInspection.Columns["Renew"].Visible = true;
+                        grdInspection.Columns["Destroy"].VisibleIndex = 11;
+                        grdInspection.Columns["Renew"].VisibleIndex = 12;
+                        break;
+                    }
+                // Unknown ids leave Destroy and Renew in whatever visibility and position they
+                // already had.
+                default: { break; }
+            }
+        }
+
+        /// <summary>
+        /// This reads the intBPId field, not a parameter, so it must be set before this is called.
+        /// For 1192 and 1213 the Destroy and Renew columns are left as they are, and only other
+        /// charges are hidden.
+        /// </summary>
+        public void SetHideRenewalControl()
+        {
+            txtblockOtherCharges.Visibility = txtOtherCharges.Visibility = Visibility.Hidden;
+            if ((intBPId != 1192) && (intBPId != 1213))
+            {
+                grdInspection.Columns["Destroy"].Visible = false;
+                grdInspection.Columns["Renew"].Visible = false;
+            }
+        }
+        #endregion
+
+        #region Control Events
+
+        /// <summary>
+        /// This enters edit mode and takes snapshots that cancel later restores. The null checks
+        /// make sure the copy targets and sources exist, so the snapshot calls below do not receive
+        /// null.
+        /// </summary>
+        private void oncmdEdit(object obj)
+        {
+            try
+            {
+                if (rowWMInspection == null)
+                {
+                    rowWMInspection = new dbmlWMInspection();
+                }
+                if (listInspection == null)
+                {
+                    listInspection = new ObservableCollection<dbmlWMInspection>();
+                }
+                if (listGlobalInspection == null)
+                {
+                    listGlobalInspection = new ObservableCollection<dbmlWMInspection>();
+                }
+                if (rowGlobalWMInspection == null)
+                {
+                    rowGlobalWMInspection = new dbmlWMInspection();
+                }
+                //Enable Control
+                EnableControl = true;
+                // The buttons switch to edit mode: edit is disabled, and save and cancel are
+                // enabled.
+                EnableDisableInspectionButtonControl(false, true, true);
+                IsAdd = true;
+                IsEdit = true;
+                AllowGridEdit = true;
+
+                //Copy Object
+                GeneralColl<dbmlWMHeader>.CopyObject(rowWMHeader, rowGlobalWMHeader);
+                // Copying Weighing Details
+                if (intBPId == 1192 || intBPId == 1213)
+                {
+                    // Processes 1192 and 1213 edit one inspection row through form fields, so only
+                    // that row is snapshotted. All other processes edit the grid list. Cancel
+                    // restores from the same branch, so this condition must stay in step with the
+                    // one in oncmdCancel.
+                    GeneralColl<dbmlWMInspection>.CopyObject(rowWMInspection, rowGlobalWMInspection);
+                    txtRegiNumber.Focus();
+                }
+                else
+                {
+                    GeneralColl<dbmlWMInspection>.CopyCollection(listInspection, listGlobalInspection);
+                }
+                // This check is separate from the one above, so 1197 and 1212 still take the list
+                // snapshot before focus moves to their registration box.
+                if (intBPId == 1197 || intBPId == 1212)
+                {
+                    txtRegistrationNo.Focus();
+                }
+
+                
+            }
+            catch (Exception ex)
+            {
+                ExceptionHandleClass.MessageBoxExceptionHandle(System.Reflection.Assembly.GetExecutingAssembly().GetName().Name, System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name.ToString(), System.Reflection.MethodBase.GetCurrentMethod().Name, ex.Message.ToString());
+            }
+        }
+
+        /// <summary>
+        /// The save runs only after validation and a Yes on the confirmation box. It sends the
+        /// header, the inspection rows and one workflow activity in a single WMInspectionEditAll
+        /// call.
+        /// </summary>
+        private void oncmdSave(object obj)
+        {
+            try
+            {
+                if (CheckValidate())
+                {
+                    if (commonStatic.MessageBoxConfirmation("Do You Want to Save") == MessageBoxResult.Yes)
+                    {
+                        returndbmlWMHeader returnS = new returndbmlWMHeader();
+                        ObservableCollection<dbmlWMHeader> col = new ObservableCollection<dbmlWMHeader>();
+                        ObservableCollection<dbmlWMInspection> listWMInspection = new ObservableCollection<dbmlWMInspection>();
+
+
+                        col.Add(rowWMHeader);
+                        //Workflow object
+                        objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowActivityId = 0;
+                        objdbmlWorkFlowActivityView.FirstOrDefault().AuditId = 0;
+                        objdbmlWorkFlowActivityView.FirstOrDefault().OfficeId = SecurityInfoClient.OfficeId;
+                        objdbmlWorkFlowActivityView.FirstOrDefault().ActivityPropId = CommonHardCodeFunctions.GetEditActivityId();
+                        objdbmlWorkFlowActivityView.FirstOrDefault().Active = true;
+                        objdbmlWorkFlowActivityView.FirstOrDefault().UserId = SecurityInfoClient.UserId;
+
+                        returnS.objdbmlWorkFlowActivityView = objdbmlWorkFlowActivityView;
+                        // This mirrors the single-row versus list split in oncmdEdit. For 1192 and
+                        // 1213 only rowWMInspection is sent, stamped with the server date and the
+                        // current user for both create and update.
+                        if (intBPId == 1192 || intBPId == 1213)
+                        {
+                           // The server date is fetched once for CreateDate and once more for
+                           // UpdateDate, so the two values can differ slightly.
+                           rowWMInspection.CreateDate = Agent.GetServerDate();
+                            rowWMInspection.UpdateDate = Agent.GetServerDate();
+                            rowWMInspection.CreateId = SecurityInfoClient.UserId;
+                            rowWMInspection.UpdateId = SecurityInfoClient.UserId;
+                            
+                            listWMInspection.Add(rowWMInspection);
+                            returnS.objdbmlWMInspection = listWMInspection;
+                        }
+                        else
+                        {
+                            // Every row of 1197 and 1212 is forced to denomination equipment 250
+                            // before sending, whatever was chosen in the grid. These ids request
+                            // no lookup through SetDinominationlookUp, except the 1197 and 1212
+                            // pair itself.
+                            if (intBPId == 1197 || intBPId == 1212)
+                            {
+                                foreach (dbmlWMInspection dbmlobj in listInspection)
+                                {
+                                    dbmlobj.DenominationEquipId = 250;
+                                }
+
+                                returnS.objdbmlWMInspection = listInspection;
+                            }
+                            else
+                            {
+                                returnS.objdbmlWMInspection = listInspection;
+                            }
+                        }
+                        
+                        returnS.objdbmlWMHeader = col;
+
+                        // This is a synchronous service call, so the screen waits until the save
+                        // returns.
+                        returndbmlWMHeader returndbmlWMHeaderobj = Agent.WMInspectionEditAll(returnS);
+
+                        // StatusId 1 is the only value treated as success. Any other status shows
+                        // its text as an error and leaves the screen in edit mode, so the user can
+                        // correct and save again.
+                        if (returndbmlWMHeaderobj != null && returndbmlWMHeaderobj.objdbmlStatus.StatusId == 1)
+                        {
+                            // The workflow activity returned by the service replaces the local
+                            // one, so the next save starts from the state the server recorded.
+                            objdbmlWorkFlowActivityView = returndbmlWMHeaderobj.objdbmlWorkFlowActivityView;
+
+                            EnableControl = false;
+                            AllowGridEdit = false;
+
+                            IsEdit = false;
+                            EnableDisableInspectionButtonControl(true, false, false);
+                            commonStatic.MessageBoxInformation("Data Saved Successfully!");
+                            // The inspection rows are reloaded asynchronously after a successful
+                            // save. The grid shows the stored values only once
+                            // WMInspectionGetByWMHeaderIdAckIdCompleted runs.
+                            Agent.WMInspectionGetByWMHeaderIdAckId(intWMHeaderId, intAckId, intBPId, SecurityInfoClient.OfficeId, new EventHandler<WMInspectionGetByWMHeaderIdAckIdCompletedEventArgs>(WMInspectionGetByWMHeaderIdAckIdCompleted));
+                        }
+                        else
+                        {
+                            commonStatic.MessageBoxError(returndbmlWMHeaderobj.objdbmlStatus.Status);
+                        }
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                ExceptionHandleClass.MessageBoxExceptionHandle(System.Reflection.Assembly.GetExecutingAssembly().GetName().Name, System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name.ToString(), System.Reflection.MethodBase.GetCurrentMethod().Name, ex.Message.ToString());
+            }
+        }
+
+        /// <summary>
+        /// This leaves edit mode and puts back the snapshots taken in oncmdEdit. If edit was never
+        /// entered, the restore uses whatever the global copies currently hold.
+        /// </summary>
+        private void oncmdCancel(object obj)
+        {
+            try
+            {
+                IsAdd = false;
+                IsEdit = false;
+                EnableControl = AllowGridEdit = false;
+                // A fresh row is created before the restore, so the snapshot values are copied
+                // into a new object. Anything that still holds the old row keeps the edited
+                // values.
+                rowWMInspection = new dbmlWMInspection();
+                EnableDisableInspectionButtonControl(true, false, false);
+                // Restored Copied Object
+                if (intBPId == 1192 || intBPId == 1213)
+                {
+                    GeneralColl<dbmlWMInspection>.CopyObject(rowGlobalWMInspection, rowWMInspection);
+                }
+                else
+                {
+                    // The grid list is overwritten from the snapshot, which undoes added, removed
+                    // and changed rows alike.
+                    GeneralColl<dbmlWMInspection>.CopyCollection(listGlobalInspection, listInspection);
+                }
+                
+                // The header is restored last and for every process id, matching the unconditional
+                // header snapshot in oncmdEdit.
+                GeneralColl<dbmlWMHeader>.CopyObject(rowGlobalWMHeader, rowWMHeader);
+            }
+            catch (Exception ex)
+            {
+                ExceptionHandleClass.MessageBoxExceptionHandle(System.Reflection.Assembly.GetExecutingAssembly().GetName().Name, System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name.ToString(), System.Reflection.MethodBase.GetCurrentMethod().Name, ex.Message.ToString());
+            }
+        }
+		public ICommand cmdEdit { get; private set; }
+        public ICommand cmdSave { get; private set; }
+        public ICommand cmdCancel { get; private set; }
+		
+		#endregion Control Events
+
+		#region Class Events
+
+		#region Grid Event
+
+		public RelayCommand<object> cmdGrdLoaded { get; private set; }
+        public RelayCommand<InitNewRowEventArgs> cmdInitNewRow { get; private set; }
+        public RelayCommand<GridRowValidationEventArgs> cmdValidateRow { get; private set; }
+        public RelayCommand<FocusedRowChangedEventArgs> cmdFocusedRowChanged { get; private set; }
+        public RelayCommand<KeyEventArgs> cmdPreviewKeyDown { get; private set; }
+        public RelayCommand<EditorEventArgs> cmdHiddenEditor { get; private set; }
+
+        #endregion Grid Events
+
+		#endregion
+	}
+}
