@@ -1,0 +1,32 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using Common;
+using Common.SmartePDSService;
+using Microsoft.Practices.Prism.Regions;
+
+namespace Shell
+{
+    public partial class MainWindow : Window
+    {
+        readonly IRegionManager regionManager;
+
+        public MainWindow(IRegionManager regionManager)
+        {
+            this.regionManager = regionManager;
+            InitializeComponent();
+            RegionManager.SetRegionManager(this, regionManager);
+            lstBusinessProcess.ItemsSource = commonStatic.dbmlBusinessProcessList;
+        }
+
+        /// <summary>Opens the screen of the chosen business process, with a stored document when its number is given.</summary>
+        void BusinessProcess_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            var process = lstBusinessProcess.SelectedItem as dbmlBusinessProcess;
+            if (process == null) return;
+            string target = process.ViewName + "?BusinessProcessId=" + process.BusinessProcessId;
+            if (!string.IsNullOrWhiteSpace(txtDocId.Text)) target += "&DocId=" + txtDocId.Text.Trim();
+            regionManager.RequestNavigate("MainRegion", new Uri(target, UriKind.Relative));
+        }
+    }
+}

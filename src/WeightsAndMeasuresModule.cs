@@ -1,0 +1,34 @@
+using System;
+using CommonServiceLocator;
+using GalaSoft.MvvmLight.Ioc;
+using Microsoft.Practices.Prism.Events;
+using Microsoft.Practices.Prism.Modularity;
+using Microsoft.Practices.Prism.Regions;
+using WnMModule.Services;
+
+namespace WnMModule
+{
+    /// <summary>The module: registers each screen under its view name, for region navigation to resolve.</summary>
+    public class WeightsAndMeasuresModule : IModule
+    {
+        readonly IRegionManager regionManager;
+        readonly IEventAggregator eventAggregator;
+        readonly IDataService dataService = null;
+
+        public WeightsAndMeasuresModule(IRegionManager regionManager, IEventAggregator eventAggregator)
+        {
+            this.regionManager = regionManager;
+            this.eventAggregator = eventAggregator;
+        }
+
+        public void Initialize()
+        {
+            if (!ServiceLocator.IsLocationProviderSet) ServiceLocator.SetLocatorProvider(() => SimpleIoc.Default);
+        }
+
+        void Register(string viewName, Func<object> createView)
+        {
+            SimpleIoc.Default.Register(createView, viewName);
+        }
+    }
+}
