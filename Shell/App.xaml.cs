@@ -5,6 +5,8 @@ using System.Windows;
 using Common;
 using Common.ServiceAgent;
 using Common.ServiceAgent.MasterWCFAgent;
+using CommonServiceLocator;
+using GalaSoft.MvvmLight.Ioc;
 using DataServer;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Regions;
@@ -26,6 +28,8 @@ namespace Shell
             feed = DataFeed.Start((DataService)ServiceChannel.Current, ServiceChannel.DataServiceUri);
             commonStatic.dbmlBusinessProcessList = new MasterWCFagent().BusinessProcessGetAll().objdbmlBusinessProcess;
             var regionManager = new RegionManager();
+            ServiceLocator.SetLocatorProvider(() => SimpleIoc.Default);
+            SimpleIoc.Default.Register<IRegionManager>(() => regionManager);
             new WeightsAndMeasuresModule(regionManager, new EventAggregator()).Initialize();
             MainWindow = new MainWindow(regionManager);
             MainWindow.Show();

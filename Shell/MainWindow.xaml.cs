@@ -15,7 +15,6 @@ namespace Shell
         {
             this.regionManager = regionManager;
             InitializeComponent();
-            RegionManager.SetRegionManager(this, regionManager);
             lstBusinessProcess.ItemsSource = commonStatic.dbmlBusinessProcessList;
         }
 

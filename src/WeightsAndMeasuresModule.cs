@@ -1,5 +1,4 @@
 using System;
-using CommonServiceLocator;
 using GalaSoft.MvvmLight.Ioc;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Modularity;
@@ -23,7 +22,6 @@ namespace WnMModule
 
         public void Initialize()
         {
-            if (!ServiceLocator.IsLocationProviderSet) ServiceLocator.SetLocatorProvider(() => SimpleIoc.Default);
         }
 
         void Register(string viewName, Func<object> createView)
