@@ -52,6 +52,13 @@ namespace Common.SmartePDSService
     }
 
     [DataContract]
+    public class returndbmlBusinessProcess
+    {
+        [DataMember] public dbmlStatus objdbmlStatus { get; set; }
+        [DataMember] public ObservableCollection<dbmlBusinessProcess> objdbmlBusinessProcess { get; set; }
+    }
+
+    [DataContract]
     public class dbmlBusinessProcess
     {
         [DataMember] public int BusinessProcessId { get; set; }
@@ -65,6 +72,7 @@ namespace Common.SmartePDSService
     public class dbmlWorkFlow
     {
         [DataMember] public int WorkFlowId { get; set; }
+        [DataMember] public int BPId { get; set; }
         [DataMember] public string WorkFlowName { get; set; }
         [DataMember] public int? Sequence { get; set; }
         [DataMember] public int? PropertyId { get; set; }
@@ -118,6 +126,9 @@ namespace Common.SmartePDSService
     [DataContract]
     public class dbmlEmployee
     {
+        [DataMember] public int EmployeeId { get; set; }
+        [DataMember] public int DesignationId { get; set; }
+        [DataMember] public int OfficeId { get; set; }
         [DataMember] public string EmployeeName { get; set; }
         [DataMember] public string MobileNo { get; set; }
         [DataMember] public string Emailid { get; set; }
@@ -139,6 +150,7 @@ namespace Common.SmartePDSService
     public class dbmlMastersCollection
     {
         [DataMember] public int MastersCollectionId { get; set; }
+        [DataMember] public int BusinessProcessId { get; set; }
         [DataMember] public string Name { get; set; }
         [DataMember] public decimal? Numeric1 { get; set; }
     }

@@ -16,13 +16,12 @@ namespace Common.WCFDataServiceRefrence
         public DataServiceQuery<T> Set<T>() { return CreateQuery<T>(typeof(T).Name); }
     }
 
-    [DataServiceKey("MasterCollectionId")]
-    public class edmxMasterCollection
+    [DataServiceKey("MastersCollectionId")]
+    public class edmxMastersCollection
     {
-        public int MasterCollectionId { get; set; }
+        public int MastersCollectionId { get; set; }
         public int BusinessProcessId { get; set; }
         public string Name { get; set; }
-        public string NameHindi { get; set; }
     }
 
     [DataServiceKey("EmployeeId")]

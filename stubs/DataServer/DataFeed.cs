@@ -16,6 +16,10 @@ namespace DataServer
 
         public FeedSource(DataService server) { this.server = server; }
 
+        public IQueryable<edmxEmployee> edmxEmployee { get { return Set<dbmlEmployee, edmxEmployee>(); } }
+
+        public IQueryable<edmxMastersCollection> edmxMastersCollection { get { return Set<dbmlMastersCollection, edmxMastersCollection>(); } }
+
         /// <summary>The rows of a table as feed entities: properties of the same name are copied.</summary>
         IQueryable<TEntity> Set<TRow, TEntity>() where TEntity : new()
         {

@@ -24,7 +24,8 @@ namespace DataServer
             foreach (string file in Directory.GetFiles(seedFolder, "*.xml").OrderBy(f => f))
                 foreach (XElement element in XDocument.Load(file).Root.Elements())
                 {
-                    Type type = typeof(dbmlStatus).Assembly.GetType(typeof(dbmlStatus).Namespace + "." + element.Name.LocalName, true);
+                    Type type = typeof(dbmlStatus).Assembly.GetType(typeof(dbmlStatus).Namespace + "." + element.Name.LocalName)
+                        ?? typeof(DataService).Assembly.GetType(typeof(DataService).Namespace + "." + element.Name.LocalName, true);
                     object row = Activator.CreateInstance(type);
                     foreach (XAttribute attribute in element.Attributes())
                     {

@@ -1,0 +1,7 @@
+namespace Common.ServiceAgent.FPSWCFAgent
+{
+    /// <summary>The agent of another program's operations; the module creates it and calls none of them.</summary>
+    public class FPSWCFAgent
+    {
+    }
+}
