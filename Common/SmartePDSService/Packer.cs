@@ -43,6 +43,17 @@ namespace Common.SmartePDSService
     public class dbmlPackerSearchView
     {
         [DataMember] public int PackerId { get; set; }
+        [DataMember] public long? ApplicantRegNo { get; set; }
+        [DataMember] public string ApplicantName { get; set; }
+        [DataMember] public DateTime? ApplicationDate { get; set; }
+        [DataMember] public int? LicenseNo { get; set; }
+    }
+
+    [DataContract]
+    public class returndbmlPackerSearchView
+    {
+        [DataMember] public dbmlStatus objdbmlStatus { get; set; }
+        [DataMember] public ObservableCollection<dbmlPackerSearchView> objdbmlPackerSearchView { get; set; }
     }
 
     [DataContract]
