@@ -1,0 +1,104 @@
+// Stands in for DevExpress 13.1's DevExpress.Xpf.Editors: TextEdit, DateEdit, ComboBoxEdit and CheckEdit on WPF's TextBox, DatePicker, ComboBox and CheckBox, and the column settings of DevExpress.Xpf.Editors.Settings.
+using System.Collections;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Data;
+using System.Windows.Input;
+
+namespace DevExpress.Xpf.Editors
+{
+    public enum MaskType { None, Simple, Regular, RegEx, Numeric, DateTime, DateTimeAdvancingCaret }
+
+    public class TextEdit : TextBox
+    {
+        public static readonly DependencyProperty EditValueProperty = DependencyProperty.Register("EditValue", typeof(object), typeof(TextEdit),
+            new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+        public static readonly DependencyProperty NullTextProperty = DependencyProperty.Register("NullText", typeof(string), typeof(TextEdit),
+            new PropertyMetadata(null, (d, e) => ((TextEdit)d).ToolTip = e.NewValue));
+        public static readonly DependencyProperty MaskProperty = DependencyProperty.Register("Mask", typeof(string), typeof(TextEdit));
+        public static readonly DependencyProperty MaskTypeProperty = DependencyProperty.Register("MaskType", typeof(MaskType), typeof(TextEdit));
+
+        // Text and EditValue are one value: empty text is a null EditValue.
+        public TextEdit()
+        {
+            SetBinding(TextProperty, new Binding("EditValue") { Source = this, Mode = BindingMode.TwoWay, UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged, TargetNullValue = "" });
+        }
+        public object EditValue { get => GetValue(EditValueProperty); set => SetValue(EditValueProperty, value); }
+        public string NullText { get => (string)GetValue(NullTextProperty); set => SetValue(NullTextProperty, value); }
+        public string Mask { get => (string)GetValue(MaskProperty); set => SetValue(MaskProperty, value); }
+        public MaskType MaskType { get => (MaskType)GetValue(MaskTypeProperty); set => SetValue(MaskTypeProperty, value); }
+
+        protected override void OnPreviewTextInput(TextCompositionEventArgs e)
+        {
+            if (MaskType == MaskType.Numeric && e.Text.Any(c => !char.IsDigit(c) && c != '.' && c != '-')) e.Handled = true;
+            base.OnPreviewTextInput(e);
+        }
+    }
+
+    // DisplayFormatString is kept but not applied: the DatePicker shows dates in its culture's short format.
+    public class DateEdit : DatePicker
+    {
+        public static readonly DependencyProperty EditValueProperty = DependencyProperty.Register("EditValue", typeof(object), typeof(DateEdit),
+            new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+        public static readonly DependencyProperty DisplayFormatStringProperty = DependencyProperty.Register("DisplayFormatString", typeof(string), typeof(DateEdit));
+
+        public DateEdit()
+        {
+            SetBinding(SelectedDateProperty, new Binding("EditValue") { Source = this, Mode = BindingMode.TwoWay });
+        }
+        public object EditValue { get => GetValue(EditValueProperty); set => SetValue(EditValueProperty, value); }
+        public string DisplayFormatString { get => (string)GetValue(DisplayFormatStringProperty); set => SetValue(DisplayFormatStringProperty, value); }
+    }
+
+    // EditValue is the selected item's ValueMember, or the item itself without one.
+    public class ComboBoxEdit : ComboBox
+    {
+        public static readonly DependencyProperty EditValueProperty = DependencyProperty.Register("EditValue", typeof(object), typeof(ComboBoxEdit),
+            new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+
+        public ComboBoxEdit()
+        {
+            SetBinding(SelectedValueProperty, new Binding("EditValue") { Source = this, Mode = BindingMode.TwoWay });
+        }
+        public object EditValue { get => GetValue(EditValueProperty); set => SetValue(EditValueProperty, value); }
+        public string DisplayMember { get => DisplayMemberPath; set => DisplayMemberPath = value; }
+        public string ValueMember { get => SelectedValuePath; set => SelectedValuePath = value; }
+        public bool IsTextEditable { get => IsEditable; set => IsEditable = value; }
+    }
+
+    public class CheckEdit : CheckBox { }
+}
+
+namespace DevExpress.Xpf.Editors.Settings
+{
+    // The editor of a grid column; the column owns it as a logical child so its bindings see the grid's DataContext.
+    public abstract class BaseEditSettings : FrameworkContentElement
+    {
+        internal virtual DataGridColumn CreateColumn(string fieldName) => new DataGridTextColumn { Binding = new Binding(fieldName) };
+    }
+
+    public class CheckEditSettings : BaseEditSettings
+    {
+        internal override DataGridColumn CreateColumn(string fieldName) => new DataGridCheckBoxColumn { Binding = new Binding(fieldName) };
+    }
+
+    public class ComboBoxEditSettings : BaseEditSettings
+    {
+        public static readonly DependencyProperty ItemsSourceProperty = DependencyProperty.Register("ItemsSource", typeof(IEnumerable), typeof(ComboBoxEditSettings),
+            new PropertyMetadata(null, (d, e) => { var c = ((ComboBoxEditSettings)d).column; if (c != null) c.ItemsSource = (IEnumerable)e.NewValue; }));
+        DataGridComboBoxColumn column;
+
+        public IEnumerable ItemsSource { get => (IEnumerable)GetValue(ItemsSourceProperty); set => SetValue(ItemsSourceProperty, value); }
+        public string DisplayMember { get; set; }
+        public string ValueMember { get; set; }
+
+        internal override DataGridColumn CreateColumn(string fieldName)
+        {
+            column = new DataGridComboBoxColumn { ItemsSource = ItemsSource, DisplayMemberPath = DisplayMember, SelectedValuePath = ValueMember };
+            if (string.IsNullOrEmpty(ValueMember)) column.SelectedItemBinding = new Binding(fieldName);
+            else column.SelectedValueBinding = new Binding(fieldName);
+            return column;
+        }
+    }
+}

@@ -1,0 +1,42 @@
+// Stands in for DevExpress 13.1's DevExpress.XtraReports.UI: XtraReport and XRLabel as a plain renderer that exports the report's labels and data as text.
+using System.Collections;
+using System.ComponentModel;
+using System.IO;
+using System.Reflection;
+using System.Text;
+
+namespace DevExpress.XtraReports.UI
+{
+    public class XRLabel
+    {
+        public string Text { get; set; }
+    }
+
+    public class XtraReport
+    {
+        public object DataSource { get; set; }
+
+        // The file holds text, not PDF: the report's name, its labels and the fields of its data.
+        public void ExportToPdf(string path)
+        {
+            var text = new StringBuilder(GetType().Name).AppendLine();
+            foreach (var field in GetType().GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance))
+                if (field.GetValue(this) is XRLabel label) text.AppendLine(field.Name + ": " + label.Text);
+            Write(text, DataSource, 0);
+            File.WriteAllText(path, text.ToString());
+        }
+
+        static void Write(StringBuilder text, object data, int depth)
+        {
+            if (data == null || depth > 2) return;
+            if (data is IEnumerable rows && !(data is string)) { foreach (var row in rows) Write(text, row, depth + 1); return; }
+            text.AppendLine();
+            foreach (PropertyDescriptor p in TypeDescriptor.GetProperties(data))
+            {
+                var value = p.GetValue(data);
+                if (value is IEnumerable && !(value is string)) Write(text, value, depth + 1);
+                else text.AppendLine(p.Name + ": " + value);
+            }
+        }
+    }
+}
