@@ -769,7 +769,7 @@ namespace WnMModule.ViewModels
                     if (objdbmlWorkFlowActivityView.FirstOrDefault().StatusPropertyId == CommonHardCodeFunctions.GetOpenStatus())
                     {
                         //Attachment Control
-                        if (objdbmlBPWFElementLinkView.Where(itm => itm.ElementId == CommonHardCodeFunctions.GetFPSAttachmentElementId(intBusinessProcessId)).ToList().Count > 0)
+                        if (objdbmlBPWFElementLinkView.Where(itm => itm.ElementId == CommonHardCodeFunctions.GetPackerAttachmentElementId()).ToList().Count > 0)
                         {
                             objucAttachment.EnabledControl = true;
                         }
@@ -2190,15 +2190,18 @@ namespace WnMModule.ViewModels
                     }
                     // Runs even when the rights call failed. In that case the element links loaded
                     // earlier stay in force.
+                    isBusy = false;
                     SetSearchedDocument();
                 }
                 else
                 {
+                    isBusy = false;
                     commonStatic.MessageBoxError(objreturndbmlPacker.objdbmlStatus.Status);
                 }
             }
             catch (Exception ex)
             {
+                isBusy = false;
                 ExceptionHandleClass.MessageBoxExceptionHandle(this.GetType().Assembly.GetName().Name, MethodBase.GetCurrentMethod().ReflectedType.Name.ToString(), MethodBase.GetCurrentMethod().Name, ex.Message.ToString());
             }
         }
