@@ -121,6 +121,14 @@ namespace Common.SmartePDSService
     public class dbmlWMHeaderSearchView
     {
         [DataMember] public int WMHeaderId { get; set; }
+        [DataMember] public int BPId { get; set; }
+        [DataMember] public int? DocumentNo { get; set; }
+        [DataMember] public DateTime? ApplicationDate { get; set; }
+        [DataMember] public string ApplicantName { get; set; }
+        [DataMember] public string FirmName { get; set; }
+        [DataMember] public string ReceiptNo { get; set; }
+        [DataMember] public int? LicenseNo { get; set; }
+        [DataMember] public DateTime? LicenseValidity { get; set; }
     }
 
     [DataContract]
@@ -134,6 +142,14 @@ namespace Common.SmartePDSService
     public class dbmlWMHeaderRenewalView
     {
         [DataMember] public int WMHeaderId { get; set; }
+        [DataMember] public int BPId { get; set; }
+        [DataMember] public int? DocumentNo { get; set; }
+        [DataMember] public DateTime? ApplicationDate { get; set; }
+        [DataMember] public string ApplicantName { get; set; }
+        [DataMember] public string FirmName { get; set; }
+        [DataMember] public string ReceiptNo { get; set; }
+        [DataMember] public int? LicenseNo { get; set; }
+        [DataMember] public DateTime? LicenseValidity { get; set; }
     }
 
     [DataContract]
