@@ -22,6 +22,7 @@ namespace WnMModule
 
         public void Initialize()
         {
+            Register("LicenseForPackagingView", () => new Views.LicenseForPackagingView { DataContext = new ViewModels.LicenseForPackagingViewModel(dataService, eventAggregator, regionManager) });
         }
 
         void Register(string viewName, Func<object> createView)
