@@ -110,6 +110,7 @@ namespace Common.SmartePDSService
     {
         [DataMember] public dbmlStatus objdbmlStatus { get; set; }
         [DataMember] public ObservableCollection<dbmlWMInspection> objdbmlWMInspection { get; set; }
+        [DataMember] public ObservableCollection<dbmlWorkFlowActivityView> objdbmlWorkFlowActivityView { get; set; }
     }
 
     [DataContract]
@@ -148,6 +149,7 @@ namespace Common.SmartePDSService
     {
         [DataMember] public int EquipementId { get; set; }
         [DataMember] public string EquipementName { get; set; }
+        [DataMember] public int BPId { get; set; }
     }
 
     [DataContract]
