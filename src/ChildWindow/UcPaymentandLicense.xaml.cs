@@ -525,8 +525,6 @@ namespace WnMModule.ChildWindow
                             dtIssue.Focus();
                         }
 
-                        dtValidityDate = dtIssueDate.AddYears(2).AddDays(-1);
-
                         if (dtApplicationDate.Date > dtIssueDate.Date)
                         {
                             strMessage = "Issue Date should not be less than Application date \n";

@@ -520,6 +520,121 @@ namespace WnMModule.ChildWindow
                 ExceptionHandleClass.MessageBoxExceptionHandle(System.Reflection.Assembly.GetExecutingAssembly().GetName().Name, System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name.ToString(), System.Reflection.MethodBase.GetCurrentMethod().Name, ex.Message.ToString());
             }
         }
+        private void InitializeCommands()
+        {
+            cmdEdit = new RelayCommand<object>(oncmdEdit);
+            cmdSave = new RelayCommand<object>(oncmdSave);
+            cmdCancel = new RelayCommand<object>(oncmdCancel);
+            cmdGrdLoaded = new RelayCommand<object>(oncmdGrdLoaded);
+            cmdInitNewRow = new RelayCommand<InitNewRowEventArgs>(oncmdInitNewRow);
+            cmdValidateRow = new RelayCommand<GridRowValidationEventArgs>(oncmdValidateRow);
+            cmdFocusedRowChanged = new RelayCommand<FocusedRowChangedEventArgs>(oncmdFocusedRowChanged);
+            cmdPreviewKeyDown = new RelayCommand<KeyEventArgs>(oncmdPreviewKeyDown);
+            cmdHiddenEditor = new RelayCommand<EditorEventArgs>(oncmdHiddenEditor);
+        }
+
+        private void EquipementViewGetByBPIdCompleted(object sender, EquipementViewGetByBPIdCompletedEventArgs e)
+        {
+            try
+            {
+                if (e.Result.objdbmlStatus.StatusId == 1)
+                    objdbmlEquipementViewList = e.Result.objdbmlEquipementView;
+                else
+                    commonStatic.MessageBoxError(e.Result.objdbmlStatus.Status);
+            }
+            catch (Exception ex)
+            {
+                ExceptionHandleClass.MessageBoxExceptionHandle(System.Reflection.Assembly.GetExecutingAssembly().GetName().Name, System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name.ToString(), System.Reflection.MethodBase.GetCurrentMethod().Name, ex.Message.ToString());
+            }
+        }
+
+        /// <summary>
+        /// Fills the grid rows, the single row of 1192 and 1213 (the first row) and the header's
+        /// current workflow activity, which the next save stamps.
+        /// </summary>
+        private void WMInspectionGetByWMHeaderIdAckIdCompleted(object sender, WMInspectionGetByWMHeaderIdAckIdCompletedEventArgs e)
+        {
+            try
+            {
+                objreturndbmlWMInspection = e.Result;
+                if (objreturndbmlWMInspection.objdbmlStatus.StatusId == 1)
+                {
+                    listInspection = objreturndbmlWMInspection.objdbmlWMInspection;
+                    rowWMInspection = listInspection.FirstOrDefault() ?? new dbmlWMInspection();
+                    objdbmlWorkFlowActivityView = objreturndbmlWMInspection.objdbmlWorkFlowActivityView;
+                }
+                else
+                {
+                    commonStatic.MessageBoxError(objreturndbmlWMInspection.objdbmlStatus.Status);
+                }
+            }
+            catch (Exception ex)
+            {
+                ExceptionHandleClass.MessageBoxExceptionHandle(System.Reflection.Assembly.GetExecutingAssembly().GetName().Name, System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name.ToString(), System.Reflection.MethodBase.GetCurrentMethod().Name, ex.Message.ToString());
+            }
+        }
+
+        private void oncmdGrdLoaded(object obj)
+        {
+            propGrd = (GridControl)obj;
+        }
+
+        private void oncmdInitNewRow(InitNewRowEventArgs e)
+        {
+            dbmlWMInspection row = propGrd.GetRow(e.RowHandle) as dbmlWMInspection;
+            if (row != null)
+            {
+                row.WMHeaderId = intWMHeaderId;
+                row.CreateId = row.UpdateId = SecurityInfoClient.UserId;
+            }
+        }
+
+        /// <summary>
+        /// A grid row needs its denomination, except the tank lorry compartments, which get one on save.
+        /// </summary>
+        private void oncmdValidateRow(GridRowValidationEventArgs e)
+        {
+            dbmlWMInspection row = e.Row as dbmlWMInspection;
+            if (row != null && intBPId != 1197 && intBPId != 1212 && (row.DenominationEquipId ?? 0) == 0)
+            {
+                e.IsValid = false;
+                commonStatic.MessageBoxInformation("Select Denomination");
+            }
+        }
+
+        private void oncmdFocusedRowChanged(FocusedRowChangedEventArgs e)
+        {
+            intRowHandle = propGrd.View.FocusedRowHandle;
+        }
+
+        /// <summary>
+        /// Delete removes the focused row while the grid is being edited.
+        /// </summary>
+        private void oncmdPreviewKeyDown(KeyEventArgs e)
+        {
+            dbmlWMInspection row = propGrd.GetFocusedRow() as dbmlWMInspection;
+            if (e.Key == Key.Delete && AllowGridEdit && row != null && !(e.OriginalSource is TextBox)
+                && commonStatic.MessageBoxConfirmation("Do You Want to Delete") == MessageBoxResult.Yes)
+            {
+                e.Handled = true;
+                listInspection.Remove(row);
+                CalcGrandTotal();
+            }
+        }
+
+        /// <summary>
+        /// When a cell is left, the row amount is rate times quantity (or nos) and the grand total follows.
+        /// </summary>
+        private void oncmdHiddenEditor(EditorEventArgs e)
+        {
+            dbmlWMInspection row = e.Row as dbmlWMInspection;
+            if (row != null && row.Rate != null && (row.Quantity ?? row.Nos) != null)
+            {
+                row.Amount = row.Rate * (row.Quantity ?? row.Nos);
+            }
+            CalcGrandTotal();
+        }
+
 		public ICommand cmdEdit { get; private set; }
         public ICommand cmdSave { get; private set; }
         public ICommand cmdCancel { get; private set; }

@@ -5,7 +5,6 @@ using Common;
 using Common.ServiceAgent.MasterWCFAgent;
 using Common.ServiceAgent.CommodityWCFAgent;
 using Common.ServiceAgent.FICWCFAgent;
-using WnMModule.ReportWindow;
 using System.ComponentModel;
 using Common.SmartePDSService;
 using System.Windows.Input;
@@ -15,9 +14,7 @@ using System.Collections.ObjectModel;
 using DevExpress.Xpf.Editors;
 using DevExpress.Xpf.Grid;
 using GalaSoft.MvvmLight.Command;
-using Common.Reports;
 using DevExpress.Xpf.Core;
-using CmnReports = Common.Reports;
 
 namespace WnMModule.ChildWindow
 {
@@ -418,4 +415,6 @@ namespace WnMModule.ChildWindow
         }
         #endregion
     }
+
+    class clsHookManager { }
 }
