@@ -531,6 +531,9 @@ namespace WnMModule.ChildWindow
             cmdFocusedRowChanged = new RelayCommand<FocusedRowChangedEventArgs>(oncmdFocusedRowChanged);
             cmdPreviewKeyDown = new RelayCommand<KeyEventArgs>(oncmdPreviewKeyDown);
             cmdHiddenEditor = new RelayCommand<EditorEventArgs>(oncmdHiddenEditor);
+            DSEmployee = Agent.DSEmployeeGetByDesignationIdOfficeId(CommonHardCodeFunctions.GetLMODesignationId(), SecurityInfoClient.OfficeId);
+            // The constructor sets the DataContext before the commands and the inspector list exist: refresh every binding.
+            RaisePropertyChanged(string.Empty);
         }
 
         private void EquipementViewGetByBPIdCompleted(object sender, EquipementViewGetByBPIdCompletedEventArgs e)
