@@ -22,6 +22,7 @@ namespace WnMModule
 
         public void Initialize()
         {
+            Register("LicenceForDealerView", () => new Views.LicenceForDealerView { DataContext = new ViewModels.LicenceForDealerViewModel(dataService, eventAggregator, regionManager) });
         }
 
         void Register(string viewName, Func<object> createView)
