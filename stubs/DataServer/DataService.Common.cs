@@ -114,11 +114,12 @@ namespace DataServer
             return Success();
         }
 
+        /// <summary>The log of a message kind for a document, and the kind itself while the document has not had it yet.</summary>
         public returndbmlSMS SMSLogGetByBPIdDocIdSMSNo(int bpId, int docId, int smsNo)
         {
-            var rows = Select<dbmlSMSLog>(l => l.BPId == bpId && l.DocId == docId && l.SMSNo == smsNo);
-            var kinds = new ObservableCollection<dbmlSMS>(rows.Select(l => new dbmlSMS { SMSNo = l.SMSNo, SMSNatureId = l.SMSNatureId, SMSPriorityId = l.SMSPriorityId }).Take(1));
-            return new returndbmlSMS { objdbmlSMSLog = rows, objdbmlSMS = kinds, objdbmlStatus = Found(rows, "Message") };
+            var logs = Select<dbmlSMSLog>(l => l.BPId == bpId && l.DocId == docId && l.SMSNo == smsNo);
+            var kinds = logs.Count > 0 ? new ObservableCollection<dbmlSMS>() : Select<dbmlSMS>(k => k.SMSNo == smsNo);
+            return new returndbmlSMS { objdbmlSMSLog = logs, objdbmlSMS = kinds, objdbmlStatus = Success() };
         }
 
         public returndbmlStatus WMCheckDuplicateReceiptFromWMJumpingStartReceiptNo(int officeId)

@@ -83,6 +83,22 @@ namespace WnM.Tests
         }
 
         [Fact]
+        public void MessageKindIsOfferedUntilTheDocumentHasItsLogRow()
+        {
+            TestServer.Start();
+            var agent = new MasterWCFagent();
+            returndbmlSMS sms = null;
+            agent.SMSLogGetByBPIdDocIdSMSNo(1056, 3, CommonHardCodeFunctions.GetSMSForApplicantRegistrationNo(), (s, e) => sms = e.Result);
+            Assert.Equal(1, sms.objdbmlStatus.StatusId);
+            var kind = sms.objdbmlSMS.Single();
+            sms.objdbmlSMSLog = new ObservableCollection<dbmlSMSLog> { new dbmlSMSLog { BPId = 1056, DocId = 3, SMSNo = kind.SMSNo, SMSMSG = "Registered" } };
+            Assert.Equal(1, agent.SMSLogInsert(sms).StatusId);
+            agent.SMSLogGetByBPIdDocIdSMSNo(1056, 3, CommonHardCodeFunctions.GetSMSForApplicantRegistrationNo(), (s, e) => sms = e.Result);
+            Assert.Empty(sms.objdbmlSMS);
+            Assert.Equal("Registered", sms.objdbmlSMSLog.Single().SMSMSG);
+        }
+
+        [Fact]
         public void EmployeeQueryAsksTheFeedForTheDesignationAndOffice()
         {
             var query = new MasterWCFagent().DSEmployeeGetByDesignationIdOfficeId(51, 1) as DataServiceQuery;
