@@ -3,6 +3,7 @@ using System.Windows.Controls;
 
 namespace Common.CustomControls
 {
+    /// <summary>An overlay over the screen, bound to its view model; the view model shows it and hides it when done.</summary>
     public partial class ucChangeStatusWindow : UserControl
     {
         public ucChangeStatusWindow() { InitializeComponent(); }
@@ -10,5 +11,7 @@ namespace Common.CustomControls
         public void ShowHandlerDialog() { Visibility = Visibility.Visible; }
 
         public void HideHandlerDialog() { Visibility = Visibility.Collapsed; }
+
+        void btnClose_Click(object sender, RoutedEventArgs e) { HideHandlerDialog(); }
     }
 }

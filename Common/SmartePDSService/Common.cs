@@ -204,11 +204,22 @@ namespace Common.SmartePDSService
     [DataContract]
     public class dbmlDocument
     {
+        [DataMember] public int DocumentId { get; set; }
+        [DataMember] public int BPId { get; set; }
+        [DataMember] public int DocId { get; set; }
+        [DataMember] public int DocumentTypeId { get; set; }
+        [DataMember] public string DocumentTypeName { get; set; }
+        [DataMember] public string FileName { get; set; }
+        [DataMember] public string FilePath { get; set; }
+        [DataMember] public DateTime? CreateDate { get; set; }
     }
 
     [DataContract]
     public class dbmlDocumentTypeDocumentTypeLinkView
     {
+        [DataMember] public int DocumentTypeId { get; set; }
+        [DataMember] public int BPId { get; set; }
+        [DataMember] public string DocumentTypeName { get; set; }
     }
 
     [DataContract]
