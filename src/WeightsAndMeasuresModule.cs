@@ -23,6 +23,7 @@ namespace WnMModule
         public void Initialize()
         {
             Register("LicenseForPackagingView", () => new Views.LicenseForPackagingView { DataContext = new ViewModels.LicenseForPackagingViewModel(dataService, eventAggregator, regionManager) });
+            Register("LicenceForDealerView", () => new Views.LicenceForDealerView { DataContext = new ViewModels.LicenceForDealerViewModel(dataService, eventAggregator, regionManager) });
         }
 
         void Register(string viewName, Func<object> createView)
