@@ -33,6 +33,7 @@ namespace Common.SmartePDSService
     public class dbmlOffenceDetail : RowBase
     {
         [DataMember] public int OffenceDetailId { get => Get<int>(); set => Set(value); }
+        [DataMember] public int OffenceId { get => Get<int>(); set => Set(value); }
         [DataMember] public int OffenceMasterCollectionId { get => Get<int>(); set => Set(value); }
         [DataMember] public decimal? Charges { get => Get<decimal?>(); set => Set(value); }
         [DataMember] public decimal? MaximumCharges { get => Get<decimal?>(); set => Set(value); }
@@ -45,6 +46,21 @@ namespace Common.SmartePDSService
     public class dbmlOffenceSearchView
     {
         [DataMember] public int OffenceId { get; set; }
+        [DataMember] public int? DocumentNo { get; set; }
+        [DataMember] public DateTime DocumentDate { get; set; }
+        [DataMember] public string FileNo { get; set; }
+        [DataMember] public string ReceiptNo { get; set; }
+        [DataMember] public string OffenderName { get; set; }
+        [DataMember] public string OffenderNameHindi { get; set; }
+        [DataMember] public string PhoneNo { get; set; }
+        [DataMember] public string PaymentDue { get; set; }
+    }
+
+    [DataContract]
+    public class returndbmlOffenceSearchView
+    {
+        [DataMember] public dbmlStatus objdbmlStatus { get; set; }
+        [DataMember] public ObservableCollection<dbmlOffenceSearchView> objdbmlOffenceSearchView { get; set; }
     }
 
     [DataContract]
