@@ -22,6 +22,7 @@ namespace WnMModule
 
         public void Initialize()
         {
+            Register("ConductProceedingsCompoundingOffenceView", () => new Views.ConductProceedingsCompoundingOffenceView { DataContext = new ViewModels.ConductProceedingsCompoundingOffenceViewModel(dataService, eventAggregator, regionManager) });
         }
 
         void Register(string viewName, Func<object> createView)

@@ -9,16 +9,13 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Controls;
 using Microsoft.Practices.Prism.Commands;
-using Microsoft.Practices.Prism.ViewModel;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Prism.Interactivity;
 using Microsoft.Practices.Prism.Interactivity.InteractionRequest;
 using WnMModule.Services;
 using WnMModule.ChildWindow;
 using Common.ServiceAgent.MasterWCFAgent;
 using Common.ServiceAgent.CommonWCFAgent;
-using Common.ServiceAgent.PISWCFAgent;
 using Common.ServiceAgent.FPSWCFAgent;
 using Common.SmartePDSService;
 using Common;
@@ -30,7 +27,6 @@ using DevExpress.Xpf.Editors;
 using DevExpress.Xpf.Core;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
-using Microsoft.Practices.Unity;
 
 namespace WnMModule.ViewModels
 {
