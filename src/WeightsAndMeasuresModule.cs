@@ -22,6 +22,8 @@ namespace WnMModule
 
         public void Initialize()
         {
+            Register("TemporaryReceiptView", () => new Views.TemporaryReceiptView { DataContext = new ViewModels.TemporaryReceiptViewModel(dataService, eventAggregator, regionManager) });
+            Register("DuplicateLicenseView", () => new Views.DuplicateLicenseView { DataContext = new ViewModels.DuplicateLicenseViewModel(dataService, eventAggregator, regionManager) });
         }
 
         void Register(string viewName, Func<object> createView)

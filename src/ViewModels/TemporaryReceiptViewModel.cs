@@ -289,7 +289,7 @@ namespace WnMModule.ViewModels
                         // The checks run in order (date, number, applicant name) and stop at the
                         // first failure. The return skips the line that turns grid editing off, so
                         // the user stays in the row to correct it.
-                        if (objdbmlWMTempReceiptRow.ReceiptDate == null)
+                        if (_drowv.ReceiptDate == null)
                         {
                             obj.IsValid = false;
                             commonStatic.MessageBoxInformation("Please enter \"Receipt Date\".");
@@ -298,7 +298,7 @@ namespace WnMModule.ViewModels
 
                         // Only null is rejected here. An empty string is rejected for the
                         // applicant name alone.
-                        if (objdbmlWMTempReceiptRow.ReceiptNo == null)
+                        if (_drowv.ReceiptNo == null)
                         {
                             obj.IsValid = false;
                             commonStatic.MessageBoxInformation("Please enter \"Receipt No.\".");
@@ -306,7 +306,7 @@ namespace WnMModule.ViewModels
 
                         }
 
-                        if (string.IsNullOrEmpty(objdbmlWMTempReceiptRow.AplicantName))
+                        if (string.IsNullOrEmpty(_drowv.AplicantName))
                         {
                             obj.IsValid = false;
                             commonStatic.MessageBoxInformation("Please enter \"Applicant Name\".");
@@ -318,10 +318,10 @@ namespace WnMModule.ViewModels
                         _drowv.CreateId = SecurityInfoClient.UserId;
                         _drowv.CreateDate = DateTime.Now;
                         _drowv.Date = DateTime.Now;
-                        objdbmlWMTempReceiptRow.OfficeId = SecurityInfoClient.OfficeId;
+                        _drowv.OfficeId = SecurityInfoClient.OfficeId;
                         // Every saved row carries the business process the view was opened for in
                         // OnNavigatedTo.
-                        objdbmlWMTempReceiptRow.BPId = this.BusinessProcessId;
+                        _drowv.BPId = this.BusinessProcessId;
 
                         // A negative handle means the grid's new-item row, which the Add command
                         // focuses through NewItemRowHandle, so it is inserted. Any row already in
