@@ -4,6 +4,7 @@ namespace Common.SmartePDSService
 {
     public partial interface ISmartePDSService
     {
+        [OperationContract] returndbmlWMHeaderSearchView WMHeaderSearchViewGetActiveByOfficeId(int officeId);
         [OperationContract] returndbmlWMHeaderForDuplicateLicenseView WMHeaderForDuplicateLicenseViewGetByRefWMId(int refWMId);
         [OperationContract] returndbmlWMDuplicateLicense WMDuplicateLicenseInsert(returndbmlWMDuplicateLicense duplicate);
         [OperationContract] returndbmlWMDuplicateLicense WMDuplicateLicenseEdit(returndbmlWMDuplicateLicense duplicate);

@@ -8,6 +8,11 @@ namespace DataServer
 {
     public partial class DataService
     {
+        public returndbmlWMHeaderSearchView WMHeaderSearchViewGetActiveByOfficeId(int officeId)
+        {
+            return SearchView(h => h.OfficeId == officeId && h.LicenseNo != null && Approved(h.BPId, h.WMHeaderId));
+        }
+
         /// <summary>The licence details a duplicate copies from a stored header that has a licence.</summary>
         public returndbmlWMHeaderForDuplicateLicenseView WMHeaderForDuplicateLicenseViewGetByRefWMId(int refWMId)
         {

@@ -23,6 +23,8 @@ namespace WnM.Tests
             var server = TestServer.Start();
             SecurityInfoClient.OfficeId = 1;
             server.Table<dbmlWMHeader>().Add(new dbmlWMHeader { WMHeaderId = 5, BPId = 1191, OfficeId = 1, DocumentNo = 77, ApplicantName = "Ram", LicenseNo = 12, ReceiptNo = "R-3", GrandTotal = 150 });
+            server.Table<dbmlWorkFlowActivityView>().Add(new dbmlWorkFlowActivityView { WorkFlowActivityId = 1, DocId = 5, WorkFlowId = 14, StatusPropertyId = CommonHardCodeFunctions.GetApproveStatus() });
+            Assert.Equal(5, agent.WMHeaderSearchViewGetActiveByOfficeId().objdbmlWMHeaderSearchView.Single().WMHeaderId);
             returndbmlWMHeaderForDuplicateLicenseView found = null;
             agent.WMHeaderForDuplicateLicenseViewGetByRefWMId(5, (s, e) => found = e.Result);
             var licence = found.objreturndbmlWMHeaderForDuplicateLicenseView.Single();

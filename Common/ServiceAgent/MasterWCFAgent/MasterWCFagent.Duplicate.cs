@@ -5,6 +5,9 @@ namespace Common.ServiceAgent.MasterWCFAgent
 {
     public partial class MasterWCFagent
     {
+        /// <summary>The active licences of the signed-in user's office.</summary>
+        public returndbmlWMHeaderSearchView WMHeaderSearchViewGetActiveByOfficeId() { return Service.WMHeaderSearchViewGetActiveByOfficeId(SecurityInfoClient.OfficeId); }
+
         public void WMHeaderForDuplicateLicenseViewGetByRefWMId(int refWMId, EventHandler<WMHeaderForDuplicateLicenseViewGetByRefWMIdCompletedEventArgs> completed)
         {
             Raise(s => s.WMHeaderForDuplicateLicenseViewGetByRefWMId(refWMId), completed);
