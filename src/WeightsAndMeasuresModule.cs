@@ -24,6 +24,7 @@ namespace WnMModule
         {
             Register("TemporaryReceiptView", () => new Views.TemporaryReceiptView { DataContext = new ViewModels.TemporaryReceiptViewModel(dataService, eventAggregator, regionManager) });
             Register("DuplicateLicenseView", () => new Views.DuplicateLicenseView { DataContext = new ViewModels.DuplicateLicenseViewModel(dataService, eventAggregator, regionManager) });
+            Register("LicenceForDealerView", () => new Views.LicenceForDealerView { DataContext = new ViewModels.LicenceForDealerViewModel(dataService, eventAggregator, regionManager) });
         }
 
         void Register(string viewName, Func<object> createView)
