@@ -23,6 +23,8 @@ namespace WnMModule
         public void Initialize()
         {
             Register("ConductProceedingsCompoundingOffenceView", () => new Views.ConductProceedingsCompoundingOffenceView { DataContext = new ViewModels.ConductProceedingsCompoundingOffenceViewModel(dataService, eventAggregator, regionManager) });
+            Register("TemporaryReceiptView", () => new Views.TemporaryReceiptView { DataContext = new ViewModels.TemporaryReceiptViewModel(dataService, eventAggregator, regionManager) });
+            Register("DuplicateLicenseView", () => new Views.DuplicateLicenseView { DataContext = new ViewModels.DuplicateLicenseViewModel(dataService, eventAggregator, regionManager) });
             Register("LicenceForDealerView", () => new Views.LicenceForDealerView { DataContext = new ViewModels.LicenceForDealerViewModel(dataService, eventAggregator, regionManager) });
         }
 
