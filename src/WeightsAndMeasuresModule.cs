@@ -23,6 +23,9 @@ namespace WnMModule
         public void Initialize()
         {
             Register("LicenseForPackagingView", () => new Views.LicenseForPackagingView { DataContext = new ViewModels.LicenseForPackagingViewModel(dataService, eventAggregator, regionManager) });
+            Register("ConductProceedingsCompoundingOffenceView", () => new Views.ConductProceedingsCompoundingOffenceView { DataContext = new ViewModels.ConductProceedingsCompoundingOffenceViewModel(dataService, eventAggregator, regionManager) });
+            Register("TemporaryReceiptView", () => new Views.TemporaryReceiptView { DataContext = new ViewModels.TemporaryReceiptViewModel(dataService, eventAggregator, regionManager) });
+            Register("DuplicateLicenseView", () => new Views.DuplicateLicenseView { DataContext = new ViewModels.DuplicateLicenseViewModel(dataService, eventAggregator, regionManager) });
             Register("LicenceForDealerView", () => new Views.LicenceForDealerView { DataContext = new ViewModels.LicenceForDealerViewModel(dataService, eventAggregator, regionManager) });
         }
 
