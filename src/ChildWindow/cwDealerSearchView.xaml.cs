@@ -1,14 +1,10 @@
-using System.Windows;
-using System.Windows.Controls;
 using Common.ServiceAgent.MasterWCFAgent;
 
 namespace WnMModule.ChildWindow
 {
-    /// <summary>The dealer applications of the business process, for the screen to open one. Shown over the screen, whose content (the parent) is disabled meanwhile; a double-click in the grid goes to the screen's command.</summary>
-    public partial class cwDealerSearchView : UserControl
+    /// <summary>The dealer applications of the business process, for the screen to open one.</summary>
+    public partial class cwDealerSearchView : SearchOverlay
     {
-        public int BPId;
-        UIElement _parent;
         MasterWCFagent Agent = new MasterWCFagent();
 
         public cwDealerSearchView()
@@ -16,26 +12,10 @@ namespace WnMModule.ChildWindow
             InitializeComponent();
         }
 
-        public void SetParent(UIElement parent) { _parent = parent; }
-
         public void DealerGetByBPId()
         {
             wcfIFBDDealer.Query = Agent.DSDealerViewGetByBPId(BPId);
             grdDealer.ItemsSource = wcfIFBDDealer.Data;
         }
-
-        public void ShowHandlerDialog()
-        {
-            Visibility = Visibility.Visible;
-            _parent.IsEnabled = false;
-        }
-
-        public void HideHandlerDialog()
-        {
-            Visibility = Visibility.Collapsed;
-            _parent.IsEnabled = true;
-        }
-
-        private void BtnClose_Click(object sender, RoutedEventArgs e) { HideHandlerDialog(); }
     }
 }
