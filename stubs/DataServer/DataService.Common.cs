@@ -1,5 +1,6 @@
 // Stand-in for the department's server: the operations that every screen shares.
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using Common;
@@ -30,6 +31,14 @@ namespace DataServer
     {
         public int OfficeId { get; set; }
         public string ReceiptNo { get; set; }
+    }
+
+    /// <summary>An address of a document of a business process.</summary>
+    public class DocumentAddress
+    {
+        public int BPId { get; set; }
+        public int DocId { get; set; }
+        public int AddressId { get; set; }
     }
 
     public partial class DataService
@@ -85,6 +94,52 @@ namespace DataServer
         {
             var last = Select<dbmlWorkFlowActivityView>(a => a.DocId == docId && BPIdOfStep(a.WorkFlowId) == bpId).OrderBy(a => a.WorkFlowActivityId).LastOrDefault();
             return last == null ? new ObservableCollection<dbmlWorkFlowActivityView>() : new ObservableCollection<dbmlWorkFlowActivityView> { last };
+        }
+
+        /// <summary>Writes the history rows that a saved document carries, under its id.</summary>
+        public void AddActivity(int docId, ObservableCollection<dbmlWorkFlowActivityView> rows)
+        {
+            if (rows == null || rows.Count == 0) return;
+            foreach (var row in rows) row.DocId = docId;
+            WorkFlowActivityInsert(rows);
+        }
+
+        /// <summary>Opens a new document at the first step of its business process, held by its creator; false when the process has no workflow.</summary>
+        public bool OpenAtFirstStep(int bpId, int docId, int officeId, int userId)
+        {
+            var first = Table<dbmlWorkFlow>().Where(w => w.BPId == bpId).OrderBy(w => w.Sequence).FirstOrDefault();
+            if (first == null) return false;
+            AddActivity(docId, new ObservableCollection<dbmlWorkFlowActivityView> { new dbmlWorkFlowActivityView { WorkFlowId = first.WorkFlowId,
+                StatusPropertyId = CommonHardCodeFunctions.GetOpenStatus(), ActivityPropId = CommonHardCodeFunctions.GetAcceptActivityId(), OfficeId = officeId, UserId = userId, Active = true } });
+            return true;
+        }
+
+        /// <summary>Replaces the stored addresses of a document by those it carries.</summary>
+        public void SaveAddresses(int bpId, int docId, IEnumerable<dbmlAddress> addresses)
+        {
+            DeleteAddresses(bpId, docId);
+            foreach (var address in (addresses ?? Enumerable.Empty<dbmlAddress>()).Where(a => a != null))
+                Table<DocumentAddress>().Add(new DocumentAddress { BPId = bpId, DocId = docId, AddressId = Insert(address, "AddressId").AddressId });
+        }
+
+        public ObservableCollection<dbmlAddress> Addresses(int bpId, int docId)
+        {
+            var ids = Table<DocumentAddress>().Where(l => l.BPId == bpId && l.DocId == docId).Select(l => l.AddressId).ToList();
+            return Select<dbmlAddress>(a => ids.Contains(a.AddressId));
+        }
+
+        /// <summary>Removes what a document keeps beside its own row: its addresses and its history.</summary>
+        public void DeleteDocumentParts(int bpId, int docId)
+        {
+            DeleteAddresses(bpId, docId);
+            Delete<dbmlWorkFlowActivityView>(a => a.DocId == docId && BPIdOfStep(a.WorkFlowId) == bpId);
+        }
+
+        void DeleteAddresses(int bpId, int docId)
+        {
+            var ids = Table<DocumentAddress>().Where(l => l.BPId == bpId && l.DocId == docId).Select(l => l.AddressId).ToList();
+            Delete<dbmlAddress>(a => ids.Contains(a.AddressId));
+            Delete<DocumentAddress>(l => l.BPId == bpId && l.DocId == docId);
         }
 
         int BPIdOfStep(int workFlowId)

@@ -6,13 +6,6 @@ using Common.SmartePDSService;
 
 namespace DataServer
 {
-    /// <summary>An address of an offence case.</summary>
-    public class OffenceAddress
-    {
-        public int OffenceId { get; set; }
-        public int AddressId { get; set; }
-    }
-
     public partial class DataService
     {
         /// <summary>Stores a new case with its lines and address, numbered by its id, at the first step of its workflow, held by its creator.</summary>
@@ -23,11 +16,8 @@ namespace DataServer
             Insert(row, "OffenceId");
             row.DocumentNo = row.OffenceId;
             Edit(row, "OffenceId");
-            SaveOffenceParts(offence, row.OffenceId);
-            var first = Table<dbmlWorkFlow>().Where(w => w.BPId == row.BPId).OrderBy(w => w.Sequence).FirstOrDefault();
-            if (first != null)
-                WorkFlowActivityInsert(new ObservableCollection<dbmlWorkFlowActivityView> { new dbmlWorkFlowActivityView { DocId = row.OffenceId, WorkFlowId = first.WorkFlowId,
-                    StatusPropertyId = CommonHardCodeFunctions.GetOpenStatus(), ActivityPropId = CommonHardCodeFunctions.GetAcceptActivityId(), OfficeId = row.OfficeId, UserId = row.CreateId ?? 0, Active = true } });
+            SaveOffenceParts(offence, row);
+            OpenAtFirstStep(row.BPId, row.OffenceId, row.OfficeId, row.CreateId ?? 0);
             return new returndbmlOffence { objdbmlOffence = offence.objdbmlOffence, objdbmlPKTable = new dbmlPKTable { PKTableId = row.OffenceId }, objdbmlStatus = Success() };
         }
 
@@ -36,12 +26,8 @@ namespace DataServer
         {
             var row = offence == null || offence.objdbmlOffence == null ? null : offence.objdbmlOffence.FirstOrDefault();
             if (row == null || !Edit(row, "OffenceId")) return new returndbmlOffence { objdbmlStatus = Failure("Offence not found.") };
-            SaveOffenceParts(offence, row.OffenceId);
-            if (offence.objdbmlWorkFlowActivityView != null && offence.objdbmlWorkFlowActivityView.Count > 0)
-            {
-                foreach (var activity in offence.objdbmlWorkFlowActivityView) activity.DocId = row.OffenceId;
-                WorkFlowActivityInsert(offence.objdbmlWorkFlowActivityView);
-            }
+            SaveOffenceParts(offence, row);
+            AddActivity(row.OffenceId, offence.objdbmlWorkFlowActivityView);
             return new returndbmlOffence { objdbmlOffence = offence.objdbmlOffence, objdbmlStatus = Success() };
         }
 
@@ -50,8 +36,8 @@ namespace DataServer
             var row = Select<dbmlOffence>(o => o.OffenceId == offenceId).FirstOrDefault();
             if (row == null) return new returndbmlStatus { objdbmlStatus = Failure("Offence not found.") };
             Delete<dbmlOffence>(o => o.OffenceId == offenceId);
-            SaveOffenceParts(new returndbmlOffence(), offenceId);
-            Delete<dbmlWorkFlowActivityView>(a => a.DocId == offenceId && BPIdOfStep(a.WorkFlowId) == row.BPId);
+            Delete<dbmlOffenceDetail>(d => d.OffenceId == offenceId);
+            DeleteDocumentParts(row.BPId, offenceId);
             return new returndbmlStatus { objdbmlStatus = Success() };
         }
 
@@ -59,12 +45,11 @@ namespace DataServer
         {
             var rows = Select<dbmlOffence>(o => o.OffenceId == offenceId);
             if (rows.Count == 0) return new returndbmlOffence { objdbmlStatus = Failure("Offence not found.") };
-            var addressIds = Table<OffenceAddress>().Where(l => l.OffenceId == offenceId).Select(l => l.AddressId).ToList();
             return new returndbmlOffence
             {
                 objdbmlOffence = rows,
                 objdbmlOffenceDetail = Select<dbmlOffenceDetail>(d => d.OffenceId == offenceId),
-                objdbmlAddress = Select<dbmlAddress>(a => addressIds.Contains(a.AddressId)),
+                objdbmlAddress = Addresses(rows[0].BPId, offenceId),
                 objdbmlWorkFlowActivityView = DocumentActivity(rows[0].BPId, offenceId),
                 objdbmlStatus = Success()
             };
@@ -81,19 +66,15 @@ namespace DataServer
         }
 
         /// <summary>Replaces the stored lines and addresses of a case by those the case carries.</summary>
-        void SaveOffenceParts(returndbmlOffence offence, int offenceId)
+        void SaveOffenceParts(returndbmlOffence offence, dbmlOffence row)
         {
-            var addressIds = Table<OffenceAddress>().Where(l => l.OffenceId == offenceId).Select(l => l.AddressId).ToList();
-            Delete<dbmlAddress>(a => addressIds.Contains(a.AddressId));
-            Delete<OffenceAddress>(l => l.OffenceId == offenceId);
-            Delete<dbmlOffenceDetail>(d => d.OffenceId == offenceId);
+            Delete<dbmlOffenceDetail>(d => d.OffenceId == row.OffenceId);
             foreach (var line in offence.objdbmlOffenceDetail ?? new ObservableCollection<dbmlOffenceDetail>())
             {
-                line.OffenceId = offenceId;
+                line.OffenceId = row.OffenceId;
                 Insert(line, "OffenceDetailId");
             }
-            foreach (var address in offence.objdbmlAddress ?? new ObservableCollection<dbmlAddress>())
-                Table<OffenceAddress>().Add(new OffenceAddress { OffenceId = offenceId, AddressId = Insert(address, "AddressId").AddressId });
+            SaveAddresses(row.BPId, row.OffenceId, offence.objdbmlAddress);
         }
     }
 }

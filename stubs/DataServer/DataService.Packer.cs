@@ -8,12 +8,6 @@ using Common.SmartePDSService;
 namespace DataServer
 {
     /// <summary>Which address belongs to which packer application.</summary>
-    public class PackerAddress
-    {
-        public int PackerId { get; set; }
-        public int AddressId { get; set; }
-    }
-
     public partial class DataService
     {
         static returndbmlPacker PackerFailure(string message) { return new returndbmlPacker { objdbmlStatus = Failure(message) }; }
@@ -23,16 +17,13 @@ namespace DataServer
         {
             if (packer == null || packer.objdbmlPacker == null || packer.objdbmlPacker.Count == 0) return PackerFailure("No packer to save.");
             var row = packer.objdbmlPacker[0];
-            var first = Select<dbmlWorkFlow>(w => w.BPId == row.BPId).OrderBy(w => w.Sequence).FirstOrDefault();
-            if (first == null) return PackerFailure("Workflow not found.");
+            if (!Table<dbmlWorkFlow>().Any(w => w.BPId == row.BPId)) return PackerFailure("Workflow not found.");
             Insert(row, "PackerId");
             row.AcknowledgementId = row.PackerId;
             Edit(row, "PackerId");
-            SavePackerAddresses(row.PackerId, packer.objdbmlAddress);
-            var activity = packer.objdbmlWorkFlowActivityView;
-            if (activity == null || activity.Count == 0)
-                activity = new ObservableCollection<dbmlWorkFlowActivityView> { new dbmlWorkFlowActivityView { WorkFlowId = first.WorkFlowId, StatusPropertyId = CommonHardCodeFunctions.GetOpenStatus(), ActivityPropId = CommonHardCodeFunctions.GetAcceptActivityId(), OfficeId = row.OfficeId, UserId = row.CreateId ?? 0, Active = true } };
-            SavePackerActivity(row.PackerId, activity);
+            SaveAddresses(row.BPId, row.PackerId, packer.objdbmlAddress);
+            if (packer.objdbmlWorkFlowActivityView != null && packer.objdbmlWorkFlowActivityView.Count > 0) AddActivity(row.PackerId, packer.objdbmlWorkFlowActivityView);
+            else OpenAtFirstStep(row.BPId, row.PackerId, row.OfficeId, row.CreateId ?? 0);
             return new returndbmlPacker { objPKTable = new dbmlPKTable { PKTableId = row.PackerId }, objdbmlStatus = Success() };
         }
 
@@ -50,38 +41,16 @@ namespace DataServer
             if (row.LicenseIssueDate != null && row.LicenseNo == null)
                 row.LicenseNo = (Table<dbmlPacker>().Max(p => p.LicenseNo) ?? 0) + 1;
             Edit(row, "PackerId");
-            SavePackerAddresses(row.PackerId, packer.objdbmlAddress);
-            SavePackerActivity(row.PackerId, packer.objdbmlWorkFlowActivityView);
+            SaveAddresses(row.BPId, row.PackerId, packer.objdbmlAddress);
+            AddActivity(row.PackerId, packer.objdbmlWorkFlowActivityView);
             return new returndbmlPacker { objPKTable = new dbmlPKTable { PKTableId = row.PackerId }, objdbmlStatus = Success() };
-        }
-
-        void SavePackerAddresses(int packerId, IEnumerable<dbmlAddress> addresses)
-        {
-            foreach (var address in addresses ?? Enumerable.Empty<dbmlAddress>())
-                if (address.AddressId == 0 || !Edit(address, "AddressId"))
-                {
-                    Insert(address, "AddressId");
-                    Table<PackerAddress>().Add(new PackerAddress { PackerId = packerId, AddressId = address.AddressId });
-                }
-        }
-
-        void SavePackerActivity(int packerId, IEnumerable<dbmlWorkFlowActivityView> rows)
-        {
-            foreach (var row in rows ?? Enumerable.Empty<dbmlWorkFlowActivityView>())
-            {
-                row.DocId = packerId;
-                Insert(row, "WorkFlowActivityId");
-            }
         }
 
         public returndbmlStatus PackerDelete(int packerId)
         {
             var row = Table<dbmlPacker>().FirstOrDefault(p => p.PackerId == packerId);
             if (row == null) return new returndbmlStatus { objdbmlStatus = Failure("Packer not found.") };
-            var addressIds = Table<PackerAddress>().Where(l => l.PackerId == packerId).Select(l => l.AddressId).ToList();
-            Delete<dbmlAddress>(a => addressIds.Contains(a.AddressId));
-            Delete<PackerAddress>(l => l.PackerId == packerId);
-            Delete<dbmlWorkFlowActivityView>(a => a.DocId == packerId && BPIdOfStep(a.WorkFlowId) == row.BPId);
+            DeleteDocumentParts(row.BPId, packerId);
             Delete<dbmlPacker>(p => p.PackerId == packerId);
             return new returndbmlStatus { objdbmlStatus = Success() };
         }
@@ -93,8 +62,7 @@ namespace DataServer
             if (rows.Count == 0) return PackerFailure("Packer not found.");
             var activity = DocumentActivity(rows[0].BPId, packerId);
             if (activity.Count > 0) rows[0].StatusPropertyId = activity[0].StatusPropertyId;
-            var addressIds = Table<PackerAddress>().Where(l => l.PackerId == packerId).Select(l => l.AddressId).ToList();
-            return new returndbmlPacker { objdbmlPacker = rows, objdbmlAddress = Select<dbmlAddress>(a => addressIds.Contains(a.AddressId)), objdbmlWorkFlowActivityView = activity, objdbmlStatus = Success() };
+            return new returndbmlPacker { objdbmlPacker = rows, objdbmlAddress = Addresses(rows[0].BPId, packerId), objdbmlWorkFlowActivityView = activity, objdbmlStatus = Success() };
         }
 
         public returndbmlPackerSearchView PackerSearchViewGetByBPId(int bpId)
