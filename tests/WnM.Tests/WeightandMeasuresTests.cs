@@ -1,0 +1,102 @@
+using System;
+using System.Collections.ObjectModel;
+using System.Linq;
+using Common;
+using Common.ServiceAgent.MasterWCFAgent;
+using Common.SmartePDSService;
+using Xunit;
+
+namespace WnM.Tests
+{
+    public class WeightandMeasuresTests
+    {
+        static readonly MasterWCFagent Agent = new MasterWCFagent();
+
+        static returndbmlWMHeader Get(int id)
+        {
+            returndbmlWMHeader result = null;
+            Agent.WMHeaderGetByWMHeaderId(id, (s, e) => result = e.Result);
+            return result;
+        }
+
+        /// <summary>A new application as the screen saves it: header, applicant and firm addresses, inspections.</summary>
+        static returndbmlWMHeader Save()
+        {
+            return Agent.WMHeaderInsert(new returndbmlWMHeader
+            {
+                objdbmlWMHeader = new ObservableCollection<dbmlWMHeader> { new dbmlWMHeader { BPId = 1191, OfficeId = 1, CreateId = 1, ApplicantRegNo = 0, ApplicantName = "Sita", FirmName = "Sita Stores" } },
+                objdbmlAddress = new ObservableCollection<dbmlAddress> { new dbmlAddress { AddressTypePropId = CommonHardCodeFunctions.GetPresentAddressTypeId(), Locality = "Lane 1" },
+                    new dbmlAddress { AddressTypePropId = CommonHardCodeFunctions.GetFPSAddressTypeId(), Locality = "Bazaar" } },
+                objdbmlWMInspection = new ObservableCollection<dbmlWMInspection> { new dbmlWMInspection { DenominationEquipId = 1, Amount = 50 }, new dbmlWMInspection { DenominationEquipId = 2, Amount = 30 } }
+            });
+        }
+
+        [Fact]
+        public void SavedApplicationComesBackWithItsAddressesAndInspectionsOpenAtTheFirstStepAndIsEditedAndDeleted()
+        {
+            TestServer.Start();
+            var saved = Save();
+            Assert.Equal((int)EnumStatus.Success, saved.objdbmlStatus.StatusId);
+            var read = Get(saved.objdbmlWMHeader.Single().WMHeaderId);
+            var header = read.objdbmlWMHeader.Single();
+            Assert.Equal(2, header.DocumentNo);
+            Assert.Equal(9002, header.ApplicantRegNo);
+            Assert.Equal(CommonHardCodeFunctions.GetOpenStatus(), header.StatusPropertyId);
+            Assert.Equal(new[] { "Lane 1", "Bazaar" }, read.objdbmlAddress.Select(a => a.Locality).ToArray());
+            Assert.Equal(80, read.objdbmlWMInspection.Sum(i => i.Amount));
+            var step = read.objdbmlWorkFlowActivityView.Single();
+            Assert.Equal(11, step.WorkFlowId);
+            Assert.Equal(1, step.UserId);
+
+            header.FirmName = "Sita General Stores";
+            read.objdbmlAddress[1].Locality = "New Bazaar";
+            read.objdbmlWMInspection.RemoveAt(1);
+            step.WorkFlowActivityId = 0;
+            step.ActivityPropId = CommonHardCodeFunctions.GetEditActivityId();
+            var edited = Agent.WMHeaderEdit(read);
+            Assert.Equal("Sita General Stores", edited.objdbmlWMHeader.Single().FirmName);
+            Assert.Equal("New Bazaar", edited.objdbmlAddress[1].Locality);
+            Assert.Equal(50, edited.objdbmlWMInspection.Single().Amount);
+            Assert.Equal(CommonHardCodeFunctions.GetEditActivityId(), edited.objdbmlWorkFlowActivityView.Single().ActivityPropId);
+
+            Assert.Equal((int)EnumStatus.Success, Agent.WMHeaderDelete(header.WMHeaderId).objdbmlStatus.StatusId);
+            Assert.Equal((int)EnumStatus.Failure, Get(header.WMHeaderId).objdbmlStatus.StatusId);
+            Assert.Equal((int)EnumStatus.Failure, Agent.WMHeaderDelete(header.WMHeaderId).objdbmlStatus.StatusId);
+        }
+
+        [Fact]
+        public void RenewalIsReadFromAnActiveLicenceOnly()
+        {
+            TestServer.Start();
+            returndbmlWMHeader active = null, open = null;
+            Agent.ActiveWMHeaderGetByWMHeaderId(901, (s, e) => active = e.Result);
+            Assert.Equal(901, active.objdbmlWMHeader.Single().LicenseNo);
+            Assert.Equal(2, active.objdbmlAddress.Count);
+            Assert.Equal(300, active.objdbmlWMInspection.Sum(i => i.Amount));
+            Agent.ActiveWMHeaderGetByWMHeaderId(Save().objdbmlWMHeader.Single().WMHeaderId, (s, e) => open = e.Result);
+            Assert.Equal((int)EnumStatus.Failure, open.objdbmlStatus.StatusId);
+        }
+
+        [Fact]
+        public void LateFeeIsChargedForEachMonthBegunAfterTheValidityDate()
+        {
+            TestServer.Start();
+            Assert.Equal(0, Agent.CalulateLateFeesForStampingSealing(901, new DateTime(2024, 4, 19)));
+            Assert.Equal(100, Agent.CalulateLateFeesForStampingSealing(901, new DateTime(2024, 4, 20)));
+            Assert.Equal(400, Agent.CalulateLateFeesForStampingSealing(901, new DateTime(2024, 7, 25)));
+        }
+
+        [Fact]
+        public void ApplicantIsFoundByRegistrationNumberOrNotFound()
+        {
+            TestServer.Start();
+            returndbmlWMHeader found = null, missing = null;
+            Agent.WMHeaderGetByApplicantRegNo(9001, (s, e) => found = e.Result);
+            Assert.Equal("Kumar Traders", found.objdbmlWMHeader.Single().FirmName);
+            Assert.Equal(2, found.objdbmlAddress.Count);
+            Agent.WMHeaderGetByApplicantRegNo(4242, (s, e) => missing = e.Result);
+            Assert.Equal((int)EnumStatus.Success, missing.objdbmlStatus.StatusId);
+            Assert.Empty(missing.objdbmlWMHeader);
+        }
+    }
+}
