@@ -22,6 +22,7 @@ namespace WnMModule
 
         public void Initialize()
         {
+            Register("WeightandMeasuresView", () => new Views.WeightandMeasuresViews.WeightandMeasuresView { DataContext = new ViewModels.StampingandSealingRegistration.WeightandMeasuresViewModel(dataService, eventAggregator, regionManager) });
         }
 
         void Register(string viewName, Func<object> createView)

@@ -83,7 +83,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
                             // only by the returned status id.
                             rtnReturndbmlWMHeader = Agent.WMHeaderInsert(objreturndbmlWMHeader);
                             int? intStatus = rtnReturndbmlWMHeader.objdbmlStatus.StatusId;
-                            if (intStatus == (int)(Status.Success))
+                            if (intStatus == (int)(EnumStatus.Success))
                             {
                                 #region Code to "Release" the Document after insersion
                                 // After a successful insert, both mode flags are cleared and the
@@ -143,7 +143,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
 
                             rtnReturndbmlWMHeader = Agent.WMHeaderEdit(objreturndbmlWMHeader);
                             // The result is checked for null before its status is read.
-                            if (rtnReturndbmlWMHeader != null && rtnReturndbmlWMHeader.objdbmlStatus.StatusId == (int)(Status.Success))
+                            if (rtnReturndbmlWMHeader != null && rtnReturndbmlWMHeader.objdbmlStatus.StatusId == (int)(EnumStatus.Success))
                             {
                                 // The record is reloaded by the current header id so the screen
                                 // reflects the saved edit.
@@ -528,9 +528,9 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
 
                             // The two-row path is used for revert always, and for any other
                             // non-reject action when the current step is not the workflow's
-                            // first-sequence step. Reject, or a submit from the first step, takes
-                            // the single-row path.
-                            if ((ActionId != CommonHardCodeFunctions.GetRejectStatus() && objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId != objdbmlWorkFlow.Where(itm => itm.Sequence == 1).FirstOrDefault().WorkFlowId) || ActionId == CommonHardCodeFunctions.GetRevertStatus())
+                            // last step. Reject, or a submit from the last step, takes the
+                            // single-row path.
+                            if ((ActionId != CommonHardCodeFunctions.GetRejectStatus() && objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId != objdbmlWorkFlow.Where(IsLastWorkFlowSequence).FirstOrDefault().WorkFlowId) || ActionId == CommonHardCodeFunctions.GetRevertStatus())
                             {
                                 objdbmlWorkFlowActivityViewSubmit.WorkFlowActivityId = 0;
                                 objdbmlWorkFlowActivityViewSubmit.AuditId = 0;

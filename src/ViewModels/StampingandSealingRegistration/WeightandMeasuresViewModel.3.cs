@@ -9,7 +9,6 @@ using GalaSoft.MvvmLight;
 using Microsoft.Practices.Prism.Regions;
 using DevExpress.Xpf.Core.Commands;
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Unity;
 using Microsoft.Practices.Prism.Events;
 using DevExpress.Xpf.Grid;
 using DevExpress.Xpf.Grid.LookUp;
@@ -21,7 +20,6 @@ using DevExpress.Xpf.Core;
 using DevExpress.Xpf.Editors.Settings;
 using DevExpress.Data.Async.Helpers;
 using Common.SmartePDSService;
-using Common.ServiceAgent.ExceptionLoggingServiceAgent;
 
 namespace WnMModule.ViewModels.StampingandSealingRegistration
 {

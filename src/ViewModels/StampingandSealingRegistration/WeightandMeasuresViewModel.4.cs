@@ -14,10 +14,8 @@ using GalaSoft.MvvmLight.Messaging;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
 using WnMModule.Views.WeightandMeasuresViews;
 using DevExpress.Data.Filtering;
-using WnMModule.Helper;
 
 namespace WnMModule.ViewModels.StampingandSealingRegistration
 {
@@ -137,10 +135,10 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
             EnabledWF = false;
             if (_ActionId.HasValue && objdbmlWorkFlow != null && objdbmlWorkFlow.Count > 0)
             {
-                // On forward or approve, if the current activity is not yet at the last sequence,
-                // the list is limited to the current activity's own step.
+                // On forward or approve at the last sequence there is no next step, so the list is
+                // limited to the current activity's own step.
                 if ((_ActionId == CommonHardCodeFunctions.GetForwardStatus() || _ActionId == CommonHardCodeFunctions.GetApproveStatus()) && objdbmlWorkFlowActivityView != null
-                    && objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId !=
+                    && objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId ==
                        objdbmlWorkFlow.Where(
                            itm => itm.Sequence == objdbmlWorkFlow.Max(seq => seq.Sequence)).FirstOrDefault()
                            .WorkFlowId)

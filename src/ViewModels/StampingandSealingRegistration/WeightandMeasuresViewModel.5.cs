@@ -8,7 +8,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Practices.Prism.Commands;
-using Microsoft.Practices.Unity;
 using System.Linq.Expressions;
 using System.Linq;
 

@@ -5,7 +5,6 @@ using System.Windows.Input;
 using System.Reflection;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Prism.ViewModel;
 using Common;
 using Common.SmartePDSService;
 using System.IO;

@@ -4,7 +4,6 @@ using System;
 using System.Linq;
 using Common;
 using Microsoft.Practices.Prism.Commands;
-using Microsoft.Practices.Prism.ViewModel;
 using System.Collections.ObjectModel;
 using System.Windows.Controls;
 
@@ -16,7 +15,6 @@ using DevExpress.Data.Filtering;
 using DevExpress.XtraReports.UI;
 using Common.SmartePDSService;
 using Microsoft.Practices.Prism.Regions;
-using Common.ReportsService;
 using GalaSoft.MvvmLight.Messaging;
 using DevExpress.Xpf.RichEdit;
 using Microsoft.Practices.Prism.Interactivity.InteractionRequest;
