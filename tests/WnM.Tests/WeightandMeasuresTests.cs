@@ -2,8 +2,10 @@ using System;
 using System.Collections.ObjectModel;
 using System.Linq;
 using Common;
+using Common.ServiceAgent.CommonWCFAgent;
 using Common.ServiceAgent.MasterWCFAgent;
 using Common.SmartePDSService;
+using DataServer;
 using Xunit;
 
 namespace WnM.Tests
@@ -31,6 +33,16 @@ namespace WnM.Tests
             });
         }
 
+        /// <summary>A saved application approved at the last step, its licence valid until 19 April 2024.</summary>
+        static int Licence(DataService server)
+        {
+            int id = Save().objdbmlWMHeader.Single().WMHeaderId;
+            server.Table<dbmlWMHeader>().Single(h => h.WMHeaderId == id).LicenseValidity = new DateTime(2024, 4, 19);
+            new CommonWCFAgent().WorkFlowActivityInsert(new ObservableCollection<dbmlWorkFlowActivityView> { new dbmlWorkFlowActivityView { DocId = id, WorkFlowId = 14,
+                StatusPropertyId = CommonHardCodeFunctions.GetApproveStatus(), ActivityPropId = CommonHardCodeFunctions.GetSubmitActivityId(), UserId = 1, Active = true } }, null);
+            return id;
+        }
+
         [Fact]
         public void SavedApplicationComesBackWithItsAddressesAndInspectionsOpenAtTheFirstStepAndIsEditedAndDeleted()
         {
@@ -39,8 +51,8 @@ namespace WnM.Tests
             Assert.Equal((int)EnumStatus.Success, saved.objdbmlStatus.StatusId);
             var read = Get(saved.objdbmlWMHeader.Single().WMHeaderId);
             var header = read.objdbmlWMHeader.Single();
-            Assert.Equal(2, header.DocumentNo);
-            Assert.Equal(9002, header.ApplicantRegNo);
+            Assert.Equal(1, header.DocumentNo);
+            Assert.Equal(1, header.ApplicantRegNo);
             Assert.Equal(CommonHardCodeFunctions.GetOpenStatus(), header.StatusPropertyId);
             Assert.Equal(new[] { "Lane 1", "Bazaar" }, read.objdbmlAddress.Select(a => a.Locality).ToArray());
             Assert.Equal(80, read.objdbmlWMInspection.Sum(i => i.Amount));
@@ -67,12 +79,12 @@ namespace WnM.Tests
         [Fact]
         public void RenewalIsReadFromAnActiveLicenceOnly()
         {
-            TestServer.Start();
+            int id = Licence(TestServer.Start());
             returndbmlWMHeader active = null, open = null;
-            Agent.ActiveWMHeaderGetByWMHeaderId(901, (s, e) => active = e.Result);
-            Assert.Equal(901, active.objdbmlWMHeader.Single().LicenseNo);
+            Agent.ActiveWMHeaderGetByWMHeaderId(id, (s, e) => active = e.Result);
+            Assert.Equal(CommonHardCodeFunctions.GetFinalWorkFlowTypeId(), active.objdbmlWMHeader.Single().StatusPropertyId);
             Assert.Equal(2, active.objdbmlAddress.Count);
-            Assert.Equal(300, active.objdbmlWMInspection.Sum(i => i.Amount));
+            Assert.Equal(80, active.objdbmlWMInspection.Sum(i => i.Amount));
             Agent.ActiveWMHeaderGetByWMHeaderId(Save().objdbmlWMHeader.Single().WMHeaderId, (s, e) => open = e.Result);
             Assert.Equal((int)EnumStatus.Failure, open.objdbmlStatus.StatusId);
         }
@@ -80,19 +92,20 @@ namespace WnM.Tests
         [Fact]
         public void LateFeeIsChargedForEachMonthBegunAfterTheValidityDate()
         {
-            TestServer.Start();
-            Assert.Equal(0, Agent.CalulateLateFeesForStampingSealing(901, new DateTime(2024, 4, 19)));
-            Assert.Equal(100, Agent.CalulateLateFeesForStampingSealing(901, new DateTime(2024, 4, 20)));
-            Assert.Equal(400, Agent.CalulateLateFeesForStampingSealing(901, new DateTime(2024, 7, 25)));
+            int id = Licence(TestServer.Start());
+            Assert.Equal(0, Agent.CalulateLateFeesForStampingSealing(id, new DateTime(2024, 4, 19)));
+            Assert.Equal(100, Agent.CalulateLateFeesForStampingSealing(id, new DateTime(2024, 4, 20)));
+            Assert.Equal(400, Agent.CalulateLateFeesForStampingSealing(id, new DateTime(2024, 7, 25)));
         }
 
         [Fact]
         public void ApplicantIsFoundByRegistrationNumberOrNotFound()
         {
             TestServer.Start();
+            long regNo = Save().objdbmlWMHeader.Single().ApplicantRegNo.Value;
             returndbmlWMHeader found = null, missing = null;
-            Agent.WMHeaderGetByApplicantRegNo(9001, (s, e) => found = e.Result);
-            Assert.Equal("Kumar Traders", found.objdbmlWMHeader.Single().FirmName);
+            Agent.WMHeaderGetByApplicantRegNo((int)regNo, (s, e) => found = e.Result);
+            Assert.Equal("Sita Stores", found.objdbmlWMHeader.Single().FirmName);
             Assert.Equal(2, found.objdbmlAddress.Count);
             Agent.WMHeaderGetByApplicantRegNo(4242, (s, e) => missing = e.Result);
             Assert.Equal((int)EnumStatus.Success, missing.objdbmlStatus.StatusId);
