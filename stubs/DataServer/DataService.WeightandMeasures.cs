@@ -26,7 +26,7 @@ namespace DataServer
 
         static returndbmlWMHeader WMHeaderFailure(string message) { return new returndbmlWMHeader { objdbmlStatus = Failure(message) }; }
 
-        /// <summary>Stores a new application with its addresses and inspections under the next acknowledgement (and registration, when it has none) number, open at the first step for its creator.</summary>
+        /// <summary>Stores a new application with its addresses and inspections under the next acknowledgement number of its business process, open at the first step for its creator.</summary>
         public returndbmlWMHeader WMHeaderInsert(returndbmlWMHeader header)
         {
             var row = WMHeaderOf(header);
@@ -37,7 +37,6 @@ namespace DataServer
             {
                 var headers = Table<dbmlWMHeader>();
                 row.DocumentNo = headers.Where(h => h.BPId == row.BPId).Select(h => h.DocumentNo ?? 0).DefaultIfEmpty().Max() + 1;
-                if ((row.ApplicantRegNo ?? 0) == 0) row.ApplicantRegNo = headers.Select(h => h.ApplicantRegNo ?? 0).DefaultIfEmpty().Max() + 1;
                 row.StatusPropertyId = CommonHardCodeFunctions.GetOpenStatus();
                 Insert(row, "WMHeaderId");
             }

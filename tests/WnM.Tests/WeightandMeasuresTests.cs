@@ -26,7 +26,7 @@ namespace WnM.Tests
         {
             return Agent.WMHeaderInsert(new returndbmlWMHeader
             {
-                objdbmlWMHeader = new ObservableCollection<dbmlWMHeader> { new dbmlWMHeader { BPId = 1191, OfficeId = 1, CreateId = 1, ApplicantRegNo = 0, ApplicantName = "Sita", FirmName = "Sita Stores" } },
+                objdbmlWMHeader = new ObservableCollection<dbmlWMHeader> { new dbmlWMHeader { BPId = 1191, OfficeId = 1, CreateId = 1, ApplicantRegNo = 77, ApplicantName = "Sita", FirmName = "Sita Stores" } },
                 objdbmlAddress = new ObservableCollection<dbmlAddress> { new dbmlAddress { AddressTypePropId = CommonHardCodeFunctions.GetPresentAddressTypeId(), Locality = "Lane 1" },
                     new dbmlAddress { AddressTypePropId = CommonHardCodeFunctions.GetFPSAddressTypeId(), Locality = "Bazaar" } },
                 objdbmlWMInspection = new ObservableCollection<dbmlWMInspection> { new dbmlWMInspection { DenominationEquipId = 1, Amount = 50 }, new dbmlWMInspection { DenominationEquipId = 2, Amount = 30 } }
@@ -52,7 +52,7 @@ namespace WnM.Tests
             var read = Get(saved.objdbmlWMHeader.Single().WMHeaderId);
             var header = read.objdbmlWMHeader.Single();
             Assert.Equal(1, header.DocumentNo);
-            Assert.Equal(1, header.ApplicantRegNo);
+            Assert.Equal(77, header.ApplicantRegNo);
             Assert.Equal(CommonHardCodeFunctions.GetOpenStatus(), header.StatusPropertyId);
             Assert.Equal(new[] { "Lane 1", "Bazaar" }, read.objdbmlAddress.Select(a => a.Locality).ToArray());
             Assert.Equal(80, read.objdbmlWMInspection.Sum(i => i.Amount));
@@ -102,9 +102,9 @@ namespace WnM.Tests
         public void ApplicantIsFoundByRegistrationNumberOrNotFound()
         {
             TestServer.Start();
-            long regNo = Save().objdbmlWMHeader.Single().ApplicantRegNo.Value;
+            Save();
             returndbmlWMHeader found = null, missing = null;
-            Agent.WMHeaderGetByApplicantRegNo((int)regNo, (s, e) => found = e.Result);
+            Agent.WMHeaderGetByApplicantRegNo(77, (s, e) => found = e.Result);
             Assert.Equal("Sita Stores", found.objdbmlWMHeader.Single().FirmName);
             Assert.Equal(2, found.objdbmlAddress.Count);
             Agent.WMHeaderGetByApplicantRegNo(4242, (s, e) => missing = e.Result);
