@@ -22,6 +22,7 @@ namespace WnMModule
 
         public void Initialize()
         {
+            Register("WeightandMeasuresView", () => new Views.WeightandMeasuresViews.WeightandMeasuresView { DataContext = new ViewModels.StampingandSealingRegistration.WeightandMeasuresViewModel(dataService, eventAggregator, regionManager) });
             Register("LicenseForPackagingView", () => new Views.LicenseForPackagingView { DataContext = new ViewModels.LicenseForPackagingViewModel(dataService, eventAggregator, regionManager) });
             Register("ConductProceedingsCompoundingOffenceView", () => new Views.ConductProceedingsCompoundingOffenceView { DataContext = new ViewModels.ConductProceedingsCompoundingOffenceViewModel(dataService, eventAggregator, regionManager) });
             Register("TemporaryReceiptView", () => new Views.TemporaryReceiptView { DataContext = new ViewModels.TemporaryReceiptViewModel(dataService, eventAggregator, regionManager) });
