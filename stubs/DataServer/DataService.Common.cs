@@ -96,12 +96,13 @@ namespace DataServer
             return last == null ? new ObservableCollection<dbmlWorkFlowActivityView>() : new ObservableCollection<dbmlWorkFlowActivityView> { last };
         }
 
-        /// <summary>Writes the history rows that a saved document carries, under its id.</summary>
-        public void AddActivity(int docId, ObservableCollection<dbmlWorkFlowActivityView> rows)
+        /// <summary>Writes the new history rows (id 0) that a saved document carries, under its id.</summary>
+        public void AddActivity(int docId, IEnumerable<dbmlWorkFlowActivityView> rows)
         {
-            if (rows == null || rows.Count == 0) return;
-            foreach (var row in rows) row.DocId = docId;
-            WorkFlowActivityInsert(rows);
+            var added = new ObservableCollection<dbmlWorkFlowActivityView>((rows ?? Enumerable.Empty<dbmlWorkFlowActivityView>()).Where(r => r.WorkFlowActivityId == 0));
+            if (added.Count == 0) return;
+            foreach (var row in added) row.DocId = docId;
+            WorkFlowActivityInsert(added);
         }
 
         /// <summary>Opens a new document at the first step of its business process, held by its creator; false when the process has no workflow.</summary>

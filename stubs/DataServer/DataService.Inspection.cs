@@ -55,13 +55,13 @@ namespace DataServer
             if (string.IsNullOrEmpty(row.PaymentReceiptNo) && (row.PaymentReceiptNo = IssueReceiptNo(row.OfficeId)) == null)
                 return new returndbmlOffence { objdbmlStatus = Failure("No receipt number left in the receipt book.") };
             Edit(row, "OffenceId");
-            InsertEditActivity(offence.objdbmlWorkFlowActivityView, row.OffenceId);
+            AddActivity(row.OffenceId, offence.objdbmlWorkFlowActivityView);
             return new returndbmlOffence { objdbmlOffence = Select<dbmlOffence>(o => o.OffenceId == row.OffenceId), objdbmlWorkFlowActivityView = DocumentActivity(row.BPId, row.OffenceId), objdbmlStatus = Success() };
         }
 
         returndbmlWMHeader WMHeaderSaved(dbmlWMHeader row, ObservableCollection<dbmlWorkFlowActivityView> activity)
         {
-            InsertEditActivity(activity, row.WMHeaderId);
+            AddActivity(row.WMHeaderId, activity);
             return new returndbmlWMHeader
             {
                 objdbmlWMHeader = Select<dbmlWMHeader>(h => h.WMHeaderId == row.WMHeaderId),
@@ -69,17 +69,6 @@ namespace DataServer
                 objdbmlWorkFlowActivityView = DocumentActivity(row.BPId, row.WMHeaderId),
                 objdbmlStatus = Success()
             };
-        }
-
-        /// <summary>Adds the stamped (new) activity rows to the document's history.</summary>
-        void InsertEditActivity(ObservableCollection<dbmlWorkFlowActivityView> rows, int docId)
-        {
-            if (rows == null) return;
-            foreach (var row in rows.Where(a => a.WorkFlowActivityId == 0).ToList())
-            {
-                row.DocId = docId;
-                Insert(row, "WorkFlowActivityId");
-            }
         }
     }
 }

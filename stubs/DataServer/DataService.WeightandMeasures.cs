@@ -8,13 +8,6 @@ using Common.SmartePDSService;
 
 namespace DataServer
 {
-    /// <summary>Which stored address belongs to which W&amp;M application.</summary>
-    public class WMHeaderAddress
-    {
-        public int WMHeaderId { get; set; }
-        public int AddressId { get; set; }
-    }
-
     public partial class DataService
     {
         const decimal WMLateFeePerMonth = 100m;
@@ -31,8 +24,7 @@ namespace DataServer
         {
             var row = WMHeaderOf(header);
             if (row == null) return WMHeaderFailure("No application to save.");
-            var first = Table<dbmlWorkFlow>().Where(w => w.BPId == row.BPId && w.IsActive).OrderBy(w => w.Sequence).FirstOrDefault();
-            if (first == null) return WMHeaderFailure("Workflow not found.");
+            if (!Table<dbmlWorkFlow>().Any(w => w.BPId == row.BPId)) return WMHeaderFailure("Workflow not found.");
             lock (gate)
             {
                 var headers = Table<dbmlWMHeader>();
@@ -40,9 +32,8 @@ namespace DataServer
                 row.StatusPropertyId = CommonHardCodeFunctions.GetOpenStatus();
                 Insert(row, "WMHeaderId");
             }
-            SaveWMHeaderParts(row.WMHeaderId, header);
-            SaveWMHeaderActivity(row.WMHeaderId, new[] { new dbmlWorkFlowActivityView { WorkFlowId = first.WorkFlowId, StatusPropertyId = CommonHardCodeFunctions.GetOpenStatus(),
-                ActivityPropId = CommonHardCodeFunctions.GetAcceptActivityId(), OfficeId = row.OfficeId, UserId = row.CreateId ?? 0, Active = true } });
+            SaveWMHeaderParts(row, header);
+            OpenAtFirstStep(row.BPId, row.WMHeaderId, row.OfficeId, row.CreateId ?? 0);
             return WMHeaderGetByWMHeaderId(row.WMHeaderId);
         }
 
@@ -51,8 +42,8 @@ namespace DataServer
         {
             var row = WMHeaderOf(header);
             if (row == null || !Edit(row, "WMHeaderId")) return WMHeaderFailure("Application not found.");
-            SaveWMHeaderParts(row.WMHeaderId, header);
-            SaveWMHeaderActivity(row.WMHeaderId, header.objdbmlWorkFlowActivityView);
+            SaveWMHeaderParts(row, header);
+            AddActivity(row.WMHeaderId, header.objdbmlWorkFlowActivityView);
             return WMHeaderGetByWMHeaderId(row.WMHeaderId);
         }
 
@@ -60,11 +51,8 @@ namespace DataServer
         {
             var header = Table<dbmlWMHeader>().FirstOrDefault(h => h.WMHeaderId == wmHeaderId);
             if (header == null) return new returndbmlStatus { objdbmlStatus = Failure("Application not found.") };
-            var addressIds = Table<WMHeaderAddress>().Where(l => l.WMHeaderId == wmHeaderId).Select(l => l.AddressId).ToList();
-            Delete<dbmlAddress>(a => addressIds.Contains(a.AddressId));
-            Delete<WMHeaderAddress>(l => l.WMHeaderId == wmHeaderId);
             Delete<dbmlWMInspection>(i => i.WMHeaderId == wmHeaderId);
-            Delete<dbmlWorkFlowActivityView>(a => a.DocId == wmHeaderId && BPIdOfStep(a.WorkFlowId) == header.BPId);
+            DeleteDocumentParts(header.BPId, wmHeaderId);
             Delete<dbmlWMHeader>(h => h.WMHeaderId == wmHeaderId);
             return new returndbmlStatus { objdbmlStatus = Success() };
         }
@@ -76,8 +64,7 @@ namespace DataServer
             if (rows.Count == 0) return WMHeaderFailure("Application not found.");
             var activity = DocumentActivity(rows[0].BPId, wmHeaderId);
             if (activity.Count > 0) rows[0].StatusPropertyId = activity[0].StatusPropertyId;
-            var addressIds = Table<WMHeaderAddress>().Where(l => l.WMHeaderId == wmHeaderId).Select(l => l.AddressId).ToList();
-            return new returndbmlWMHeader { objdbmlWMHeader = rows, objdbmlAddress = Select<dbmlAddress>(a => addressIds.Contains(a.AddressId)),
+            return new returndbmlWMHeader { objdbmlWMHeader = rows, objdbmlAddress = Addresses(rows[0].BPId, wmHeaderId),
                 objdbmlWMInspection = Select<dbmlWMInspection>(i => i.WMHeaderId == wmHeaderId), objdbmlWorkFlowActivityView = activity, objdbmlStatus = Success() };
         }
 
@@ -122,32 +109,17 @@ namespace DataServer
             return report;
         }
 
-        /// <summary>Edits the addresses and inspections already stored, stores new ones (id 0) for the application, and drops inspections no longer sent.</summary>
-        void SaveWMHeaderParts(int wmHeaderId, returndbmlWMHeader header)
+        /// <summary>Replaces the addresses of the application, edits the inspections already stored, stores new ones (id 0) and drops those no longer sent.</summary>
+        void SaveWMHeaderParts(dbmlWMHeader row, returndbmlWMHeader header)
         {
-            foreach (var address in (header.objdbmlAddress ?? Enumerable.Empty<dbmlAddress>()).Where(a => a != null))
-                if (address.AddressId == 0 || !Edit(address, "AddressId"))
-                {
-                    Insert(address, "AddressId");
-                    Table<WMHeaderAddress>().Add(new WMHeaderAddress { WMHeaderId = wmHeaderId, AddressId = address.AddressId });
-                }
+            SaveAddresses(row.BPId, row.WMHeaderId, header.objdbmlAddress);
             if (header.objdbmlWMInspection == null) return;
             var kept = header.objdbmlWMInspection.Select(i => i.WMInspectionId).ToList();
-            Delete<dbmlWMInspection>(i => i.WMHeaderId == wmHeaderId && !kept.Contains(i.WMInspectionId));
+            Delete<dbmlWMInspection>(i => i.WMHeaderId == row.WMHeaderId && !kept.Contains(i.WMInspectionId));
             foreach (var inspection in header.objdbmlWMInspection)
             {
-                inspection.WMHeaderId = wmHeaderId;
+                inspection.WMHeaderId = row.WMHeaderId;
                 if (inspection.WMInspectionId == 0 || !Edit(inspection, "WMInspectionId")) Insert(inspection, "WMInspectionId");
-            }
-        }
-
-        void SaveWMHeaderActivity(int wmHeaderId, IEnumerable<dbmlWorkFlowActivityView> rows)
-        {
-            foreach (var row in rows ?? Enumerable.Empty<dbmlWorkFlowActivityView>())
-            {
-                row.DocId = wmHeaderId;
-                Insert(row, "WorkFlowActivityId");
-                row.AuditId = row.WorkFlowActivityId;
             }
         }
     }
