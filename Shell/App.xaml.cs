@@ -28,7 +28,8 @@ namespace Shell
             feed = DataFeed.Start((DataService)ServiceChannel.Current, ServiceChannel.DataServiceUri);
             commonStatic.dbmlBusinessProcessList = new MasterWCFagent().BusinessProcessGetAll().objdbmlBusinessProcess;
             var regionManager = new RegionManager();
-            ServiceLocator.SetLocatorProvider(() => SimpleIoc.Default);
+            var locator = new ViewLocator();
+            ServiceLocator.SetLocatorProvider(() => locator);
             SimpleIoc.Default.Register<IRegionManager>(() => regionManager);
             new WeightsAndMeasuresModule(regionManager, new EventAggregator()).Initialize();
             MainWindow = new MainWindow(regionManager);
