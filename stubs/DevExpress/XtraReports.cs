@@ -1,9 +1,11 @@
-// Stands in for DevExpress 13.1's DevExpress.XtraReports.UI: XtraReport and XRLabel as a plain renderer that exports the report's labels and data as text.
+// Stands in for DevExpress 13.1's DevExpress.XtraReports.UI: XtraReport and XRLabel as a plain renderer that exports the report's labels and data as lines of a PDF.
 using System.Collections;
 using System.ComponentModel;
 using System.IO;
 using System.Reflection;
 using System.Text;
+using PdfSharp.Drawing;
+using PdfSharp.Pdf;
 
 namespace DevExpress.XtraReports.UI
 {
@@ -16,14 +18,27 @@ namespace DevExpress.XtraReports.UI
     {
         public object DataSource { get; set; }
 
-        // The file holds text, not PDF: the report's name, its labels and the fields of its data.
+        // The PDF lists, a line each, the report's name, its labels and the fields of its data; no layout is drawn.
         public void ExportToPdf(string path)
         {
             var text = new StringBuilder(GetType().Name).AppendLine();
             foreach (var field in GetType().GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance))
                 if (field.GetValue(this) is XRLabel label) text.AppendLine(field.Name + ": " + label.Text);
             Write(text, DataSource, 0);
-            File.WriteAllText(path, text.ToString());
+            using (var document = new PdfDocument())
+            {
+                var font = new XFont("Arial", 10);
+                XGraphics page = null;
+                double y = 0;
+                foreach (var line in text.ToString().Split('\n'))
+                {
+                    if (page == null || y > 800) { if (page != null) page.Dispose(); page = XGraphics.FromPdfPage(document.AddPage()); y = 40; }
+                    page.DrawString(line.TrimEnd('\r'), font, XBrushes.Black, 40, y);
+                    y += 14;
+                }
+                page.Dispose();
+                document.Save(path);
+            }
         }
 
         static void Write(StringBuilder text, object data, int depth)
