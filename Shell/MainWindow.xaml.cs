@@ -26,6 +26,8 @@ namespace Shell
             string target = process.ViewName + "?BusinessProcessId=" + process.BusinessProcessId;
             if (!string.IsNullOrWhiteSpace(txtDocId.Text)) target += "&DocId=" + txtDocId.Text.Trim();
             regionManager.RequestNavigate("MainRegion", new Uri(target, UriKind.Relative));
+            // Cleared, so that the same process can be chosen again, as after its screen is closed.
+            lstBusinessProcess.SelectedItem = null;
         }
     }
 }

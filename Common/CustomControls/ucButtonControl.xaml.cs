@@ -59,7 +59,8 @@ namespace Common.CustomControls
                 string name = button.Name.Substring(3);
                 button.IsEnabled = name == "Close" || names.Contains(name) && (hasRights || !NeedRights.Contains(name));
             }
-            IsBaseEdit = btnEdit.IsEnabled;
+            // From the names, not from btnEdit.IsEnabled, which reads false while the screen is disabled under a search window.
+            IsBaseEdit = names.Contains("Edit") && hasRights;
         }
 
         /// <summary>Takes the screen out of the region that shows it.</summary>

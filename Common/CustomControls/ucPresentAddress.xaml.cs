@@ -29,7 +29,7 @@ namespace Common.CustomControls
 
         public bool EnabledControl { get { return LayoutRoot.IsEnabled; } set { LayoutRoot.IsEnabled = value; } }
 
-        /// <summary>The row is a stored one: choosing a district or tehsil keeps the places below it.</summary>
+        /// <summary>The row is a stored one: a selection that is not the user's own pick from the list keeps the places below it.</summary>
         public bool blnIsSearchedAddress { get; set; }
 
         /// <summary>Loads the places of the signed-in user's state.</summary>
@@ -44,7 +44,8 @@ namespace Common.CustomControls
 
         void FillVillages(int? tehsilId) { cmbVillageTown.ItemsSource = masters == null ? null : masters.objdbmlVillageTown.Where(v => v.TehsilId == tehsilId).ToList(); }
 
-        bool ChosenByUser(ComboBox box) { return row != null && !blnIsSearchedAddress && (box.IsDropDownOpen || box.IsKeyboardFocusWithin); }
+        // A pick from the open list is the user's even on a stored row, which the dealer and packer screens edit with the flag still set.
+        bool ChosenByUser(ComboBox box) { return row != null && (box.IsDropDownOpen || !blnIsSearchedAddress && box.IsKeyboardFocusWithin); }
 
         void cmbDistrict_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {

@@ -1,4 +1,3 @@
-using System.IO;
 using System.Windows;
 using System.Windows.Controls;
 using DevExpress.XtraReports.UI;
@@ -16,11 +15,8 @@ namespace Common.CustomControls
 
         void Render(string reportName, object keys)
         {
-            string file = Path.GetTempFileName();
-            new XtraReport { DataSource = keys }.ExportToPdf(file);
             txtReportName.Text = reportName;
-            txtReport.Text = File.ReadAllText(file);
-            File.Delete(file);
+            txtReport.Text = new XtraReport { DataSource = keys }.ToString();
         }
 
         public void ShowHandlerDialog() { Visibility = Visibility.Visible; }

@@ -1,4 +1,6 @@
 using System;
+using System.Threading;
+using System.Windows.Threading;
 using Common.SmartePDSService;
 
 namespace Common.ServiceAgent
@@ -9,7 +11,11 @@ namespace Common.ServiceAgent
         public static ISmartePDSService Current { get; set; }
         public static Uri DataServiceUri { get; set; } = new Uri("http://127.0.0.1:8731/DataService.svc/");
 
-        /// <summary>Calls the contract and hands the result, or the error, to an event handler on the caller's thread.</summary>
+        /// <summary>
+        /// Calls the contract and hands the result, or the error, to an event handler on the caller's thread. On a WPF
+        /// dispatcher the handler runs after the caller has returned, as a generated proxy's completed event does, so
+        /// that it never runs inside the caller's own event (a grid committing its row, a window still open).
+        /// </summary>
         public static void Raise<TArgs, TResult>(Func<ISmartePDSService, TResult> call, EventHandler<TArgs> handler, object sender)
             where TArgs : CompletedEventArgs<TResult>
         {
@@ -17,7 +23,11 @@ namespace Common.ServiceAgent
             Exception error = null;
             try { result = call(Current); }
             catch (Exception ex) { error = ex; }
-            if (handler != null) handler(sender, (TArgs)Activator.CreateInstance(typeof(TArgs), result, error));
+            if (handler == null) return;
+            var args = (TArgs)Activator.CreateInstance(typeof(TArgs), result, error);
+            var dispatcher = SynchronizationContext.Current as DispatcherSynchronizationContext;
+            if (dispatcher != null) dispatcher.Post(state => handler(sender, args), null);
+            else handler(sender, args);
         }
     }
 }

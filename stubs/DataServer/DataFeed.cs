@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Data.Services;
 using System.Data.Services.Common;
 using System.Linq;
+using System.ServiceModel;
 using Common.SmartePDSService;
 using Common.WCFDataServiceRefrence;
 
@@ -55,6 +56,9 @@ namespace DataServer
         {
             Feed.Server = server;
             var host = new DataServiceHost(typeof(Feed), new[] { address });
+            // Opened from the start, WCF would run every request on the window's thread, and a screen that reads the
+            // feed on that thread (the history grid, a list bound to a query) would wait for itself.
+            host.Description.Behaviors.Find<ServiceBehaviorAttribute>().UseSynchronizationContext = false;
             host.Open();
             return host;
         }

@@ -1,5 +1,6 @@
 // Stands in for DevExpress 13.1's DevExpress.Xpf.Editors: TextEdit, DateEdit, ComboBoxEdit and CheckEdit on WPF's TextBox, DatePicker, ComboBox and CheckBox, and the column settings of DevExpress.Xpf.Editors.Settings.
 using System.Collections;
+using System.Collections.Specialized;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
@@ -51,7 +52,9 @@ namespace DevExpress.Xpf.Editors
         public string DisplayFormatString { get => (string)GetValue(DisplayFormatStringProperty); set => SetValue(DisplayFormatStringProperty, value); }
     }
 
-    // EditValue is the selected item's ValueMember, or the item itself without one.
+    // EditValue is the selected item's ValueMember, or the item itself without one. Like the DevExpress editor, it
+    // keeps its value while the items are cleared or replaced (a reloaded list, a view losing its model), and the
+    // item of that value is selected again when it is among the new items.
     public class ComboBoxEdit : ComboBox
     {
         public static readonly DependencyProperty EditValueProperty = DependencyProperty.Register("EditValue", typeof(object), typeof(ComboBoxEdit),
@@ -59,7 +62,19 @@ namespace DevExpress.Xpf.Editors
 
         public ComboBoxEdit()
         {
-            SetBinding(SelectedValueProperty, new Binding("EditValue") { Source = this, Mode = BindingMode.TwoWay });
+            SetBinding(SelectedValueProperty, new Binding("EditValue") { Source = this, Mode = BindingMode.OneWay });
+        }
+
+        protected override void OnSelectionChanged(SelectionChangedEventArgs e)
+        {
+            base.OnSelectionChanged(e);
+            if (SelectedItem != null) SetCurrentValue(EditValueProperty, SelectedValue);
+        }
+
+        protected override void OnItemsChanged(NotifyCollectionChangedEventArgs e)
+        {
+            base.OnItemsChanged(e);
+            if (SelectedItem == null && EditValue != null) SetCurrentValue(SelectedValueProperty, EditValue);
         }
         public object EditValue { get => GetValue(EditValueProperty); set => SetValue(EditValueProperty, value); }
         public string DisplayMember { get => DisplayMemberPath; set => DisplayMemberPath = value; }

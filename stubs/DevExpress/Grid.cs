@@ -269,16 +269,18 @@ namespace DevExpress.Xpf.Grid
         public event EventHandler<EditorEventArgs> HiddenEditor;
 
         // Focusing NewItemRowHandle while the new-item row is not shown (editing not yet allowed)
-        // is remembered, and ShowEditor then opens that row.
+        // leaves the focused row, as in DevExpress (FocusedRowChanged is raised then), and is
+        // remembered, so that ShowEditor then opens that row.
         public int FocusedRowHandle
         {
             get => Owner == null ? int.MinValue : newRow ? GridControl.NewItemRowHandle : Owner.RowHandle(Owner.Grid.SelectedItem);
             set
             {
                 if (Owner == null) return;
-                newRow = value == GridControl.NewItemRowHandle;
-                if (!newRow) Owner.Grid.SelectedIndex = value >= 0 && value < Owner.Grid.Items.Count ? value : -1;
-                else if (Owner.Grid.Items.Contains(CollectionView.NewItemPlaceholder)) Owner.Grid.SelectedItem = CollectionView.NewItemPlaceholder;
+                bool toNewRow = value == GridControl.NewItemRowHandle;
+                if (!toNewRow) Owner.Grid.SelectedIndex = value >= 0 && value < Owner.Grid.Items.Count ? value : -1;
+                else Owner.Grid.SelectedItem = Owner.Grid.Items.Contains(CollectionView.NewItemPlaceholder) ? CollectionView.NewItemPlaceholder : null;
+                newRow = toNewRow;
             }
         }
 

@@ -18,19 +18,25 @@ namespace DevExpress.XtraReports.UI
     {
         public object DataSource { get; set; }
 
-        // The PDF lists, a line each, the report's name, its labels and the fields of its data; no layout is drawn.
-        public void ExportToPdf(string path)
+        // The report's name, its labels and the fields of its data, a line each; no layout is drawn.
+        public override string ToString()
         {
             var text = new StringBuilder(GetType().Name).AppendLine();
             foreach (var field in GetType().GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance))
                 if (field.GetValue(this) is XRLabel label) text.AppendLine(field.Name + ": " + label.Text);
             Write(text, DataSource, 0);
+            return text.ToString();
+        }
+
+        // The PDF holds the lines of ToString.
+        public void ExportToPdf(string path)
+        {
             using (var document = new PdfDocument())
             {
                 var font = new XFont("Arial", 10);
                 XGraphics page = null;
                 double y = 0;
-                foreach (var line in text.ToString().Split('\n'))
+                foreach (var line in ToString().Split('\n'))
                 {
                     if (page == null || y > 800) { if (page != null) page.Dispose(); page = XGraphics.FromPdfPage(document.AddPage()); y = 40; }
                     page.DrawString(line.TrimEnd('\r'), font, XBrushes.Black, 40, y);

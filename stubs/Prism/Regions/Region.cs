@@ -59,7 +59,8 @@ namespace Microsoft.Practices.Prism.Regions
         {
             object view = views.Where(v => v.Key == context.ViewName && (TargetOf(v.Value) == null || TargetOf(v.Value).IsNavigationTarget(context)))
                 .Select(v => v.Value).FirstOrDefault();
-            if (view == null)
+            bool created = view == null;
+            if (created)
             {
                 view = ServiceLocator.Current.GetInstance<object>(context.ViewName);
                 Add(context.ViewName, view);
@@ -68,9 +69,11 @@ namespace Microsoft.Practices.Prism.Regions
             if (previous != null) previous.OnNavigatedFrom(context);
             var target = TargetOf(view);
             var element = view as FrameworkElement;
-            if (target != null && target != view && element != null)
+            if (created && target != null && target != view && element != null)
             {
-                // The view models create their commands in OnNavigatedTo, so the view takes its model only afterwards.
+                // The view models create their commands in OnNavigatedTo, so a new view takes its model only afterwards.
+                // A view that is reused keeps its model bound: taking it away would empty its lists, and their
+                // selections would write nulls into the document the model holds.
                 element.DataContext = null;
                 target.OnNavigatedTo(context);
                 element.DataContext = target;
