@@ -13,8 +13,9 @@ namespace Common.ServiceAgent
 
         /// <summary>
         /// Calls the contract and hands the result, or the error, to an event handler on the caller's thread. On a WPF
-        /// dispatcher the handler runs after the caller has returned, as a generated proxy's completed event does, so
-        /// that it never runs inside the caller's own event (a grid committing its row, a window still open).
+        /// dispatcher the handler runs later, as a generated proxy's completed event does, so that it never runs inside
+        /// the caller's own event (a grid committing its row flushes the dispatcher down to data binding, hence the
+        /// lower priority; a search window still open).
         /// </summary>
         public static void Raise<TArgs, TResult>(Func<ISmartePDSService, TResult> call, EventHandler<TArgs> handler, object sender)
             where TArgs : CompletedEventArgs<TResult>
@@ -25,8 +26,8 @@ namespace Common.ServiceAgent
             catch (Exception ex) { error = ex; }
             if (handler == null) return;
             var args = (TArgs)Activator.CreateInstance(typeof(TArgs), result, error);
-            var dispatcher = SynchronizationContext.Current as DispatcherSynchronizationContext;
-            if (dispatcher != null) dispatcher.Post(state => handler(sender, args), null);
+            if (SynchronizationContext.Current is DispatcherSynchronizationContext)
+                Dispatcher.CurrentDispatcher.BeginInvoke(DispatcherPriority.Background, new Action(() => handler(sender, args)));
             else handler(sender, args);
         }
     }

@@ -22,11 +22,11 @@ namespace DataServer
         public IQueryable<edmxMastersCollection> edmxMastersCollection { get { return Set<dbmlMastersCollection, edmxMastersCollection>(); } }
 
         /// <summary>The rows of a table as feed entities: properties of the same name are copied.</summary>
-        IQueryable<TEntity> Set<TRow, TEntity>() where TEntity : new()
+        IQueryable<TEntity> Set<TRow, TEntity>() where TRow : class, new() where TEntity : new()
         {
             var pairs = typeof(TEntity).GetProperties().Select(p => new { To = p, From = typeof(TRow).GetProperty(p.Name) }).Where(p => p.From != null).ToList();
             var entities = new List<TEntity>();
-            foreach (TRow row in server.Table<TRow>().ToList())
+            foreach (TRow row in server.Select<TRow>(r => true)) // copied under the server's lock: requests run beside the window's thread
             {
                 var entity = new TEntity();
                 foreach (var pair in pairs) pair.To.SetValue(entity, pair.From.GetValue(row, null), null);
