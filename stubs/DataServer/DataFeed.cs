@@ -56,6 +56,9 @@ namespace DataServer
         {
             Feed.Server = server;
             var host = new DataServiceHost(typeof(Feed), new[] { address });
+            // The exact address, not WCF's default wildcard host (http://+:port/...), so that the README's urlacl
+            // reservation of this address lets a user who is not an administrator open it.
+            host.AddServiceEndpoint(typeof(IRequestHandler), new WebHttpBinding { HostNameComparisonMode = HostNameComparisonMode.Exact }, "");
             // Opened from the start, WCF would run every request on the window's thread, and a screen that reads the
             // feed on that thread (the history grid, a list bound to a query) would wait for itself.
             host.Description.Behaviors.Find<ServiceBehaviorAttribute>().UseSynchronizationContext = false;
