@@ -24,7 +24,8 @@ namespace Shell
             var process = lstBusinessProcess.SelectedItem as dbmlBusinessProcess;
             if (process == null) return;
             string target = process.ViewName + "?BusinessProcessId=" + process.BusinessProcessId;
-            if (!string.IsNullOrWhiteSpace(txtDocId.Text)) target += "&DocId=" + txtDocId.Text.Trim();
+            int docId; // the screens read DocId with Convert.ToInt32, which throws on other text
+            if (int.TryParse(txtDocId.Text.Trim(), out docId)) target += "&DocId=" + docId;
             regionManager.RequestNavigate("MainRegion", new Uri(target, UriKind.Relative));
             // Cleared, so that the same process can be chosen again, as after its screen is closed.
             lstBusinessProcess.SelectedItem = null;
