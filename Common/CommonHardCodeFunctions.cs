@@ -17,7 +17,8 @@ namespace Common
 
     /// <summary>
     /// The fixed ids of the property, element and message masters. Step types, statuses and activities share one
-    /// property id space, so a header that reached the final step carries the final step type as its status.
+    /// property id space: "Approve" is both the type of the approving (final) step and the status it gives, so a header
+    /// approved there carries the final step type as its status.
     /// The service's seed data uses the same ids.
     /// </summary>
     public static class CommonHardCodeFunctions
@@ -28,7 +29,7 @@ namespace Common
         public static int GetInspectionWorkFlowTypeId() { return 13; }
         public static int GetBankDetailWorkFlowTypeId() { return 14; }
         public static int GetAcceptWorkFlowTypeId() { return 15; }
-        public static int GetApproveWorkTypeFlowId() { return 16; }
+        public static int GetApproveWorkTypeFlowId() { return GetApproveStatus(); }
         public static int GetPaymentWorkFlowId() { return 17; }
         public static int GetFinalWorkFlowTypeId() { return GetApproveStatus(); }
 
