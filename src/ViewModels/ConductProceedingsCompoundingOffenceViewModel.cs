@@ -1748,12 +1748,14 @@ namespace WnMModule.ViewModels
                 // is until the service result replaces it.
                 GeneralColl<dbmlWorkFlowActivityView>.CopyObject(this.objdbmlWorkFlowActivityView.FirstOrDefault(), objdbmlWorkFlowActivityViewOld);
                 GeneralColl<dbmlWorkFlowActivityView>.CopyObject(this.objdbmlWorkFlowActivityView.FirstOrDefault(), objdbmlWorkFlowActivityViewNew);
-                // Two rows are written when rejecting at the accept-type stage, or on any revert.
+                // Two rows are written when rejecting at the accept-type stage, on any revert, and
+                // on forward or approve to the next stage that BindWorkFlow chose.
                 // The current activity is closed (Active false) with the chosen status. A new
                 // pending row opens in the target WorkFlowId with no user (UserId 0) and records
                 // the submitter in PriorUserId. The && short-circuits, so the accept-type stage
                 // lookup runs only for reject, and then that stage must exist in objdbmlWorkFlow.
-                if ((ActionId == CommonHardCodeFunctions.GetRejectStatus() && this.objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId == objdbmlWorkFlow.Where(itm => itm.PropertyId == CommonHardCodeFunctions.GetAcceptWorkFlowTypeId()).FirstOrDefault().WorkFlowId) || (ActionId == CommonHardCodeFunctions.GetRevertStatus()))
+                if ((ActionId == CommonHardCodeFunctions.GetRejectStatus() && this.objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId == objdbmlWorkFlow.Where(itm => itm.PropertyId == CommonHardCodeFunctions.GetAcceptWorkFlowTypeId()).FirstOrDefault().WorkFlowId) || (ActionId == CommonHardCodeFunctions.GetRevertStatus())
+                    || ((ActionId == CommonHardCodeFunctions.GetForwardStatus() || ActionId == CommonHardCodeFunctions.GetApproveStatus()) && WorkFlowId != null && WorkFlowId != this.objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId))
                 {
                     objdbmlWorkFlowActivityViewOld.WorkFlowActivityId = 0;
                     objdbmlWorkFlowActivityViewOld.AuditId = 0;
@@ -1793,9 +1795,9 @@ namespace WnMModule.ViewModels
                 }
                 else
                 {
-                    // Every other action writes one active row carrying the chosen status. This
-                    // row sets no target workflow; its WorkFlowId is the current stage copied from
-                    // the live row.
+                    // Every other action, and forward or approve at the last stage, writes one
+                    // active row carrying the chosen status at the current stage copied from the
+                    // live row.
                     objdbmlWorkFlowActivityViewOld.WorkFlowActivityId = 0;
                     objdbmlWorkFlowActivityViewOld.AuditId = 0;
                     objdbmlWorkFlowActivityViewOld.OfficeId = SecurityInfoClient.OfficeId;
