@@ -11,7 +11,7 @@ namespace DevExpress.Xpf.Editors
 {
     public enum MaskType { None, Simple, Regular, RegEx, Numeric, DateTime, DateTimeAdvancingCaret }
 
-    public class TextEdit : TextBox
+    public class TextEdit : TextBox, IValueConverter
     {
         public static readonly DependencyProperty EditValueProperty = DependencyProperty.Register("EditValue", typeof(object), typeof(TextEdit),
             new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
@@ -23,7 +23,21 @@ namespace DevExpress.Xpf.Editors
         // Text and EditValue are one value: empty text is a null EditValue.
         public TextEdit()
         {
-            SetBinding(TextProperty, new Binding("EditValue") { Source = this, Mode = BindingMode.TwoWay, UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged, TargetNullValue = "" });
+            SetBinding(TextProperty, new Binding("EditValue") { Source = this, Mode = BindingMode.TwoWay, UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged, Converter = this });
+        }
+
+        // While the user types, a value that comes back converted (12 for "12.", a date for "10:30") leaves the text as typed.
+        object IValueConverter.Convert(object value, System.Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            if (value == null) return "";
+            try { if (IsKeyboardFocused && Equals(System.Convert.ChangeType(Text, value.GetType(), culture), value)) return Text; }
+            catch (System.Exception) { }
+            return System.Convert.ToString(value, culture);
+        }
+
+        object IValueConverter.ConvertBack(object value, System.Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            return (string)value == "" ? null : value;
         }
         public object EditValue { get => GetValue(EditValueProperty); set => SetValue(EditValueProperty, value); }
         public string NullText { get => (string)GetValue(NullTextProperty); set => SetValue(NullTextProperty, value); }
