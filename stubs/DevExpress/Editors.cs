@@ -117,17 +117,28 @@ namespace DevExpress.Xpf.Editors.Settings
         public static readonly DependencyProperty ItemsSourceProperty = DependencyProperty.Register("ItemsSource", typeof(IEnumerable), typeof(ComboBoxEditSettings),
             new PropertyMetadata(null, (d, e) => { var c = ((ComboBoxEditSettings)d).column; if (c != null) c.ItemsSource = (IEnumerable)e.NewValue; }));
         DataGridComboBoxColumn column;
+        string fieldName, displayMember, valueMember;
 
         public IEnumerable ItemsSource { get => (IEnumerable)GetValue(ItemsSourceProperty); set => SetValue(ItemsSourceProperty, value); }
-        public string DisplayMember { get; set; }
-        public string ValueMember { get; set; }
+        // XAML gives the column its settings before it sets their members, so the column takes them when they come.
+        public string DisplayMember { get => displayMember; set { displayMember = value; Bind(); } }
+        public string ValueMember { get => valueMember; set { valueMember = value; Bind(); } }
 
         internal override DataGridColumn CreateColumn(string fieldName)
         {
-            column = new DataGridComboBoxColumn { ItemsSource = ItemsSource, DisplayMemberPath = DisplayMember, SelectedValuePath = ValueMember };
-            if (string.IsNullOrEmpty(ValueMember)) column.SelectedItemBinding = new Binding(fieldName);
-            else column.SelectedValueBinding = new Binding(fieldName);
+            this.fieldName = fieldName;
+            column = new DataGridComboBoxColumn { ItemsSource = ItemsSource };
+            Bind();
             return column;
+        }
+
+        void Bind()
+        {
+            if (column == null) return;
+            column.DisplayMemberPath = DisplayMember;
+            column.SelectedValuePath = ValueMember;
+            column.SelectedItemBinding = string.IsNullOrEmpty(ValueMember) ? new Binding(fieldName) : null;
+            column.SelectedValueBinding = string.IsNullOrEmpty(ValueMember) ? null : new Binding(fieldName);
         }
     }
 }
