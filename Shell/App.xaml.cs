@@ -8,6 +8,7 @@ using Common.ServiceAgent.MasterWCFAgent;
 using CommonServiceLocator;
 using GalaSoft.MvvmLight.Ioc;
 using DataServer;
+using FtpServer;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Regions;
 using WnMModule;
@@ -16,7 +17,7 @@ namespace Shell
 {
     public partial class App : Application
     {
-        IDisposable feed;
+        IDisposable feed, fileServer;
 
         protected override void OnStartup(StartupEventArgs e)
         {
@@ -26,6 +27,7 @@ namespace Shell
             ServiceChannel.Current = new DataService(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Seed"));
             ServiceChannel.DataServiceUri = new Uri(settings["DataServiceAddress"]);
             feed = DataFeed.Start((DataService)ServiceChannel.Current, ServiceChannel.DataServiceUri);
+            fileServer = FileServer.Start(new Uri(settings["FTPServer"]), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FtpRoot"), settings["FTPUserName"], settings["FTPUserPassword"]);
             commonStatic.dbmlBusinessProcessList = new MasterWCFagent().BusinessProcessGetAll().objdbmlBusinessProcess;
             var regionManager = new RegionManager();
             var locator = new ViewLocator();
@@ -39,6 +41,7 @@ namespace Shell
         protected override void OnExit(ExitEventArgs e)
         {
             if (feed != null) feed.Dispose();
+            if (fileServer != null) fileServer.Dispose();
             base.OnExit(e);
         }
     }

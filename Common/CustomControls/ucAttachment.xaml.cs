@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Net;
 using System.Windows;
 using System.Windows.Controls;
 using Common.ServiceAgent.MasterWCFAgent;
@@ -64,8 +63,7 @@ namespace Common.CustomControls
             {
                 string fileName = Path.GetFileName(dialog.FileName);
                 string path = "Documents/" + bpId + "_" + DocId + "_" + type.DocumentTypeId + "_" + fileName;
-                using (var client = new WebClient { Credentials = new NetworkCredential(SecurityInfoClient.StrFTPUserName, SecurityInfoClient.StrFTPUserPassword) })
-                    client.UploadData(new Uri(new Uri(SecurityInfoClient.StrFTPServer), path), commonStatic.ReadBytes(dialog.FileName));
+                new FTPAgent().UploadFileToFTPFromWEBCLIENT(SecurityInfoClient.StrFTPServer, SecurityInfoClient.StrFTPUserName, SecurityInfoClient.StrFTPUserPassword, commonStatic.ReadBytes(dialog.FileName), path);
                 Show(agent.DocumentInsert(new dbmlDocument { BPId = bpId, DocId = DocId, DocumentTypeId = type.DocumentTypeId, DocumentTypeName = type.DocumentTypeName, FileName = fileName, FilePath = path }));
             }
             catch (Exception ex)
