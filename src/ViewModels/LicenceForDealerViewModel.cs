@@ -1551,10 +1551,8 @@ namespace WnMModule.ViewModels
                     IsEnabledBtnPrinReceipt = true;
                     isBusy = false;
                     Common.commonStatic.MessageBoxInformation("Data Saved Successfully!");
-                    // Rebinds the screen from objreturndbmlDealer. Its first dealer is the same
-                    // object that rowDealer was bound to in SetSearchedDocument, so the saved
-                    // values stay on screen.
-                    SetSearchedDocument();
+                    // Reloads the saved dealer, so the screen shows its current workflow rows.
+                    Agent.DealerGetByDealerId(intPKDealerId, DealerGetByDealerIdCompleted);
 
                 }
                 else
