@@ -1158,9 +1158,8 @@ namespace WnMModule.ViewModels
                     }
                     else
                     {
-                        // Unchecking gives an empty row, and the state is not filled in again
-                        // here.
-                        objucMDAddress.objdbmlAddressRow = new dbmlAddress();
+                        // Unchecking gives an empty row in the signed-in user's state.
+                        objucMDAddress.objdbmlAddressRow = new dbmlAddress { StateId = SecurityInfoClient.StateId, StateHindi = SecurityInfoClient.StateHindi, State = SecurityInfoClient.StateEnglish };
                     }
                 }
             }

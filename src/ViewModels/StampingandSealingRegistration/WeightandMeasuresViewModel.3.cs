@@ -106,9 +106,9 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
                    }
                    else
                    {
-                       // Unchecking replaces the firm address with a blank row rather than
-                       // restoring what it held before.
-                       objucFirmAddress.objdbmlAddressRow = new dbmlAddress();
+                       // Unchecking replaces the firm address with a blank row in the signed-in
+                       // user's state rather than restoring what it held before.
+                       objucFirmAddress.objdbmlAddressRow = new dbmlAddress { StateId = SecurityInfoClient.StateId, StateHindi = SecurityInfoClient.StateHindi, State = SecurityInfoClient.StateEnglish };
                    }
                }
            }
