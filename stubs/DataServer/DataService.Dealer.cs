@@ -60,16 +60,17 @@ namespace DataServer
             return new returndbmlDealer { objdbmlDealer = rows, objdbmlAddress = Addresses(rows[0].BPId, dealerId), objdbmlWorkFlowActivityView = activity, objdbmlStatus = Success() };
         }
 
-        /// <summary>The applicant and addresses of the newest dealer application under a registration number; none found is no failure.</summary>
+        /// <summary>The applicant and addresses of the newest dealer application under a registration number, with the firm of the newest stamping and sealing application under it; none found is no failure.</summary>
         public returndbmlDealerManufecturerRepairerView DealerManufecturerRepairerViewGetByApplicantRegNo(int applicantRegNo)
         {
             var dealer = Select<dbmlDealer>(d => d.ApplicantRegNo == applicantRegNo).OrderByDescending(d => d.DealerId).FirstOrDefault();
+            var firm = Select<dbmlWMHeader>(h => h.ApplicantRegNo == applicantRegNo).OrderByDescending(h => h.WMHeaderId).FirstOrDefault() ?? new dbmlWMHeader();
             var result = new returndbmlDealerManufecturerRepairerView { objDealerManufecturerRepairerView = new ObservableCollection<dbmlDealerManufecturerRepairerView>(),
                 objdbmlAddress = dealer == null ? new ObservableCollection<dbmlAddress>() : Addresses(dealer.BPId, dealer.DealerId), objdbmlStatus = Success() };
             if (dealer != null)
                 result.objDealerManufecturerRepairerView.Add(new dbmlDealerManufecturerRepairerView { ApplicantName = dealer.ApplicantName, ApplicantNameLL = dealer.ApplicantNameLL,
                     ManagingDirectorName = dealer.ManagingDirectorName, ManagingDirectorNameLL = dealer.ManagingDirectorNameLL, DateOfEstablishment = dealer.DateOfEstablishment,
-                    EmailId = dealer.EmailId, MobileNo = dealer.MobileNo });
+                    EmailId = dealer.EmailId, MobileNo = dealer.MobileNo, FirmName = firm.FirmName, FirmNameHindi = firm.FirmNameHindi, NatureOfBussinessId = firm.NatureOfBussinessId });
             return result;
         }
     }

@@ -99,6 +99,23 @@ namespace WnM.Tests
         }
 
         [Fact]
+        public void GetDataByRegistrationNumberFillsTheFirmOfTheNewestApplication()
+        {
+            var server = TestServer.Start();
+            Agent.DealerInsert(new returndbmlDealer { objdbmlDealer = new ObservableCollection<dbmlDealer> { new dbmlDealer { BPId = 1056, OfficeId = 1, CreateId = 1, ApplicantName = "Sita", ApplicantRegNo = 77 } } });
+            Save();
+            int id = Save().objdbmlWMHeader.Single().WMHeaderId;
+            var newest = server.Table<dbmlWMHeader>().Single(h => h.WMHeaderId == id);
+            newest.FirmName = "Sita General Stores";
+            newest.FirmNameHindi = "Sita Bhandar";
+            newest.NatureOfBussinessId = 2;
+            returndbmlDealerManufecturerRepairerView found = null;
+            Agent.DealerManufecturerRepairerViewGetByApplicantRegNo(77, (s, e) => found = e.Result);
+            var row = found.objDealerManufecturerRepairerView.Single();
+            Assert.Equal(new object[] { "Sita", "Sita General Stores", "Sita Bhandar", 2 }, new object[] { row.ApplicantName, row.FirmName, row.FirmNameHindi, row.NatureOfBussinessId });
+        }
+
+        [Fact]
         public void ApplicantIsFoundByRegistrationNumberOrNotFound()
         {
             TestServer.Start();
