@@ -80,6 +80,6 @@ namespace Common
     {
         Success = 1,
         Failure = 2,
-        RecordExistAlreadyCannotBeAdded = 3,
+        RecordExistAlreadyCannotBeAdded = 5,
     }
 }
