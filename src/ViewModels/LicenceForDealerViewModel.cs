@@ -1158,9 +1158,8 @@ namespace WnMModule.ViewModels
                     }
                     else
                     {
-                        // Unchecking gives an empty row, and the state is not filled in again
-                        // here.
-                        objucMDAddress.objdbmlAddressRow = new dbmlAddress();
+                        // Unchecking gives an empty row in the signed-in user's state.
+                        objucMDAddress.objdbmlAddressRow = new dbmlAddress { StateId = SecurityInfoClient.StateId, StateHindi = SecurityInfoClient.StateHindi, State = SecurityInfoClient.StateEnglish };
                     }
                 }
             }
@@ -1551,10 +1550,8 @@ namespace WnMModule.ViewModels
                     IsEnabledBtnPrinReceipt = true;
                     isBusy = false;
                     Common.commonStatic.MessageBoxInformation("Data Saved Successfully!");
-                    // Rebinds the screen from objreturndbmlDealer. Its first dealer is the same
-                    // object that rowDealer was bound to in SetSearchedDocument, so the saved
-                    // values stay on screen.
-                    SetSearchedDocument();
+                    // Reloads the saved dealer, so the screen shows its current workflow rows.
+                    Agent.DealerGetByDealerId(intPKDealerId, DealerGetByDealerIdCompleted);
 
                 }
                 else
