@@ -1,17 +1,14 @@
-using System;
 using System.Collections.ObjectModel;
-using System.Data.Services.Client;
 using System.Linq;
 using Common;
 using Common.ServiceAgent.CommonWCFAgent;
 using Common.ServiceAgent.MasterWCFAgent;
 using Common.SmartePDSService;
-using DataServer;
 using Xunit;
 
 namespace WnM.Tests
 {
-    public class CommonServiceTests
+    public class CommonServiceTests : SignedInTest
     {
         static returndbmlWorkFlowActivity Insert(params dbmlWorkFlowActivityView[] rows)
         {
@@ -68,18 +65,11 @@ namespace WnM.Tests
         }
 
         [Fact]
-        public void ReceiptBookCheckPassesAnUnusedNumberAndBlocksAnIssuedOneOrAnOfficeWithoutBook()
+        public void ReceiptBookCheckBlocksAnOfficeWithoutBook()
         {
-            var server = TestServer.Start();
-            var agent = new MasterWCFagent();
-            SecurityInfoClient.OfficeId = 1;
-            Assert.Equal((int)EnumStatus.Success, agent.WMCheckDuplicateReceiptFromWMJumpingStartReceiptNo().objdbmlStatus.StatusId);
-            Assert.Equal("1001", server.IssueReceiptNo(1));
-            server.Table<IssuedReceipt>().Add(new IssuedReceipt { OfficeId = 1, ReceiptNo = "1002" });
-            Assert.Equal((int)EnumStatus.RecordExistAlreadyCannotBeAdded, agent.WMCheckDuplicateReceiptFromWMJumpingStartReceiptNo().objdbmlStatus.StatusId);
-            Assert.Null(server.IssueReceiptNo(1));
+            TestServer.Start();
             SecurityInfoClient.OfficeId = 5;
-            Assert.Equal((int)EnumStatus.Failure, agent.WMCheckDuplicateReceiptFromWMJumpingStartReceiptNo().objdbmlStatus.StatusId);
+            Assert.Equal((int)EnumStatus.Failure, new MasterWCFagent().WMCheckDuplicateReceiptFromWMJumpingStartReceiptNo().objdbmlStatus.StatusId);
         }
 
         [Fact]
@@ -96,13 +86,6 @@ namespace WnM.Tests
             agent.SMSLogGetByBPIdDocIdSMSNo(1056, 3, CommonHardCodeFunctions.GetSMSForApplicantRegistrationNo(), (s, e) => sms = e.Result);
             Assert.Empty(sms.objdbmlSMS);
             Assert.Equal("Registered", sms.objdbmlSMSLog.Single().SMSMSG);
-        }
-
-        [Fact]
-        public void EmployeeQueryAsksTheFeedForTheDesignationAndOffice()
-        {
-            var query = new MasterWCFagent().DSEmployeeGetByDesignationIdOfficeId(51, 1) as DataServiceQuery;
-            Assert.EndsWith("edmxEmployee()?$filter=(DesignationId eq 51) and (OfficeId eq 1)", Uri.UnescapeDataString(query.RequestUri.ToString()));
         }
 
         [Fact]

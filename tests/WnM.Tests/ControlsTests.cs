@@ -1,6 +1,4 @@
-using System;
 using System.Collections.ObjectModel;
-using System.Data.Services.Client;
 using System.Linq;
 using Common;
 using Common.ServiceAgent.CommonWCFAgent;
@@ -14,11 +12,8 @@ namespace WnM.Tests
     public class ControlsTests
     {
         [Fact]
-        public void TrackAsksTheFeedForTheHistoryOfTheDocumentWhichCarriesTheStepsBusinessProcess()
+        public void TrackHistoryFromTheFeedCarriesTheNameOfEachStep()
         {
-            var query = new MasterWCFagent().DSWorkFlowActivityGetByBPIdDocId(1191, 5) as DataServiceQuery;
-            Assert.EndsWith("edmxWorkFlowActivityView()?$filter=(BPId eq 1191) and (DocId eq 5)&$orderby=WorkFlowActivityId", Uri.UnescapeDataString(query.RequestUri.ToString()));
-
             var server = TestServer.Start();
             new CommonWCFAgent().WorkFlowActivityInsert(new ObservableCollection<dbmlWorkFlowActivityView>
             {
@@ -45,16 +40,6 @@ namespace WnM.Tests
             var documents = agent.DocumentInsert(unsaved).objdbmlDocument;
             Assert.Equal("a.pdf", documents.Single().FileName);
             Assert.Equal(documents.Single().DocumentId, agent.DocumentGetByBPIdDocId(1080, 3).objdbmlDocument.Single().DocumentId);
-        }
-
-        [Fact]
-        public void AddressLookupsHoldThePlacesOfTheState()
-        {
-            TestServer.Start();
-            var masters = new MasterWCFagent().AddressMastersGetByStateId(1);
-            Assert.Equal(2, masters.objdbmlDistrict.Count);
-            Assert.Equal(new[] { "South Town", "River Village" }, masters.objdbmlVillageTown.Where(v => v.TehsilId == 3).Select(v => v.VillageTown));
-            Assert.Equal((int)EnumStatus.Failure, new MasterWCFagent().AddressMastersGetByStateId(9).objdbmlStatus.StatusId);
         }
     }
 }

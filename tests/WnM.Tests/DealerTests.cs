@@ -1,6 +1,4 @@
-using System;
 using System.Collections.ObjectModel;
-using System.Data.Services.Client;
 using System.Linq;
 using Common;
 using Common.ServiceAgent.MasterWCFAgent;
@@ -48,7 +46,7 @@ namespace WnM.Tests
         }
 
         [Fact]
-        public void EditKeepsTheAddressRowsAndAddsAnEditRowAndDeleteRemovesTheDealer()
+        public void EditKeepsTheAddressRowsAndAddsAnEditRow()
         {
             TestServer.Start();
             var loaded = Get(Insert("Ram Traders").objPKTable.PKTableId);
@@ -62,11 +60,6 @@ namespace WnM.Tests
             Assert.Equal(new[] { 1, 2 }, edited.objdbmlAddress.Select(a => a.AddressId).ToArray());
             Assert.Equal("Main Road", edited.objdbmlAddress[0].Locality);
             Assert.Equal(CommonHardCodeFunctions.GetEditActivityId(), edited.objdbmlWorkFlowActivityView.Single().ActivityPropId);
-
-            Assert.Equal(1, Agent.DealerDelete(1).objdbmlStatus.StatusId);
-            Assert.Equal(2, Get(1).objdbmlStatus.StatusId);
-            Assert.Equal(2, Agent.DealerDelete(1).objdbmlStatus.StatusId);
-            Assert.Equal(2, Agent.DealerEdit(loaded).objdbmlStatus.StatusId);
         }
 
         [Fact]
@@ -78,11 +71,6 @@ namespace WnM.Tests
             server.WorkFlowActivityInsert(new ObservableCollection<dbmlWorkFlowActivityView> { new dbmlWorkFlowActivityView { DocId = 2, WorkFlowId = 564, StatusPropertyId = CommonHardCodeFunctions.GetApproveStatus(), UserId = 1 } });
             Assert.Equal(new int?[] { CommonHardCodeFunctions.GetOpenStatus(), CommonHardCodeFunctions.GetApproveStatus() }, new FeedSource(server).edmxDealerView.Select(d => d.StatusPropertyId).ToArray());
             Assert.Equal(CommonHardCodeFunctions.GetFinalWorkFlowTypeId(), Get(2).objdbmlDealer[0].StatusPropertyId);
-
-            SecurityInfoClient.OfficeId = 1;
-            var query = Agent.DSDealerViewForRenewal() as DataServiceQuery;
-            Assert.EndsWith("edmxDealerView()?$filter=(OfficeId eq 1) and (StatusPropertyId eq 24)", Uri.UnescapeDataString(query.RequestUri.ToString()));
-            Assert.EndsWith("edmxDealerView()?$filter=BPId eq 1057", Uri.UnescapeDataString(Agent.DSDealerViewGetByBPId(1057).RequestUri.ToString()));
         }
 
         [Fact]

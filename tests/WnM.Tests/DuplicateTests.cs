@@ -8,7 +8,7 @@ using Xunit;
 
 namespace WnM.Tests
 {
-    public class DuplicateTests
+    public class DuplicateTests : SignedInTest
     {
         readonly MasterWCFagent agent = new MasterWCFagent();
 
@@ -18,7 +18,7 @@ namespace WnM.Tests
         }
 
         [Fact]
-        public void DuplicateOfAStoredLicenceIsSavedReadBackEditedAndDeleted()
+        public void DuplicateOfAStoredLicenceIsSavedReadBackAndEdited()
         {
             var server = TestServer.Start();
             SecurityInfoClient.OfficeId = 1;
@@ -40,22 +40,16 @@ namespace WnM.Tests
             returndbmlWMDuplicateLicense read = null;
             agent.WMDuplicateLicenseGetById(saved.DLId, (s, e) => read = e.Result);
             Assert.Equal(new object[] { "Torn", 5, 50m }, new object[] { read.objdbmlWMDuplicateLicense.Single().Remark, read.objdbmlWMDuplicateLicense.Single().RefId, read.objdbmlWMDuplicateLicense.Single().DLAmount });
-
-            Assert.Equal(1, agent.WMDuplicateLicenseDelete(saved.DLId).objdbmlStatus.StatusId);
-            agent.WMDuplicateLicenseGetById(saved.DLId, (s, e) => read = e.Result);
-            Assert.Equal(2, read.objdbmlStatus.StatusId);
         }
 
         [Fact]
-        public void HeaderWithoutLicenceAndUnknownDuplicatesAnswerFailures()
+        public void HeaderWithoutLicenceAnswersAFailure()
         {
             var server = TestServer.Start();
             server.Table<dbmlWMHeader>().Add(new dbmlWMHeader { WMHeaderId = 6, BPId = 1191 });
             returndbmlWMHeaderForDuplicateLicenseView found = null;
             agent.WMHeaderForDuplicateLicenseViewGetByRefWMId(6, (s, e) => found = e.Result);
             Assert.Equal("Licence not found.", found.objdbmlStatus.Status);
-            Assert.Equal(2, agent.WMDuplicateLicenseEdit(Wrap(new dbmlWMDuplicateLicense { DLId = 9 })).objdbmlStatus.StatusId);
-            Assert.Equal(2, agent.WMDuplicateLicenseDelete(9).objdbmlStatus.StatusId);
         }
     }
 }

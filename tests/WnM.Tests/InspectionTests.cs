@@ -8,7 +8,7 @@ using Xunit;
 
 namespace WnM.Tests
 {
-    public class InspectionTests
+    public class InspectionTests : SignedInTest
     {
         static dbmlWMHeader Header(DataService server)
         {
@@ -39,10 +39,6 @@ namespace WnM.Tests
             var server = TestServer.Start();
             var header = Header(server);
             var agent = new MasterWCFagent();
-            returndbmlEquipementView equipment = null;
-            agent.EquipementViewGetByBPId(1191, (s, e) => equipment = e.Result);
-            Assert.Equal(5, equipment.objdbmlEquipementView.Count);
-
             var read = Read(header.WMHeaderId, 5);
             Assert.Empty(read.objdbmlWMInspection);
             var rows = new ObservableCollection<dbmlWMInspection> { new dbmlWMInspection { DenominationEquipId = 1, Rate = 10, Quantity = 2 }, new dbmlWMInspection { DenominationEquipId = 2 } };

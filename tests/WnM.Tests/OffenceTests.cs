@@ -8,7 +8,7 @@ using Xunit;
 
 namespace WnM.Tests
 {
-    public class OffenceTests
+    public class OffenceTests : SignedInTest
     {
         readonly MasterWCFagent agent = new MasterWCFagent();
 

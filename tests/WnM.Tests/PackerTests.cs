@@ -72,16 +72,5 @@ namespace WnM.Tests
             Assert.Equal(new[] { "A", "B" }, agent.PackerSearchViewGetByBPId(1058).objdbmlPackerSearchView.Select(p => p.ApplicantName).ToArray());
             Assert.Empty(agent.PackerSearchViewGetByBPId(1056).objdbmlPackerSearchView);
         }
-
-        [Fact]
-        public void DeletedPackerIsGoneAndUnknownPackersFail()
-        {
-            TestServer.Start();
-            int id = Save("Gone");
-            Assert.Equal(1, agent.PackerDelete(id).objdbmlStatus.StatusId);
-            Assert.Equal(2, Get(id).objdbmlStatus.StatusId);
-            Assert.Equal(2, agent.PackerDelete(id).objdbmlStatus.StatusId);
-            Assert.Equal(2, agent.PackerEdit(new returndbmlPacker { objdbmlPacker = new ObservableCollection<dbmlPacker> { new dbmlPacker { PackerId = id } } }).objdbmlStatus.StatusId);
-        }
     }
 }

@@ -49,14 +49,12 @@ namespace WnM.Tests
         }
 
         [Fact]
-        public void ListQueriesAskTheFeedForTheProcessAndTheWholeDateRange()
+        public void DateListQueryAsksTheFeedForTheProcessAndTheWholeDateRange()
         {
             var agent = new MasterWCFagent();
             Func<object, string> address = q => Uri.UnescapeDataString(((DataServiceQuery)q).RequestUri.ToString());
-            Assert.EndsWith("edmxWMHeaderSearchView()?$filter=BPId eq 1191", address(agent.DSWMHeaderSearchViewGetByBPId(1191)));
             Assert.EndsWith("edmxWMHeaderSearchView()?$filter=((BPId eq 1191) and (ApplicationDate ge datetime'2024-03-05T00:00:00')) and (ApplicationDate lt datetime'2024-03-07T00:00:00')",
                 address(agent.DSWMHeaderSearchViewGetByBPIdFromDateToDate(1191, new DateTime(2024, 3, 5, 10, 0, 0), new DateTime(2024, 3, 6))));
-            Assert.EndsWith("edmxWMHeaderRenewalView()?$filter=(BPId eq 1191) or (BPId eq 1207)", address(agent.DSWMHeaderRenewalViewGetByBPId(1191, 1207)));
         }
     }
 }

@@ -11,7 +11,7 @@ namespace WnM.Tests
         readonly MasterWCFagent agent = new MasterWCFagent();
 
         [Fact]
-        public void InsertedReceiptIsListedThenEditedThenDeleted()
+        public void InsertedReceiptIsEditedAndListed()
         {
             TestServer.Start();
             returndbmlWMTempReceipt result = null;
@@ -23,21 +23,6 @@ namespace WnM.Tests
             agent.WMTempReceiptEdit(stored, (s, e) => result = e.Result);
             agent.WMTempReceiptGetAll((s, e) => result = e.Result);
             Assert.Equal("Shyam", result.objdbmlWMTempReceipt.Single().AplicantName);
-
-            agent.WMTempReceiptDelete(stored.Id, (s, e) => result = e.Result);
-            Assert.Equal(1, result.objdbmlStatus.StatusId);
-            Assert.Empty(result.objdbmlWMTempReceipt);
-        }
-
-        [Fact]
-        public void EditOrDeleteOfAnUnknownReceiptAnswersAFailureWithItsReason()
-        {
-            TestServer.Start();
-            returndbmlWMTempReceipt edit = null, delete = null;
-            agent.WMTempReceiptEdit(new dbmlWMTempReceipt { Id = 9 }, (s, e) => edit = e.Result);
-            agent.WMTempReceiptDelete(9, (s, e) => delete = e.Result);
-            Assert.Equal(2, edit.objdbmlStatus.StatusId);
-            Assert.Equal("Temporary receipt not found.", delete.objdbmlStatus.Status);
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Common;
 using Common.ServiceAgent;
 using DataServer;
 using Xunit;
@@ -16,6 +17,18 @@ namespace WnM.Tests
             var server = new DataService(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Seed"));
             ServiceChannel.Current = server;
             return server;
+        }
+    }
+
+    /// <summary>Puts back after each test the signed-in user and office that it found.</summary>
+    public abstract class SignedInTest : IDisposable
+    {
+        readonly int userId = SecurityInfoClient.UserId, officeId = SecurityInfoClient.OfficeId;
+
+        public void Dispose()
+        {
+            SecurityInfoClient.UserId = userId;
+            SecurityInfoClient.OfficeId = officeId;
         }
     }
 }

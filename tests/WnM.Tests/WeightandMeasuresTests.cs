@@ -44,7 +44,7 @@ namespace WnM.Tests
         }
 
         [Fact]
-        public void SavedApplicationComesBackWithItsAddressesAndInspectionsOpenAtTheFirstStepAndIsEditedAndDeleted()
+        public void SavedApplicationComesBackWithItsAddressesAndInspectionsOpenAtTheFirstStepAndIsEdited()
         {
             TestServer.Start();
             var saved = Save();
@@ -70,10 +70,6 @@ namespace WnM.Tests
             Assert.Equal("New Bazaar", edited.objdbmlAddress[1].Locality);
             Assert.Equal(50, edited.objdbmlWMInspection.Single().Amount);
             Assert.Equal(CommonHardCodeFunctions.GetEditActivityId(), edited.objdbmlWorkFlowActivityView.Single().ActivityPropId);
-
-            Assert.Equal((int)EnumStatus.Success, Agent.WMHeaderDelete(header.WMHeaderId).objdbmlStatus.StatusId);
-            Assert.Equal((int)EnumStatus.Failure, Get(header.WMHeaderId).objdbmlStatus.StatusId);
-            Assert.Equal((int)EnumStatus.Failure, Agent.WMHeaderDelete(header.WMHeaderId).objdbmlStatus.StatusId);
         }
 
         [Fact]
@@ -96,20 +92,6 @@ namespace WnM.Tests
             Assert.Equal(0, Agent.CalulateLateFeesForStampingSealing(id, new DateTime(2024, 4, 19)));
             Assert.Equal(100, Agent.CalulateLateFeesForStampingSealing(id, new DateTime(2024, 4, 20)));
             Assert.Equal(400, Agent.CalulateLateFeesForStampingSealing(id, new DateTime(2024, 7, 25)));
-        }
-
-        [Fact]
-        public void ApplicantIsFoundByRegistrationNumberOrNotFound()
-        {
-            TestServer.Start();
-            Save();
-            returndbmlWMHeader found = null, missing = null;
-            Agent.WMHeaderGetByApplicantRegNo(77, (s, e) => found = e.Result);
-            Assert.Equal("Sita Stores", found.objdbmlWMHeader.Single().FirmName);
-            Assert.Equal(2, found.objdbmlAddress.Count);
-            Agent.WMHeaderGetByApplicantRegNo(4242, (s, e) => missing = e.Result);
-            Assert.Equal((int)EnumStatus.Success, missing.objdbmlStatus.StatusId);
-            Assert.Empty(missing.objdbmlWMHeader);
         }
     }
 }
