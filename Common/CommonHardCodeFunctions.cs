@@ -82,7 +82,6 @@ namespace Common
         public static int GetCompoundingOffenceHeaderElementId() { return 131; }
         public static int GetCompoundingOffencePaymentElementId() { return 132; }
         public static int GetCompoundingOffenceAttachmentElementId() { return 133; }
-        public static int GetFPSAttachmentElementId(int bpId) { return 194; }
 
         static ActivityStatus Action(int statusId, string name) { return new ActivityStatus { StatusId = statusId, StatusName = name }; }
 

@@ -11,7 +11,6 @@ namespace Common.SmartePDSService
         [OperationContract] returndbmlStatus WMHeaderDelete(int wmHeaderId);
         [OperationContract] returndbmlWMHeader WMHeaderGetByWMHeaderId(int wmHeaderId);
         [OperationContract] returndbmlWMHeader ActiveWMHeaderGetByWMHeaderId(int wmHeaderId);
-        [OperationContract] returndbmlWMHeader WMHeaderGetByApplicantRegNo(int applicantRegNo);
         [OperationContract] decimal CalulateLateFeesForStampingSealing(int wmHeaderId, DateTime applicationDate);
         [OperationContract] returndbmlWMHeaderViewForReport WMHeaderViewForReportGetByWMHeaderId(int wmHeaderId);
     }

@@ -77,14 +77,6 @@ namespace DataServer
             return result;
         }
 
-        /// <summary>The newest application under a registration number; none found is no failure.</summary>
-        public returndbmlWMHeader WMHeaderGetByApplicantRegNo(int applicantRegNo)
-        {
-            var header = Select<dbmlWMHeader>(h => h.ApplicantRegNo == applicantRegNo).OrderByDescending(h => h.WMHeaderId).FirstOrDefault();
-            return header != null ? WMHeaderGetByWMHeaderId(header.WMHeaderId) : new returndbmlWMHeader { objdbmlWMHeader = new ObservableCollection<dbmlWMHeader>(),
-                objdbmlAddress = new ObservableCollection<dbmlAddress>(), objdbmlStatus = Success() };
-        }
-
         /// <summary>The late fee of renewing a licence on a date: a fixed fee for each month begun after the licence's validity.</summary>
         public decimal CalulateLateFeesForStampingSealing(int wmHeaderId, DateTime applicationDate)
         {

@@ -1,4 +1,4 @@
-// Stands in for DevExpress 13.1's DevExpress.Data: SummaryItemType, the row proxy of its async sources and CriteriaOperator.
+// Stands in for DevExpress 13.1's DevExpress.Data: SummaryItemType and the row proxy of its async sources.
 using System;
 using System.ComponentModel;
 using System.Linq;
@@ -32,16 +32,5 @@ namespace DevExpress.Data.Async.Helpers
             public override void SetValue(object component, object value) { throw new NotSupportedException(); }
             public override bool ShouldSerializeValue(object component) => false;
         }
-    }
-}
-
-namespace DevExpress.Data.Filtering
-{
-    public class CriteriaOperator
-    {
-        readonly string text;
-        CriteriaOperator(string text) { this.text = text; }
-        public static CriteriaOperator Parse(string criteria, params object[] parameters) => new CriteriaOperator(criteria);
-        public override string ToString() => text;
     }
 }

@@ -93,7 +93,6 @@ namespace DevExpress.Xpf.Editors
         public object EditValue { get => GetValue(EditValueProperty); set => SetValue(EditValueProperty, value); }
         public string DisplayMember { get => DisplayMemberPath; set => DisplayMemberPath = value; }
         public string ValueMember { get => SelectedValuePath; set => SelectedValuePath = value; }
-        public bool IsTextEditable { get => IsEditable; set => IsEditable = value; }
     }
 
     public class CheckEdit : CheckBox { }

@@ -201,8 +201,7 @@ namespace DevExpress.Xpf.Grid
 
         internal DataGridColumn Column => column ?? (column = (EditSettings ?? new TextSettings()).CreateColumn(FieldName ?? ""));
 
-        // The column's total over the grid's rows, from the TotalSummary item with its FieldName;
-        // a plain number unless that item has a DisplayFormat.
+        // The column's total over the grid's rows, from the TotalSummary item with its FieldName.
         public string TotalSummaryText
         {
             get
@@ -215,7 +214,7 @@ namespace DevExpress.Xpf.Grid
                     : item.SummaryType == SummaryItemType.Min ? numbers.Min()
                     : item.SummaryType == SummaryItemType.Max ? numbers.Max()
                     : item.SummaryType == SummaryItemType.Average ? numbers.Average() : numbers.Sum();
-                return string.Format(item.DisplayFormat ?? "{0}", total);
+                return Convert.ToString(total);
             }
         }
 
@@ -249,7 +248,6 @@ namespace DevExpress.Xpf.Grid
     {
         public string FieldName { get; set; }
         public SummaryItemType SummaryType { get; set; }
-        public string DisplayFormat { get; set; }
     }
 
     public abstract class DataViewBase : FrameworkContentElement
@@ -333,7 +331,6 @@ namespace DevExpress.Xpf.Grid
         public object Row { get; }
         public int RowHandle { get; }
         public bool IsValid { get; set; } = true;
-        public object ErrorContent { get; set; }
     }
 
     public class InitNewRowEventArgs : EventArgs

@@ -21,11 +21,6 @@ namespace Common.ServiceAgent.MasterWCFAgent
             Raise(s => s.ActiveWMHeaderGetByWMHeaderId(wmHeaderId), completed);
         }
 
-        public void WMHeaderGetByApplicantRegNo(int applicantRegNo, EventHandler<WMHeaderGetByApplicantRegNoCompletedEventArgs> completed)
-        {
-            Raise(s => s.WMHeaderGetByApplicantRegNo(applicantRegNo), completed);
-        }
-
         public decimal CalulateLateFeesForStampingSealing(int wmHeaderId, DateTime applicationDate)
         {
             return Service.CalulateLateFeesForStampingSealing(wmHeaderId, applicationDate);

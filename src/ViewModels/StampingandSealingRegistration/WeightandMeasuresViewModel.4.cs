@@ -15,7 +15,6 @@ using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Regions;
 using WnMModule.Views.WeightandMeasuresViews;
-using DevExpress.Data.Filtering;
 
 namespace WnMModule.ViewModels.StampingandSealingRegistration
 {

@@ -11,7 +11,6 @@ using System.Windows;
 using System.IO;
 using System.Reflection;
 using DevExpress.Xpf.Grid;
-using DevExpress.Data.Filtering;
 using DevExpress.XtraReports.UI;
 using Common.SmartePDSService;
 using Microsoft.Practices.Prism.Regions;

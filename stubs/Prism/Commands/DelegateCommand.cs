@@ -7,24 +7,16 @@ namespace Microsoft.Practices.Prism.Commands
     public class DelegateCommand<T> : ICommand
     {
         private readonly Action<T> executeMethod;
-        private readonly Func<T, bool> canExecuteMethod;
 
-        public DelegateCommand(Action<T> executeMethod, Func<T, bool> canExecuteMethod = null)
+        public DelegateCommand(Action<T> executeMethod)
         {
             this.executeMethod = executeMethod;
-            this.canExecuteMethod = canExecuteMethod;
         }
 
-        public event EventHandler CanExecuteChanged;
+        public event EventHandler CanExecuteChanged { add { } remove { } }
 
-        public bool CanExecute(T parameter) { return canExecuteMethod == null || canExecuteMethod(parameter); }
+        bool ICommand.CanExecute(object parameter) { return true; }
 
-        public void Execute(T parameter) { executeMethod(parameter); }
-
-        public void RaiseCanExecuteChanged() { CanExecuteChanged?.Invoke(this, EventArgs.Empty); }
-
-        bool ICommand.CanExecute(object parameter) { return CanExecute((T)parameter); }
-
-        void ICommand.Execute(object parameter) { Execute((T)parameter); }
+        void ICommand.Execute(object parameter) { executeMethod((T)parameter); }
     }
 }

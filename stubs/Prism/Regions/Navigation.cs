@@ -1,4 +1,4 @@
-// Stands in for Prism 4's navigation contracts: INavigationAware, IConfirmNavigationRequest, NavigationContext, NavigationResult.
+// Stands in for Prism 4's navigation contracts: INavigationAware, IConfirmNavigationRequest, NavigationContext.
 using System;
 
 namespace Microsoft.Practices.Prism.Regions
@@ -19,27 +19,13 @@ namespace Microsoft.Practices.Prism.Regions
     {
         public NavigationContext(Uri uri)
         {
-            Uri = uri;
             string target = uri.OriginalString;
             int i = target.IndexOf('?');
             ViewName = i < 0 ? target : target.Substring(0, i);
             Parameters = new UriQuery(i < 0 ? null : target.Substring(i + 1));
         }
 
-        public Uri Uri { get; private set; }
         public UriQuery Parameters { get; private set; }
         internal string ViewName { get; private set; }
-    }
-
-    public class NavigationResult
-    {
-        public NavigationResult(NavigationContext context, bool? result)
-        {
-            Context = context;
-            Result = result;
-        }
-
-        public NavigationContext Context { get; private set; }
-        public bool? Result { get; private set; }
     }
 }

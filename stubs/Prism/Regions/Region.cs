@@ -11,10 +11,7 @@ namespace Microsoft.Practices.Prism.Regions
     public interface IRegion
     {
         string Name { get; }
-        IEnumerable<object> Views { get; }
-        void Add(object view);
-        void Activate(object view);
-        void RequestNavigate(Uri target, Action<NavigationResult> navigationCallback);
+        void RequestNavigate(Uri target);
     }
 
     public class Region : IRegion
@@ -32,22 +29,16 @@ namespace Microsoft.Practices.Prism.Regions
 
         public IEnumerable<object> Views { get { return views.Select(v => v.Value); } }
 
-        public void Add(object view) { Add(view.GetType().Name, view); }
-
         public void Activate(object view) { host.Content = view; }
 
-        public void RequestNavigate(Uri target, Action<NavigationResult> navigationCallback)
+        public void RequestNavigate(Uri target)
         {
             var context = new NavigationContext(target);
             var current = TargetOf(host.Content) as IConfirmNavigationRequest;
             if (current == null)
-                Navigate(context, navigationCallback);
+                Navigate(context);
             else
-                current.ConfirmNavigationRequest(context, ok =>
-                {
-                    if (ok) Navigate(context, navigationCallback);
-                    else navigationCallback(new NavigationResult(context, false));
-                });
+                current.ConfirmNavigationRequest(context, ok => { if (ok) Navigate(context); });
         }
 
         private void Add(string viewName, object view)
@@ -55,7 +46,7 @@ namespace Microsoft.Practices.Prism.Regions
             if (!Views.Contains(view)) views.Add(new KeyValuePair<string, object>(viewName, view));
         }
 
-        private void Navigate(NavigationContext context, Action<NavigationResult> navigationCallback)
+        private void Navigate(NavigationContext context)
         {
             object view = views.Where(v => v.Key == context.ViewName && (TargetOf(v.Value) == null || TargetOf(v.Value).IsNavigationTarget(context)))
                 .Select(v => v.Value).FirstOrDefault();
@@ -81,7 +72,6 @@ namespace Microsoft.Practices.Prism.Regions
             else if (target != null)
                 target.OnNavigatedTo(context);
             Activate(view);
-            navigationCallback(new NavigationResult(context, true));
         }
 
         private static INavigationAware TargetOf(object view)

@@ -17,8 +17,7 @@ namespace Microsoft.Practices.Prism.Regions
     public interface IRegionManager
     {
         IRegionCollection Regions { get; }
-        void RequestNavigate(string regionName, Uri source, Action<NavigationResult> navigationCallback = null);
-        void RequestNavigate(string regionName, string source, Action<NavigationResult> navigationCallback = null);
+        void RequestNavigate(string regionName, Uri source);
     }
 
     public class RegionManager : IRegionManager
@@ -35,14 +34,9 @@ namespace Microsoft.Practices.Prism.Regions
 
         public IRegionCollection Regions { get { return regions; } }
 
-        public void RequestNavigate(string regionName, Uri source, Action<NavigationResult> navigationCallback = null)
+        public void RequestNavigate(string regionName, Uri source)
         {
-            Regions[regionName].RequestNavigate(source, navigationCallback ?? (r => { }));
-        }
-
-        public void RequestNavigate(string regionName, string source, Action<NavigationResult> navigationCallback = null)
-        {
-            RequestNavigate(regionName, new Uri(source, UriKind.RelativeOrAbsolute), navigationCallback);
+            Regions[regionName].RequestNavigate(source);
         }
 
         private static void OnRegionNameChanged(DependencyObject element, DependencyPropertyChangedEventArgs e)
