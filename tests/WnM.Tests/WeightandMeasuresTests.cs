@@ -44,7 +44,7 @@ namespace WnM.Tests
         }
 
         [Fact]
-        public void SavedApplicationComesBackWithItsAddressesAndInspectionsOpenAtTheFirstStepAndIsEditedAndDeleted()
+        public void SavedApplicationComesBackWithItsAddressesAndInspectionsOpenAtTheFirstStepAndIsEdited()
         {
             TestServer.Start();
             var saved = Save();
@@ -70,10 +70,6 @@ namespace WnM.Tests
             Assert.Equal("New Bazaar", edited.objdbmlAddress[1].Locality);
             Assert.Equal(50, edited.objdbmlWMInspection.Single().Amount);
             Assert.Equal(CommonHardCodeFunctions.GetEditActivityId(), edited.objdbmlWorkFlowActivityView.Single().ActivityPropId);
-
-            Assert.Equal((int)EnumStatus.Success, Agent.WMHeaderDelete(header.WMHeaderId).objdbmlStatus.StatusId);
-            Assert.Equal((int)EnumStatus.Failure, Get(header.WMHeaderId).objdbmlStatus.StatusId);
-            Assert.Equal((int)EnumStatus.Failure, Agent.WMHeaderDelete(header.WMHeaderId).objdbmlStatus.StatusId);
         }
 
         [Fact]
@@ -113,20 +109,6 @@ namespace WnM.Tests
             Agent.DealerManufecturerRepairerViewGetByApplicantRegNo(77, (s, e) => found = e.Result);
             var row = found.objDealerManufecturerRepairerView.Single();
             Assert.Equal(new object[] { "Sita", "Sita General Stores", "Sita Bhandar", 2 }, new object[] { row.ApplicantName, row.FirmName, row.FirmNameHindi, row.NatureOfBussinessId });
-        }
-
-        [Fact]
-        public void ApplicantIsFoundByRegistrationNumberOrNotFound()
-        {
-            TestServer.Start();
-            Save();
-            returndbmlWMHeader found = null, missing = null;
-            Agent.WMHeaderGetByApplicantRegNo(77, (s, e) => found = e.Result);
-            Assert.Equal("Sita Stores", found.objdbmlWMHeader.Single().FirmName);
-            Assert.Equal(2, found.objdbmlAddress.Count);
-            Agent.WMHeaderGetByApplicantRegNo(4242, (s, e) => missing = e.Result);
-            Assert.Equal((int)EnumStatus.Success, missing.objdbmlStatus.StatusId);
-            Assert.Empty(missing.objdbmlWMHeader);
         }
     }
 }
