@@ -12,6 +12,5 @@ namespace Common.SmartePDSService
         [OperationContract] returndbmlWMHeader WMHeaderGetByWMHeaderId(int wmHeaderId);
         [OperationContract] returndbmlWMHeader ActiveWMHeaderGetByWMHeaderId(int wmHeaderId);
         [OperationContract] decimal CalulateLateFeesForStampingSealing(int wmHeaderId, DateTime applicationDate);
-        [OperationContract] returndbmlWMHeaderViewForReport WMHeaderViewForReportGetByWMHeaderId(int wmHeaderId);
     }
 }

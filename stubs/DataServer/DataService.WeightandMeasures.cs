@@ -87,20 +87,6 @@ namespace DataServer
             return months * WMLateFeePerMonth;
         }
 
-        /// <summary>What the licence certificate prints: the firm, the locality of its address, and a row per inspected instrument.</summary>
-        public returndbmlWMHeaderViewForReport WMHeaderViewForReportGetByWMHeaderId(int wmHeaderId)
-        {
-            var result = WMHeaderGetByWMHeaderId(wmHeaderId);
-            var report = new returndbmlWMHeaderViewForReport { objdbmlStatus = result.objdbmlStatus, objdbmlWMHeaderViewForReport = new ObservableCollection<dbmlWMHeaderViewForReport>(),
-                objdbmlWMInspectionView = new ObservableCollection<dbmlWMInspectionView>() };
-            if (result.objdbmlWMHeader == null) return report;
-            var header = result.objdbmlWMHeader[0];
-            var firm = result.objdbmlAddress.FirstOrDefault(a => a.AddressTypePropId == CommonHardCodeFunctions.GetFPSAddressTypeId());
-            report.objdbmlWMHeaderViewForReport.Add(new dbmlWMHeaderViewForReport { WMHeaderId = header.WMHeaderId, BPId = header.BPId, FirmName = header.FirmName, AddressLocality = firm == null ? null : firm.Locality });
-            foreach (var inspection in result.objdbmlWMInspection) report.objdbmlWMInspectionView.Add(new dbmlWMInspectionView());
-            return report;
-        }
-
         /// <summary>Replaces the addresses of the application, edits the inspections already stored, stores new ones (id 0) and drops those no longer sent.</summary>
         void SaveWMHeaderParts(dbmlWMHeader row, returndbmlWMHeader header)
         {

@@ -25,10 +25,5 @@ namespace Common.ServiceAgent.MasterWCFAgent
         {
             return Service.CalulateLateFeesForStampingSealing(wmHeaderId, applicationDate);
         }
-
-        public void WMHeaderViewForReportGetByWMHeaderId(int wmHeaderId, EventHandler<WMHeaderViewForReportGetByWMHeaderIdCompletedEventArgs> completed)
-        {
-            Raise(s => s.WMHeaderViewForReportGetByWMHeaderId(wmHeaderId), completed);
-        }
     }
 }
