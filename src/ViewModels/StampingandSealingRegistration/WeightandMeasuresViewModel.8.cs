@@ -135,9 +135,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
                             PDFSign ObjPDFsign = new PDFSign();
                             ObjPDFsign.DigitalSign(strPath, strSignFilePath, @"D:\Cert\OfficerLMO.pfx");
 
-                            // This branch uploads strPath, the file exported at line 101, under
-                            // the signed file name strSignFileName.
-                            if (UploadFile(strPath, strFilePath, strSignFileName))
+                            if (UploadFile(strSignFilePath, strFilePath, strSignFileName))
                             {
                                 Agent.SMSLogGetByBPIdDocIdSMSNo(intBusinessProcessId, intPKWMHeaderId, CommonHardCodeFunctions.GetForMailType(), new EventHandler<SMSLogGetByBPIdDocIdSMSNoCompletedEventArgs>(SMSLogGetByBPIdDocIdSMSNoCompleted));
 
@@ -174,7 +172,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
                             PDFSign ObjPDFsign = new PDFSign();
                             ObjPDFsign.DigitalSign(strPath, strSignFilePath, @"D:\Cert\OfficerLMO.pfx");
 
-                            if (UploadFile(strPath, strFilePath, strSignFileName))
+                            if (UploadFile(strSignFilePath, strFilePath, strSignFileName))
                             {
                                 Agent.SMSLogGetByBPIdDocIdSMSNo(intBusinessProcessId, intPKWMHeaderId, CommonHardCodeFunctions.GetForMailType(), new EventHandler<SMSLogGetByBPIdDocIdSMSNoCompletedEventArgs>(SMSLogGetByBPIdDocIdSMSNoCompleted));
 
@@ -207,7 +205,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
                             PDFSign ObjPDFsign = new PDFSign();
                             ObjPDFsign.DigitalSign(strPath, strSignFilePath, @"D:\Cert\OfficerLMO.pfx");
 
-                            if (UploadFile(strPath, strFilePath, strSignFileName))
+                            if (UploadFile(strSignFilePath, strFilePath, strSignFileName))
                             {
                                 Agent.SMSLogGetByBPIdDocIdSMSNo(intBusinessProcessId, intPKWMHeaderId, CommonHardCodeFunctions.GetForMailType(), new EventHandler<SMSLogGetByBPIdDocIdSMSNoCompletedEventArgs>(SMSLogGetByBPIdDocIdSMSNoCompleted));
 
@@ -238,7 +236,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
                             PDFSign ObjPDFsign = new PDFSign();
                             ObjPDFsign.DigitalSign(strPath, strSignFilePath, @"D:\Cert\OfficerLMO.pfx");
 
-                            if (UploadFile(strPath, strFilePath, strSignFileName))
+                            if (UploadFile(strSignFilePath, strFilePath, strSignFileName))
                             {
                                 Agent.SMSLogGetByBPIdDocIdSMSNo(intBusinessProcessId, intPKWMHeaderId, CommonHardCodeFunctions.GetForMailType(), new EventHandler<SMSLogGetByBPIdDocIdSMSNoCompletedEventArgs>(SMSLogGetByBPIdDocIdSMSNoCompleted));
 
@@ -270,7 +268,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
                             PDFSign ObjPDFsign = new PDFSign();
                             ObjPDFsign.DigitalSign(strPath, strSignFilePath, @"D:\Cert\OfficerLMO.pfx");
 
-                            if (UploadFile(strPath, strFilePath, strSignFileName))
+                            if (UploadFile(strSignFilePath, strFilePath, strSignFileName))
                             {
                                 Agent.SMSLogGetByBPIdDocIdSMSNo(intBusinessProcessId, intPKWMHeaderId, CommonHardCodeFunctions.GetForMailType(), new EventHandler<SMSLogGetByBPIdDocIdSMSNoCompletedEventArgs>(SMSLogGetByBPIdDocIdSMSNoCompleted));
 
