@@ -170,7 +170,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
                             else
                             {
                                 isBusy = false;
-                                commonStatic.MessageBoxError(rtnReturndbmlWMHeader.objdbmlStatus.Status);
+                                commonStatic.MessageBoxError(rtnReturndbmlWMHeader != null ? rtnReturndbmlWMHeader.objdbmlStatus.Status : "No reply from the server");
                             }
 
                         }
@@ -179,6 +179,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
             }
             catch (Exception ex)
             {
+                isBusy = false;
                 ExceptionHandleClass.MessageBoxExceptionHandle(
                         Assembly.GetExecutingAssembly().GetName().Name, //Project Name
                         MethodBase.GetCurrentMethod().ReflectedType.Name.ToString(), //Class Name

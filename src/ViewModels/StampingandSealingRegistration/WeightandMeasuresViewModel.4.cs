@@ -387,12 +387,11 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
                     TabControlMainIndex = 0;
                 }
 
-                // isBusy is cleared only on success; if an exception is raised, the catch block
-                // leaves it unchanged.
                 isBusy = false;
             }
             catch (Exception ex)
             {
+                isBusy = false;
                 ExceptionHandleClass.MessageBoxExceptionHandle(Assembly.GetExecutingAssembly().GetName().Name, MethodBase.GetCurrentMethod().ReflectedType.Name.ToString(), MethodBase.GetCurrentMethod().Name, ex.Message.ToString());
             }
         }
@@ -413,7 +412,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
             }
             else
             {
-                commonStatic.MessageBoxError(objreturndbmlBPWFElementLinkView.objdbmlStatus.Status);  
+                commonStatic.MessageBoxError(objreturndbmlBPWFElementLinkView != null ? objreturndbmlBPWFElementLinkView.objdbmlStatus.Status : "No reply from the server");  
             }
 
             // The buttons are refreshed even after a failed rights call.

@@ -163,7 +163,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
                     else
                     {
                         isBusy = false;
-                        commonStatic.MessageBoxError(ElementLinkDetails.objdbmlStatus.Status);
+                        commonStatic.MessageBoxError(ElementLinkDetails != null ? ElementLinkDetails.objdbmlStatus.Status : "No reply from the server");
                     }                    
                     // The document is shown even when the rights lookup failed.
                     // objdbmlBPWFElementLinkView then keeps whatever it held before.
@@ -225,7 +225,6 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
                     rowWMHeader.RefWMHeaderId = 0;
                     rowWMHeader.WMUniqueId = 0;
                     rowWMHeader.StatusPropertyId = 0;
-                    rowWMHeader.OtherCharges = 0;
 
                     // For every business process except 1212, the fee total is recomputed from the
                     // copied inspections. For example, amounts of 100 and 250 give a GrandTotal of

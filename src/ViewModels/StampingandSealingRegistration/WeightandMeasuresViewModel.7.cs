@@ -27,8 +27,6 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
             try
             {
                 returndbmlDealerManufecturerRepairerView obj = e.Result;
-                // obj is checked for null here, but the else branch reads obj.objdbmlStatus, so a
-                // null result lands in the catch instead of the status message.
                 if (obj != null && obj.objdbmlStatus.StatusId == 1)
                 {
                     if (obj.objDealerManufecturerRepairerView.Count > 0 && obj != null)
@@ -69,7 +67,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
                 else
                 {
                     isBusy = false;
-                    commonStatic.MessageBoxError(obj.objdbmlStatus.Status);
+                    commonStatic.MessageBoxError(obj != null ? obj.objdbmlStatus.Status : "No reply from the server");
                 }
             }
             catch (Exception ex)

@@ -56,18 +56,15 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
                         {
                             returndbmlEmployee objreturndbmlEmployee = Agent.EmployeeGetByEmployeeId((int)rowWMHeader.InspectionEmpId);
                             // StatusId 1 marks a successful lookup; on any other status the
-                            // employee already held in returndbmlEmployee is kept and used for the
-                            // name, mobile and e-mail below.
+                            // lookup's status is shown and no notice is logged.
                             if (objreturndbmlEmployee != null && objreturndbmlEmployee.objdbmlStatus.StatusId == 1)
                             {
                                 returndbmlEmployee = objreturndbmlEmployee;
                             }
                             else
                             {
-                                // This reads the status of the previously held employee, not of
-                                // the failed lookup, and the record is still filled in after the
-                                // message.
-                                commonStatic.MessageBoxError(returndbmlEmployee.objdbmlStatus.Status);
+                                commonStatic.MessageBoxError(objreturndbmlEmployee != null ? objreturndbmlEmployee.objdbmlStatus.Status : "No reply from the server");
+                                return;
                             }
                             objdbmlSMSLog1.SMSLogId = 0;
                             objdbmlSMSLog1.BPId = intBusinessProcessId;
