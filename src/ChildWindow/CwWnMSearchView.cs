@@ -255,7 +255,7 @@ namespace WnMModule.ChildWindow
                     else
                     {
                         WaitClass.closePleaseWait();
-                        commonStatic.MessageBoxError(dbmlWMHeader.objdbmlStatus.Status);
+                        commonStatic.MessageBoxError(dbmlWMHeader != null ? dbmlWMHeader.objdbmlStatus.Status : "No result from the server.");
                     }
                 }
                 else
@@ -307,7 +307,7 @@ namespace WnMModule.ChildWindow
                     else
                     {
                         WaitClass.closePleaseWait();
-                        commonStatic.MessageBoxError(dbmlWMHeader.objdbmlStatus.Status);
+                        commonStatic.MessageBoxError(dbmlWMHeader != null ? dbmlWMHeader.objdbmlStatus.Status : "No result from the server.");
                     }
                 }
                 else
@@ -357,7 +357,7 @@ namespace WnMModule.ChildWindow
                     else
                     {
                         WaitClass.closePleaseWait();
-                        commonStatic.MessageBoxError(dbmlWMHeader.objdbmlStatus.Status);
+                        commonStatic.MessageBoxError(dbmlWMHeader != null ? dbmlWMHeader.objdbmlStatus.Status : "No result from the server.");
                     }
                 }
                 else
@@ -577,35 +577,42 @@ namespace WnMModule.ChildWindow
 
         /// <summary>
         /// Receiving focus runs the search, so reaching this button by Enter or Tab searches
-        /// without a click.
+        /// without a click. Focus taken by a mouse press is left to the click, which searches once.
         /// </summary>
         private void btnGetDataByDate_GotFocus(object sender, RoutedEventArgs e)
         {
-            GetDataByFromDateToDate();
+            if (Mouse.LeftButton != MouseButtonState.Pressed)
+                GetDataByFromDateToDate();
         }
 
         /// <summary>
-        /// Runs the acknowledgement search on focus, so Enter from txtAckNo triggers it.
+        /// Runs the acknowledgement search on focus, so Enter from txtAckNo triggers it. A mouse
+        /// press leaves it to the click.
         /// </summary>
         private void btnGetDataByAckNo_GotFocus(object sender, RoutedEventArgs e)
         {
-            GetDataByAckNo();
+            if (Mouse.LeftButton != MouseButtonState.Pressed)
+                GetDataByAckNo();
         }
 
         /// <summary>
-        /// Runs the license search on focus, so Enter from txtLicenseNo triggers it.
+        /// Runs the license search on focus, so Enter from txtLicenseNo triggers it. A mouse press
+        /// leaves it to the click.
         /// </summary>
         private void btnGetDataByLicenseNo_GotFocus(object sender, RoutedEventArgs e)
         {
-            GetDataByLicenseNo();
+            if (Mouse.LeftButton != MouseButtonState.Pressed)
+                GetDataByLicenseNo();
         }
 
         /// <summary>
-        /// Runs the receipt search on focus, so Enter from txtReceiptNo triggers it.
+        /// Runs the receipt search on focus, so Enter from txtReceiptNo triggers it. A mouse press
+        /// leaves it to the click.
         /// </summary>
         private void btnGetDataByReceiptNo_GotFocus(object sender, RoutedEventArgs e)
         {
-            GetDataByReceiptNo();
+            if (Mouse.LeftButton != MouseButtonState.Pressed)
+                GetDataByReceiptNo();
         }
 
     }

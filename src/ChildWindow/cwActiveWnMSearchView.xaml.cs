@@ -454,11 +454,13 @@ namespace WnMModule.ChildWindow
 
         /// <summary>
         /// Runs the acknowledgement lookup when the button receives focus, either by Return from
-        /// txtAckNo through Grid_PreviewKeyDown or by Tab. A mouse click can also focus the button
-        /// before Click fires, so one click can reach GetDataByAckNo from both handlers.
+        /// txtAckNo through Grid_PreviewKeyDown or by Tab. Focus taken by a mouse press is left to
+        /// Click, so one click looks up once.
         /// </summary>
         private void btnGetDataByAckNo_GotFocus(object sender, RoutedEventArgs e)
         {
+            if (Mouse.LeftButton == MouseButtonState.Pressed)
+                return;
             switch (BPId)
             {
                 case (int)FormCode.WeightandMeasuresRenewalBpId:
@@ -562,6 +564,8 @@ namespace WnMModule.ChildWindow
         /// </summary>
         private void btnGetDataByLicenseNo_GotFocus(object sender, RoutedEventArgs e)
         {
+            if (Mouse.LeftButton == MouseButtonState.Pressed)
+                return;
             switch (BPId)
             {
                 case (int)FormCode.WeightandMeasuresRenewalBpId:
@@ -665,6 +669,8 @@ namespace WnMModule.ChildWindow
         /// </summary>
         private void btnGetDataByReceiptNo_GotFocus(object sender, RoutedEventArgs e)
         {
+            if (Mouse.LeftButton == MouseButtonState.Pressed)
+                return;
             switch (BPId)
             {
                 case (int)FormCode.WeightandMeasuresRenewalBpId:
@@ -805,7 +811,7 @@ namespace WnMModule.ChildWindow
                     else
                     {
                         WaitClass.closePleaseWait();
-                        Common.commonStatic.MessageBoxError(robjdbmlWM.objdbmlStatus.Status);
+                        Common.commonStatic.MessageBoxError(robjdbmlWM != null ? robjdbmlWM.objdbmlStatus.Status : "No result from the server.");
                     }
                 }
                 else
@@ -860,7 +866,7 @@ namespace WnMModule.ChildWindow
                     else
                     {
                         WaitClass.closePleaseWait();
-                        Common.commonStatic.MessageBoxError(robjdbmlWM.objdbmlStatus.Status);
+                        Common.commonStatic.MessageBoxError(robjdbmlWM != null ? robjdbmlWM.objdbmlStatus.Status : "No result from the server.");
                     }
                 }
                 else
@@ -913,7 +919,7 @@ namespace WnMModule.ChildWindow
                     else
                     {
                         WaitClass.closePleaseWait();
-                        Common.commonStatic.MessageBoxError(robjdbmlWM.objdbmlStatus.Status);
+                        Common.commonStatic.MessageBoxError(robjdbmlWM != null ? robjdbmlWM.objdbmlStatus.Status : "No result from the server.");
                     }
                 }
                 else
