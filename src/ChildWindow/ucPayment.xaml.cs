@@ -328,15 +328,15 @@ namespace WnMModule.ChildWindow
 
                                 // Audit and document fields are overwritten on every save with the
                                 // current user, the office, and the time. CreateDate and CreateId
-                                // are overwritten too, not only the update fields.
+                                // keep the values the offence was created with.
                                 objdbmlOffenceRow.OfficeId = SecurityInfoClient.OfficeId;
                                 objdbmlOffenceRow.BPId = intBPId;
                                 objdbmlOffenceRow.DocumentDate = DocDateNew;
                                 objdbmlOffenceRow.DocumentNo = intDocumentId;
                                 objdbmlOffenceRow.Date = DateTime.Now;
-                                objdbmlOffenceRow.CreateDate = DateTime.Now;
+                                objdbmlOffenceRow.CreateDate = objdbmlOffenceRow.CreateDate ?? DateTime.Now;
                                 objdbmlOffenceRow.UpdateDate = DateTime.Now;
-                                objdbmlOffenceRow.CreateId = SecurityInfoClient.UserId;
+                                objdbmlOffenceRow.CreateId = objdbmlOffenceRow.CreateId ?? SecurityInfoClient.UserId;
                                 objdbmlOffenceRow.UpdateId = SecurityInfoClient.UserId;
 
                                 objGetdbmlOffence.Add(objdbmlOffenceRow);
@@ -363,7 +363,7 @@ namespace WnMModule.ChildWindow
                                 }
                                 else
                                 {
-                                    Common.commonStatic.MessageBoxError(returnNewdbmlOffence.objdbmlStatus.Status);
+                                    Common.commonStatic.MessageBoxError(returnNewdbmlOffence != null ? returnNewdbmlOffence.objdbmlStatus.Status : "No result from the server.");
                                     return;
                                 }
 

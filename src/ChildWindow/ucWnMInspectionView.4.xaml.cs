@@ -410,14 +410,14 @@ namespace WnMModule.ChildWindow
                         returnS.objdbmlWorkFlowActivityView = objdbmlWorkFlowActivityView;
                         // This mirrors the single-row versus list split in oncmdEdit. For 1192 and
                         // 1213 only rowWMInspection is sent, stamped with the server date and the
-                        // current user for both create and update.
+                        // current user for update, and for create only when it has no creation yet.
                         if (intBPId == 1192 || intBPId == 1213)
                         {
-                           // The server date is fetched once for CreateDate and once more for
-                           // UpdateDate, so the two values can differ slightly.
-                           rowWMInspection.CreateDate = Agent.GetServerDate();
+                           // The server date is fetched once for a new CreateDate and once more
+                           // for UpdateDate, so the two values can differ slightly.
+                           rowWMInspection.CreateDate = rowWMInspection.CreateDate ?? Agent.GetServerDate();
                             rowWMInspection.UpdateDate = Agent.GetServerDate();
-                            rowWMInspection.CreateId = SecurityInfoClient.UserId;
+                            rowWMInspection.CreateId = rowWMInspection.CreateId ?? SecurityInfoClient.UserId;
                             rowWMInspection.UpdateId = SecurityInfoClient.UserId;
                             
                             listWMInspection.Add(rowWMInspection);
@@ -472,7 +472,7 @@ namespace WnMModule.ChildWindow
                         }
                         else
                         {
-                            commonStatic.MessageBoxError(returndbmlWMHeaderobj.objdbmlStatus.Status);
+                            commonStatic.MessageBoxError(returndbmlWMHeaderobj != null ? returndbmlWMHeaderobj.objdbmlStatus.Status : "No result from the server.");
                         }
                     }
                 }
