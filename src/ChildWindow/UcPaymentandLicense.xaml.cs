@@ -386,7 +386,7 @@ namespace WnMModule.ChildWindow
                     }
                     else
                     {
-                        commonStatic.MessageBoxError(objreturn.objdbmlStatus.Status);
+                        commonStatic.MessageBoxError(objreturn != null ? objreturn.objdbmlStatus.Status : "No result from the server.");
                     }
                 }
                 else if (statusDuplicateReceipt.objdbmlStatus.StatusId == (int)EnumStatus.RecordExistAlreadyCannotBeAdded)
@@ -521,13 +521,13 @@ namespace WnMModule.ChildWindow
 
                         if (dtIssueDate.Date > System.DateTime.Now.Date)
                         {
-                            strMessage = "Issue Date should not be greater than current date \n";
+                            strMessage = strMessage + "Issue Date should not be greater than current date \n";
                             dtIssue.Focus();
                         }
 
                         if (dtApplicationDate.Date > dtIssueDate.Date)
                         {
-                            strMessage = "Issue Date should not be less than Application date \n";
+                            strMessage = strMessage + "Issue Date should not be less than Application date \n";
                             dtIssue.Focus();
                         }
 
@@ -571,7 +571,8 @@ namespace WnMModule.ChildWindow
         /// <summary>
         /// Leaving the issue date box recomputes validity with the same rule as oncmdEdit. When a
         /// validity date already exists, the else branch replaces it. Any hand-entered validity is
-        /// therefore overwritten each time the issue box loses focus.
+        /// therefore overwritten each time the issue box loses focus with an issue date in it; an
+        /// emptied issue box leaves validity as it is.
         /// </summary>
         private void dtIssue_LostFocus(object sender, RoutedEventArgs e)
         {
@@ -583,7 +584,7 @@ namespace WnMModule.ChildWindow
                     {
                         rowWMHeader.LicenseValidity = Convert.ToDateTime(dtIssue.EditValue).AddYears(2).AddDays(-1);
                     }
-                    else if (dtIssue.Text != null && rowWMHeader.LicenseValidity != null)
+                    else if (dtIssue.EditValue != null && rowWMHeader.LicenseValidity != null)
                     {
                         rowWMHeader.LicenseValidity = null;
                         rowWMHeader.LicenseValidity = Convert.ToDateTime(dtIssue.EditValue).AddYears(2).AddDays(-1);
@@ -597,7 +598,7 @@ namespace WnMModule.ChildWindow
                         {
                             rowWMHeader.LicenseValidity = Convert.ToDateTime(dtIssue.EditValue).AddMonths(intValidMonth).AddDays(-1);
                         }
-                        else if (dtIssue.Text != null && rowWMHeader.LicenseValidity != null)
+                        else if (dtIssue.EditValue != null && rowWMHeader.LicenseValidity != null)
                         {
                             rowWMHeader.LicenseValidity = null;
                             rowWMHeader.LicenseValidity = Convert.ToDateTime(dtIssue.EditValue).AddMonths(intValidMonth).AddDays(-1);
@@ -609,7 +610,7 @@ namespace WnMModule.ChildWindow
                         {
                             rowWMHeader.LicenseValidity = Convert.ToDateTime(dtIssue.EditValue).AddYears(1).AddDays(-1);
                         }
-                        else if (dtIssue.Text != null && rowWMHeader.LicenseValidity != null)
+                        else if (dtIssue.EditValue != null && rowWMHeader.LicenseValidity != null)
                         {
                             rowWMHeader.LicenseValidity = null;
                             rowWMHeader.LicenseValidity = Convert.ToDateTime(dtIssue.EditValue).AddYears(1).AddDays(-1);

@@ -472,9 +472,7 @@ namespace WnMModule.ChildWindow
                     grdInspection.Columns["Renew"].VisibleIndex = 11;
                     break;
 
-                // Dispenser layout. DispensingUnitNo is given index 2, yet it is not in the
-                // Visible list above. Whether it appears therefore depends on its state before
-                // this call.
+                // Dispenser layout without Destroy and Renew, indexes 1 to 12.
                 case 1196:
                     grpRegistratoin.Visibility = System.Windows.Visibility.Collapsed;
                     grpCapacity.Visibility = System.Windows.Visibility.Collapsed;
@@ -486,6 +484,7 @@ namespace WnMModule.ChildWindow
                     spOldLicenseDetail.Visibility = System.Windows.Visibility.Collapsed;
 
                     grdInspection.Columns["DenominationEquipId"].Visible = true;
+                    grdInspection.Columns["DispensingUnitNo"].Visible = true;
                     grdInspection.Columns["Make"].Visible = true;
                     grdInspection.Columns["SerialNo"].Visible = true;
                     grdInspection.Columns["MeterNo"].Visible = true;
