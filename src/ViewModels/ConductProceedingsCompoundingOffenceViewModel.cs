@@ -826,6 +826,7 @@ namespace WnMModule.ViewModels
                             else
                             {
                                 ShowSearchWindow(true);
+                                return;
                             }
                         }
                     }
@@ -1212,16 +1213,13 @@ namespace WnMModule.ViewModels
                         returndbmlOffence objreturndbmlOffence = new returndbmlOffence();
                         ObservableCollection<dbmlOffence> objdbmlOffence = new ObservableCollection<dbmlOffence>();
                         ObservableCollection<dbmlAddress> objdbmlAddress = new ObservableCollection<dbmlAddress>();
-                        // Office, process and audit fields are stamped on each save. Date,
-                        // CreateDate and CreateId are overwritten on edit as well as on add.
+                        // Office, process and audit fields are stamped on each save. CreateDate
+                        // and CreateId are stamped on add only, so an edit keeps the creator.
                         objdbmlOffenceRow.OfficeId = SecurityInfoClient.OfficeId;
                         objdbmlOffenceRow.BPId = intBusinessProcessId;
-                        // Date takes the current client time, replacing the value that
-                        // CheckValidate accepted.
-                        objdbmlOffenceRow.Date = DateTime.Now;
-                        objdbmlOffenceRow.CreateDate = DateTime.Now;
+                        objdbmlOffenceRow.CreateDate = IsAddHeader ? DateTime.Now : objdbmlOffenceRow.CreateDate;
                         objdbmlOffenceRow.UpdateDate = DateTime.Now;
-                        objdbmlOffenceRow.CreateId = SecurityInfoClient.UserId;
+                        objdbmlOffenceRow.CreateId = IsAddHeader ? SecurityInfoClient.UserId : objdbmlOffenceRow.CreateId;
                         objdbmlOffenceRow.UpdateId = SecurityInfoClient.UserId;
                         objdbmlOffence.Add(objdbmlOffenceRow);
                         // The collections hold references, so address fields set later in the add
@@ -1288,6 +1286,9 @@ namespace WnMModule.ViewModels
                                 isBusy = false;
                                 AllowGridEdit = false;
                                 commonStatic.MessageBoxInformation("Data Saved Successfully!");
+                                // As after an add, the saved record is reloaded, so SetSearchedDocument
+                                // takes the snapshots that a later edit-cancel restores.
+                                Agent.OffenceGetByOffenceId(intPKOffenceId, OffenceGetByOffenceIdCompleted);
                             }
                             else
                             {
@@ -1346,6 +1347,10 @@ namespace WnMModule.ViewModels
                     GeneralColl<dbmlOffence>.CopyObject(objGlobaldbmlOffenceRow, objdbmlOffenceRow);
                     GeneralColl<dbmlAddress>.CopyObject(objdbmlAddressRowTemp, objucPresentAddress.objdbmlAddressRow);
                     GeneralColl<dbmlOffenceDetail>.CopyCollection(objGlobaldbmlOffenceDetailList, objdbmlOffenceDetailList);
+                    // The address closes, and attachments and payment go back to what the stage's
+                    // rights allow, as after a load.
+                    objucPresentAddress.EnabledControl = false;
+                    SetRightsAfterChangeStatus();
                 }
             }
             catch (Exception ex)
@@ -1632,12 +1637,12 @@ namespace WnMModule.ViewModels
                 {
                     if (propGrd != null && propGrd.View != null)
                     {
-                        // Enter in the Remark cell of the last visible row commits the pending
-                        // edit.
+                        // Enter in the Remark cell of the last visible row or of the new-item
+                        // row commits the pending edit.
                         if (propGrd.CurrentColumn == propGrd.Columns["Remark"])
                         {
 
-                            if (propGrd.View.FocusedRowHandle == propGrd.VisibleRowCount - 1)
+                            if (propGrd.View.FocusedRowHandle == propGrd.VisibleRowCount - 1 || propGrd.View.FocusedRowHandle == GridControl.NewItemRowHandle)
                             {
                                 propGrd.View.CommitEditing(true, true);
                             }
@@ -2007,6 +2012,12 @@ namespace WnMModule.ViewModels
                         {
                             isBusy = false;
                             commonStatic.MessageBoxError(objdbmlBPWFElementLinkView.objdbmlStatus.Status);
+                        }
+                        // A record that arrived before the stages was set up without them, and its
+                        // rights were just replaced, so it is loaded again against them.
+                        if (objreturndbmlOffence != null)
+                        {
+                            Agent.OffenceGetByOffenceId(objreturndbmlOffence.objdbmlOffence.FirstOrDefault().OffenceId, OffenceGetByOffenceIdCompleted);
                         }
                     }
                 }
