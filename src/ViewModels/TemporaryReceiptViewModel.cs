@@ -67,7 +67,7 @@ namespace WnMModule.ViewModels
         int _intRowHandle = 0;
 
         /// <summary>
-        /// The Edit command replaces this with the grid passed to it. Until then,
+        /// The Add and Edit commands replace this with the grid passed to them. Until then,
         /// SetFocusedGridColumn and the Enter key handling use this separately created control.
         /// </summary>
         DevExpress.Xpf.Grid.GridControl _PropgrdWMTempReceipt = new GridControl();
@@ -210,6 +210,7 @@ namespace WnMModule.ViewModels
             {
                 if (obj == null) return;
                 GridControl gooogle = (GridControl)obj;
+                propGrdWMTempReceipt = gooogle;
                 // The new-item row is focused first so that the editor opened below belongs to the
                 // new row.
                 gooogle.View.FocusedRowHandle = GridControl.NewItemRowHandle;
@@ -313,10 +314,10 @@ namespace WnMModule.ViewModels
                             return;
 
                         }
-                        // These stamps are written on every save, for an update as well as an
-                        // insert.
-                        _drowv.CreateId = SecurityInfoClient.UserId;
-                        _drowv.CreateDate = DateTime.Now;
+                        // The creator is stamped on an insert only (the new-item row's handle is
+                        // negative, as below); the other stamps on every save.
+                        _drowv.CreateId = obj.RowHandle < 0 ? SecurityInfoClient.UserId : _drowv.CreateId;
+                        _drowv.CreateDate = obj.RowHandle < 0 ? DateTime.Now : _drowv.CreateDate;
                         _drowv.Date = DateTime.Now;
                         _drowv.OfficeId = SecurityInfoClient.OfficeId;
                         // Every saved row carries the business process the view was opened for in
@@ -401,15 +402,15 @@ namespace WnMModule.ViewModels
                 if (obj.Key == Key.Escape)
                 {
                 }
-                // Pressing Enter in the Remark column of the last visible row commits the edit.
-                // That raises row validation, which saves the row.
+                // Pressing Enter in the Remark column of the last visible row or of the new-item
+                // row commits the edit. That raises row validation, which saves the row.
                 if (obj.Key == Key.Return)
                 {
                     if (propGrdWMTempReceipt != null && propGrdWMTempReceipt.View != null)
                     {
                         if (propGrdWMTempReceipt.CurrentColumn == (ColumnBase)propGrdWMTempReceipt.Columns["Remark"])
                         {
-                            if (propGrdWMTempReceipt.View.FocusedRowHandle == propGrdWMTempReceipt.VisibleRowCount - 1)
+                            if (propGrdWMTempReceipt.View.FocusedRowHandle == propGrdWMTempReceipt.VisibleRowCount - 1 || propGrdWMTempReceipt.View.FocusedRowHandle == GridControl.NewItemRowHandle)
                             {
                                 bool adadd = propGrdWMTempReceipt.View.CommitEditing(true, true);
                             }
