@@ -569,6 +569,7 @@ namespace WnMModule.ViewModels
                             else
                             {
                                 ShowActiveSearchWindow(true);
+                                return;
                             }
                         }
                     }
@@ -643,6 +644,7 @@ namespace WnMModule.ViewModels
                             else
                             {
                                 ShowSearchWindow(true);
+                                return;
                             }
                         }
                     }
@@ -651,7 +653,7 @@ namespace WnMModule.ViewModels
             }
             catch (Exception ex)
             {
-                ShowActiveSearchWindow(false);
+                ShowSearchWindow(false);
                 ExceptionHandleClass.MessageBoxExceptionHandle(System.Reflection.Assembly.GetExecutingAssembly().GetName().Name, System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name.ToString(), System.Reflection.MethodBase.GetCurrentMethod().Name, ex.Message.ToString());
             }
             finally
