@@ -694,8 +694,8 @@ namespace WnMModule.ViewModels
                     EnableControlRegNo = false;
 
                     IsEnabledCopyAddressess = false;
-                    objucApplicantAddress.EnabledControl = true;
-                    objucMDAddress.EnabledControl = true;
+                    objucApplicantAddress.EnabledControl = false;
+                    objucMDAddress.EnabledControl = false;
                     CopyAddessChecked = false;
                 }
                 if (IsEditHeader == true)
@@ -2580,8 +2580,8 @@ namespace WnMModule.ViewModels
                         rowDealer.EmailId = objreturndbmlDealerManufecturerRepairerView.objDealerManufecturerRepairerView.FirstOrDefault().EmailId;
                         rowDealer.MobileNo = objreturndbmlDealerManufecturerRepairerView.objDealerManufecturerRepairerView.FirstOrDefault().MobileNo;
 
-                        objucApplicantAddress.objdbmlAddressRow = objreturndbmlDealerManufecturerRepairerView.objdbmlAddress.Where(itm => itm.AddressTypePropId == CommonHardCodeFunctions.GetPresentAddressTypeId()).FirstOrDefault();
-                        objucMDAddress.objdbmlAddressRow = objreturndbmlDealerManufecturerRepairerView.objdbmlAddress.Where(itm => itm.AddressTypePropId == CommonHardCodeFunctions.GetFPSAddressTypeId()).FirstOrDefault();
+                        objucApplicantAddress.objdbmlAddressRow = objreturndbmlDealerManufecturerRepairerView.objdbmlAddress.Where(itm => itm.AddressTypePropId == CommonHardCodeFunctions.GetPresentAddressTypeId()).FirstOrDefault() ?? new dbmlAddress();
+                        objucMDAddress.objdbmlAddressRow = objreturndbmlDealerManufecturerRepairerView.objdbmlAddress.Where(itm => itm.AddressTypePropId == CommonHardCodeFunctions.GetFPSAddressTypeId()).FirstOrDefault() ?? new dbmlAddress();
                     }
                     else
                     {

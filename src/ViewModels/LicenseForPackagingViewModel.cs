@@ -1467,7 +1467,7 @@ namespace WnMModule.ViewModels
                     IsAddHeader = false;
                     IsEditHeader = false;
                     EnableControl = false;                    
-                    objucApplicantAddress.EnabledControl = true;
+                    objucApplicantAddress.EnabledControl = false;
                 }
                 // Cancelling an edit restores the snapshots taken when the record was loaded.
                 if (IsEditHeader)
@@ -2559,7 +2559,7 @@ namespace WnMModule.ViewModels
                         rowPacker.EmailId = objreturndbmlDealerManufecturerRepairerView.objDealerManufecturerRepairerView.FirstOrDefault().EmailId;
                         rowPacker.MobileNo = objreturndbmlDealerManufecturerRepairerView.objDealerManufecturerRepairerView.FirstOrDefault().MobileNo;
 
-                        objucApplicantAddress.objdbmlAddressRow = objreturndbmlDealerManufecturerRepairerView.objdbmlAddress.Where(itm => itm.AddressTypePropId == CommonHardCodeFunctions.GetPresentAddressTypeId()).FirstOrDefault();
+                        objucApplicantAddress.objdbmlAddressRow = objreturndbmlDealerManufecturerRepairerView.objdbmlAddress.Where(itm => itm.AddressTypePropId == CommonHardCodeFunctions.GetPresentAddressTypeId()).FirstOrDefault() ?? new dbmlAddress();
                     }
                     else
                     {
