@@ -2284,6 +2284,12 @@ namespace WnMModule.ViewModels
                             isBusy = false;
                             Common.commonStatic.MessageBoxError(objdbmlBPWFElementLinkView.objdbmlStatus.Status);
                         }
+                        // A dealer that arrived before the steps was set up without them, and its
+                        // rights were just replaced, so it is loaded again against them.
+                        if (objreturndbmlDealer != null)
+                        {
+                            Agent.DealerGetByDealerId(objreturndbmlDealer.objdbmlDealer.FirstOrDefault().DealerId, DealerGetByDealerIdCompleted);
+                        }
                         #endregion
                     }
                 }

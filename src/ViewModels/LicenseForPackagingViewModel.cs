@@ -2043,6 +2043,12 @@ namespace WnMModule.ViewModels
                             isBusy = false;
                             commonStatic.MessageBoxError(objreturndbmlBPWFElementLinkView.objdbmlStatus.Status);
                         }
+                        // A packer that arrived before the steps was set up without them, and its
+                        // rights were just replaced, so it is loaded again against them.
+                        if (objreturndbmlPacker != null)
+                        {
+                            Agent.PackerGetByPackerId(objreturndbmlPacker.objdbmlPacker.FirstOrDefault().PackerId, PackerGetByPackerIdCompleted);
+                        }
                     }
                 }
                 else
