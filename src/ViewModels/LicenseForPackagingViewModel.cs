@@ -1467,7 +1467,7 @@ namespace WnMModule.ViewModels
                     IsAddHeader = false;
                     IsEditHeader = false;
                     EnableControl = false;                    
-                    objucApplicantAddress.EnabledControl = true;
+                    objucApplicantAddress.EnabledControl = false;
                 }
                 // Cancelling an edit restores the snapshots taken when the record was loaded.
                 if (IsEditHeader)
@@ -2043,6 +2043,12 @@ namespace WnMModule.ViewModels
                             isBusy = false;
                             commonStatic.MessageBoxError(objreturndbmlBPWFElementLinkView.objdbmlStatus.Status);
                         }
+                        // A packer that arrived before the steps was set up without them, and its
+                        // rights were just replaced, so it is loaded again against them.
+                        if (objreturndbmlPacker != null)
+                        {
+                            Agent.PackerGetByPackerId(objreturndbmlPacker.objdbmlPacker.FirstOrDefault().PackerId, PackerGetByPackerIdCompleted);
+                        }
                     }
                 }
                 else
@@ -2559,7 +2565,7 @@ namespace WnMModule.ViewModels
                         rowPacker.EmailId = objreturndbmlDealerManufecturerRepairerView.objDealerManufecturerRepairerView.FirstOrDefault().EmailId;
                         rowPacker.MobileNo = objreturndbmlDealerManufecturerRepairerView.objDealerManufecturerRepairerView.FirstOrDefault().MobileNo;
 
-                        objucApplicantAddress.objdbmlAddressRow = objreturndbmlDealerManufecturerRepairerView.objdbmlAddress.Where(itm => itm.AddressTypePropId == CommonHardCodeFunctions.GetPresentAddressTypeId()).FirstOrDefault();
+                        objucApplicantAddress.objdbmlAddressRow = objreturndbmlDealerManufecturerRepairerView.objdbmlAddress.Where(itm => itm.AddressTypePropId == CommonHardCodeFunctions.GetPresentAddressTypeId()).FirstOrDefault() ?? new dbmlAddress();
                     }
                     else
                     {
