@@ -328,12 +328,12 @@ namespace WnMModule.ChildWindow
 
                                 // Audit and document fields are overwritten on every save with the
                                 // current user, the office, and the time. CreateDate and CreateId
-                                // keep the values the offence was created with.
+                                // keep the values the offence was created with, and Date the one
+                                // the user entered.
                                 objdbmlOffenceRow.OfficeId = SecurityInfoClient.OfficeId;
                                 objdbmlOffenceRow.BPId = intBPId;
                                 objdbmlOffenceRow.DocumentDate = DocDateNew;
                                 objdbmlOffenceRow.DocumentNo = intDocumentId;
-                                objdbmlOffenceRow.Date = DateTime.Now;
                                 objdbmlOffenceRow.CreateDate = objdbmlOffenceRow.CreateDate ?? DateTime.Now;
                                 objdbmlOffenceRow.UpdateDate = DateTime.Now;
                                 objdbmlOffenceRow.CreateId = objdbmlOffenceRow.CreateId ?? SecurityInfoClient.UserId;

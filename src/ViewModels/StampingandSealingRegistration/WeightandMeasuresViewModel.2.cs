@@ -170,7 +170,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
                             else
                             {
                                 isBusy = false;
-                                commonStatic.MessageBoxError(rtnReturndbmlWMHeader != null ? rtnReturndbmlWMHeader.objdbmlStatus.Status : "No reply from the server");
+                                commonStatic.MessageBoxError(rtnReturndbmlWMHeader != null ? rtnReturndbmlWMHeader.objdbmlStatus.Status : "No result from the server.");
                             }
 
                         }

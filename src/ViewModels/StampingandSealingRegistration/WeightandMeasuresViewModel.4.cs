@@ -412,7 +412,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
             }
             else
             {
-                commonStatic.MessageBoxError(objreturndbmlBPWFElementLinkView != null ? objreturndbmlBPWFElementLinkView.objdbmlStatus.Status : "No reply from the server");  
+                commonStatic.MessageBoxError(objreturndbmlBPWFElementLinkView != null ? objreturndbmlBPWFElementLinkView.objdbmlStatus.Status : "No result from the server.");  
             }
 
             // The buttons are refreshed even after a failed rights call.

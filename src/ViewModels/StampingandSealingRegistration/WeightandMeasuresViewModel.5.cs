@@ -593,7 +593,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
                             // The busy flag is cleared only on failure. On success it is left as
                             // it is here.
                             isBusy = false;
-                            Common.commonStatic.MessageBoxError(objreturndbmlBPWFElementLinkView != null ? objreturndbmlBPWFElementLinkView.objdbmlStatus.Status : "No reply from the server");
+                            Common.commonStatic.MessageBoxError(objreturndbmlBPWFElementLinkView != null ? objreturndbmlBPWFElementLinkView.objdbmlStatus.Status : "No result from the server.");
                         }
                     }
                 }

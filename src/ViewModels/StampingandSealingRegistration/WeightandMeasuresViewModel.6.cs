@@ -163,7 +163,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
                     else
                     {
                         isBusy = false;
-                        commonStatic.MessageBoxError(ElementLinkDetails != null ? ElementLinkDetails.objdbmlStatus.Status : "No reply from the server");
+                        commonStatic.MessageBoxError(ElementLinkDetails != null ? ElementLinkDetails.objdbmlStatus.Status : "No result from the server.");
                     }                    
                     // The document is shown even when the rights lookup failed.
                     // objdbmlBPWFElementLinkView then keeps whatever it held before.

@@ -67,7 +67,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
                 else
                 {
                     isBusy = false;
-                    commonStatic.MessageBoxError(obj != null ? obj.objdbmlStatus.Status : "No reply from the server");
+                    commonStatic.MessageBoxError(obj != null ? obj.objdbmlStatus.Status : "No result from the server.");
                 }
             }
             catch (Exception ex)

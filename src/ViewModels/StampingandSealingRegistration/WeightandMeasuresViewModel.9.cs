@@ -63,7 +63,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
                             }
                             else
                             {
-                                commonStatic.MessageBoxError(objreturndbmlEmployee != null ? objreturndbmlEmployee.objdbmlStatus.Status : "No reply from the server");
+                                commonStatic.MessageBoxError(objreturndbmlEmployee != null ? objreturndbmlEmployee.objdbmlStatus.Status : "No result from the server.");
                                 return;
                             }
                             objdbmlSMSLog1.SMSLogId = 0;
