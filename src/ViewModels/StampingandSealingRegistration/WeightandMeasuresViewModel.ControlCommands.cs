@@ -86,7 +86,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
            set { _IsEnabledCopyAddressess = value; RaisePropertyChanged("IsEnabledCopyAddressess"); }
        }
 
-       public ICommand cmdCheckedPresentToPermanent { get { return rc; } private set { rc = value; } }
+       public ICommand cmdCheckedPresentToPermanent { get; private set; }
        private void oncmdCheckedPresentToPermanent(object obj)
        {
            try
@@ -123,7 +123,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
 
        #region RelayCommand
 
-       public RelayCommand<object> cmducButtonControl { get { return rd; } private set { rd = value; } }
+       public RelayCommand<object> cmducButtonControl { get; private set; }
        private void oncmducButtonControl(object obj)
        {
            // The first control reference wins; later calls with another instance are ignored.
@@ -131,7 +131,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
                objucButtonControl = (ucButtonControl)obj;
        }
 
-       public RelayCommand<object> cmducWorkFlow { get { return rf; } private set { rf = value; } }
+       public RelayCommand<object> cmducWorkFlow { get; private set; }
        private void oncmducWorkFlow(object obj)
        {
            if (obj != null && objucWorkFlow == null)
@@ -143,10 +143,10 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
            }
        }
 
-       public RelayCommand<RoutedEventArgs> cmdLostFocus { get { return re; } private set { re = value; } }
+       public RelayCommand<RoutedEventArgs> cmdLostFocus { get; private set; }
 
        #region Search Load Command
-       public RelayCommand<RoutedEventArgs> cmdGDActiveLoadSearch { get { return rg; } private set { rg = value; } }
+       public RelayCommand<RoutedEventArgs> cmdGDActiveLoadSearch { get; private set; }
        private void oncmdGDActiveLoadSearch(RoutedEventArgs obj)
        {
            if (obj != null && objcwActiveWnMSearchView == null)
@@ -173,7 +173,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
            }
        }
 
-       public RelayCommand<RoutedEventArgs> cmdGDLoadSearch { get { return rh; } private set { rh = value; } }
+       public RelayCommand<RoutedEventArgs> cmdGDLoadSearch { get; private set; }
        private void oncmdGDLoadSearch(RoutedEventArgs obj)
        {
            if (obj != null && objcwWnMSearchView == null)
@@ -183,7 +183,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
        }
 
 
-       public ICommand cmdMouseDoubleClickSearch { get { return ri; } private set { ri = value; } }
+       public ICommand cmdMouseDoubleClickSearch { get; private set; }
 
        private void ShowWnMSearchWindow(bool blnShow)
        {
@@ -297,7 +297,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
        }
        #endregion
 
-       public RelayCommand<RoutedEventArgs> cmdReportViewerLoad { get { return rj; } private set { rj = value; } }
+       public RelayCommand<RoutedEventArgs> cmdReportViewerLoad { get; private set; }
        private void oncmdReportViewerLoad(RoutedEventArgs obj)
        {
 
@@ -473,7 +473,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
        }
 
 
-       public RelayCommand<object> cmducAttachment { get { return rk; } private set { rk = value; } }
+       public RelayCommand<object> cmducAttachment { get; private set; }
        private void oncmducAttachment(object obj)
        {
            try
@@ -586,7 +586,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
            }
        }
 
-       public RelayCommand<object> cmdRCTabItemChanged { get { return rl; } private set { rl = value; } }
+       public RelayCommand<object> cmdRCTabItemChanged { get; private set; }
        private void oncmdRCTabItemChanged(object obj)
        {
            if (obj != null)

@@ -93,14 +93,8 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
 
         public ICommand cmdGetPrintAck
         {
-            get
-            {
-                return rp;
-            }
-            private set
-            {
-                rp = value;
-            }
+            get;
+            private set;
         }
         #region cmdGetPrintAck
         /// <summary>

@@ -425,7 +425,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
         }
 
         public bool IsChecked { get { return this._IsChecked; } set { this._IsChecked = value; this.RaisePropertyChanged("IsChecked"); } }
-        public ICommand cmdCheckedRenewal { get { return rm; } private set { rm = value; } }
+        public ICommand cmdCheckedRenewal { get; private set; }
        /// <summary>
        /// Shows the renewal controls for the current business process. A null command parameter
        /// does nothing.
@@ -444,7 +444,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
                 ExceptionHandleClass.MessageBoxExceptionHandle(Assembly.GetExecutingAssembly().GetName().Name, MethodBase.GetCurrentMethod().ReflectedType.Name.ToString(), MethodBase.GetCurrentMethod().Name, ex.Message.ToString());
             }
         }
-        public ICommand cmdUncheckedRenewal { get { return rn; } private set { rn = value; } }
+        public ICommand cmdUncheckedRenewal { get; private set; }
         /// <summary>
         /// Hides the renewal controls. A null command parameter does nothing.
         /// </summary>
@@ -462,7 +462,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
                 ExceptionHandleClass.MessageBoxExceptionHandle(Assembly.GetExecutingAssembly().GetName().Name, MethodBase.GetCurrentMethod().ReflectedType.Name.ToString(), MethodBase.GetCurrentMethod().Name, ex.Message.ToString());
             }
         }
-        public ICommand cmdGetData { get { return ro; } private set { ro = value; } }
+        public ICommand cmdGetData { get; private set; }
         /// <summary>
         /// Looks up dealer, manufacturer or repairer details by registration number. Nothing
         /// happens while rowWMHeader is null.

@@ -85,9 +85,6 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
         private DataServiceQuery _DSNatureOfBussiGetAll;
         private readonly InteractionRequest<Confirmation> navigationInteractionRequest;
         private bool _confirmNavigation;
-        private ICommand rc, ri, rm, rn, ro, rp;
-        private RelayCommand<object> rd, rf, rk, rl;
-        private RelayCommand<RoutedEventArgs> re, rg, rh, rj;
 
         private SmartePDSService.dbmlWMHeader _rowWMHeader;
         /// <summary>
