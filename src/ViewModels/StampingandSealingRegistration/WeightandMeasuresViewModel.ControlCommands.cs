@@ -35,8 +35,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
                // are all rejected before anything is sent.
                if (!(HoldRemark == null || HoldRemark.Trim() == ""))
                {
-                   ObservableCollection<Common.SmartePDSService.dbmlWorkFlowActivityView> objdbmlWorkFlowActivityView = new ObservableCollection<Common.SmartePDSService.dbmlWorkFlowActivityView>();
-                   objdbmlWorkFlowActivityView = this.objdbmlWorkFlowActivityView;
+                   ObservableCollection<Common.SmartePDSService.dbmlWorkFlowActivityView> objdbmlWorkFlowActivityView = this.objdbmlWorkFlowActivityView;
 
                    // The first row of the cached workflow activity collection is edited in place
                    // and sent back as a new insert; resetting WorkFlowActivityId and AuditId to 0
@@ -212,15 +211,14 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
            {
                if (obj != null && obj is GridControl)
                {
-                   GridControl gc = new GridControl();
-                   gc = obj as GridControl;
+                   GridControl grdSearch = obj as GridControl;
 
-                   if (gc.Name == "grdWnMSearch")
+                   if (grdSearch.Name == "grdWnMSearch")
                    {
                        // A negative FocusedRowHandle means no data row is focused (for example a
                        // group row), and a null WMHeaderId cell means there is nothing to load, so
                        // the double-click is ignored.
-                       if (gc.View.FocusedRowHandle >= 0 && (gc.GetFocusedRowCellValue("WMHeaderId") != null))
+                       if (grdSearch.View.FocusedRowHandle >= 0 && (grdSearch.GetFocusedRowCellValue("WMHeaderId") != null))
                        {
                            if (objcwWnMSearchView.blnDataService)
                            {
@@ -229,13 +227,12 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
                                // cross-thread proxy, so the underlying row must be taken from
                                // OriginalRow before its WMHeaderId can be read; in the other mode
                                // the focused row is the service type itself.
-                               var row = ((ReadonlyThreadSafeProxyForObjectFromAnotherThread)gc.GetFocusedRow()).OriginalRow as Common.WCFDataServiceRefrence.edmxWMHeaderSearchView;
+                               var row = ((ReadonlyThreadSafeProxyForObjectFromAnotherThread)grdSearch.GetFocusedRow()).OriginalRow as Common.WCFDataServiceRefrence.edmxWMHeaderSearchView;
                                Agent.WMHeaderGetByWMHeaderId(row.WMHeaderId, new EventHandler<Common.SmartePDSService.WMHeaderGetByWMHeaderIdCompletedEventArgs>(WMHeaderGetByWMHeaderIdCompleted));
                            }
                            else
                            {
-                               Common.SmartePDSService.dbmlWMHeaderSearchView selectedRow = new Common.SmartePDSService.dbmlWMHeaderSearchView();
-                               selectedRow = (Common.SmartePDSService.dbmlWMHeaderSearchView)objcwWnMSearchView.grdWnMSearch.GetFocusedRow();
+                               Common.SmartePDSService.dbmlWMHeaderSearchView selectedRow = (Common.SmartePDSService.dbmlWMHeaderSearchView)objcwWnMSearchView.grdWnMSearch.GetFocusedRow();
                                if (selectedRow != null)
                                {
                                    isBusy = true;
@@ -247,21 +244,20 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
 
                        }
                    }
-                   if (gc.Name == "grdActiveWnMSearch")
+                   if (grdSearch.Name == "grdActiveWnMSearch")
                    {
-                       if (gc.View.FocusedRowHandle >= 0 && (gc.GetFocusedRowCellValue("WMHeaderId") != null))
+                       if (grdSearch.View.FocusedRowHandle >= 0 && (grdSearch.GetFocusedRowCellValue("WMHeaderId") != null))
                        {
                            if (objcwActiveWnMSearchView.blnDataService)
                            {
                                // Unlike the other three branches, this path does not set isBusy
                                // before starting the load.
-                               var row = ((ReadonlyThreadSafeProxyForObjectFromAnotherThread)gc.GetFocusedRow()).OriginalRow as Common.WCFDataServiceRefrence.edmxWMHeaderRenewalView;
+                               var row = ((ReadonlyThreadSafeProxyForObjectFromAnotherThread)grdSearch.GetFocusedRow()).OriginalRow as Common.WCFDataServiceRefrence.edmxWMHeaderRenewalView;
                                Agent.ActiveWMHeaderGetByWMHeaderId(row.WMHeaderId, new EventHandler<Common.SmartePDSService.ActiveWMHeaderGetByWMHeaderIdCompletedEventArgs>(ActiveWMHeaderGetByWMHeaderIdCompleted));
                            }
                            else
                            {
-                               Common.SmartePDSService.dbmlWMHeaderRenewalView selectedRow = new Common.SmartePDSService.dbmlWMHeaderRenewalView();
-                               selectedRow = (Common.SmartePDSService.dbmlWMHeaderRenewalView)objcwActiveWnMSearchView.grdActiveWnMSearch.GetFocusedRow();
+                               Common.SmartePDSService.dbmlWMHeaderRenewalView selectedRow = (Common.SmartePDSService.dbmlWMHeaderRenewalView)objcwActiveWnMSearchView.grdActiveWnMSearch.GetFocusedRow();
                                if (selectedRow != null)
                                {
                                    isBusy = true;
@@ -593,11 +589,11 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
            {
                if (obj is DXTabControl)
                {
-                   DXTabControl cbo = obj as DXTabControl;
+                   DXTabControl tabControl = obj as DXTabControl;
                    // Assumes the selected item is a DXTabItem; a null selection would throw
                    // because there is no surrounding catch.
-                   DXTabItem li = (DXTabItem)cbo.SelectedItem;
-                   if (li.Name == "dxTabItmTrack")
+                   DXTabItem selectedTab = (DXTabItem)tabControl.SelectedItem;
+                   if (selectedTab.Name == "dxTabItmTrack")
                    {
                        // The track tab is loaded only when a header has been fetched; it uses the
                        // first header returned.
