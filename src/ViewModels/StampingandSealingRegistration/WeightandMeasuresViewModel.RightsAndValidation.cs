@@ -166,7 +166,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
         /// </summary>
         private bool CheckValidate()
         {
-            bool b = true;
+            bool blnIsValid = true;
             try
             {
                 string strError = string.Empty;
@@ -245,7 +245,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
 
                 if (strError != null && strError != "")
                 {
-                    b = false;
+                    blnIsValid = false;
                     commonStatic.MessageBoxInformation(strError);
 
                 }
@@ -255,10 +255,10 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
             }
             catch (Exception ex)
             {
-                b = false;
+                blnIsValid = false;
                 commonStatic.MessageBoxInformation(ex.Message);
             }
-            return b;
+            return blnIsValid;
         }
 
         /// <summary>
@@ -268,7 +268,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
         /// </summary>
         private bool CheckSubmitDocValidate()
         {
-            bool b = true;
+            bool blnIsValid = true;
             try
             {
                 string strError = string.Empty;
@@ -434,7 +434,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
                         // step does not.
                         if (strError != null && strError != "")
                         {
-                            b = false;
+                            blnIsValid = false;
                             strError = "Inspection details not complete : \n" + strError;
                             commonStatic.MessageBoxInformation(strError);
                         }
@@ -449,7 +449,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
                         }
                         if (strError != null && strError != "")
                         {
-                            b = false;
+                            blnIsValid = false;
                             commonStatic.MessageBoxInformation(strError);
                         }
 
@@ -497,7 +497,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
                         }
                         if (strError != null && strError != "")
                         {
-                            b = false;
+                            blnIsValid = false;
                             strError = "Payment / License not complete : \n" + strError;
                             commonStatic.MessageBoxInformation(strError);
                             // Only the payment step closes the submit window on failure.
@@ -508,10 +508,10 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
             }
             catch (Exception ex)
             {
-                b = false;
+                blnIsValid = false;
                 commonStatic.MessageBoxInformation(ex.Message);
             }
-            return b;
+            return blnIsValid;
         }
 
         /// <summary>
