@@ -133,21 +133,20 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
         /// </summary>
         private bool UploadFile(string strLocalFilePath, string strFilePath, string strFileName)
         {
-            bool ret = false;
+            bool blnIsUploaded = false;
             try
             {
                
                 FTPAgent myFTPAgent = new FTPAgent();
                 byte[] bytecreateimage = commonStatic.ReadBytes(strLocalFilePath);
-                bool s= myFTPAgent.UploadFileToFTPFromWEBCLIENT(SecurityInfoClient.StrFTPServer, SecurityInfoClient.StrFTPUserName, SecurityInfoClient.StrFTPUserPassword, bytecreateimage, strFilePath + strFileName);
-                ret = s;
+                blnIsUploaded = myFTPAgent.UploadFileToFTPFromWEBCLIENT(SecurityInfoClient.StrFTPServer, SecurityInfoClient.StrFTPUserName, SecurityInfoClient.StrFTPUserPassword, bytecreateimage, strFilePath + strFileName);
             }
             catch (Exception ex)
             {
                 ExceptionHandleClass.MessageBoxExceptionHandle(Assembly.GetExecutingAssembly().GetName().Name, MethodBase.GetCurrentMethod().ReflectedType.Name.ToString(), MethodBase.GetCurrentMethod().Name, ex.Message.ToString());
             }
 
-            return ret;
+            return blnIsUploaded;
         }
 
         /// <summary>
