@@ -61,7 +61,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
 
                             // For this business process, the inspection row being entered is
                             // appended to the list as a new row before saving.
-                            if (intBusinessProcessId == 1213)
+                            if (intBusinessProcessId == (int)EnumValueMaping.FormCodeforAlteration.AutoTaxiMeterFormBPIdforAlt)
                             {
                                 objucWnMInspection.rowWMInspection.WMInspectionId = 0;
                                 objucWnMInspection.listInspection.Add(objucWnMInspection.rowWMInspection);

@@ -314,11 +314,11 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
                    // uses the general receipt.
                    switch (rowWMHeader.BPId)
                    {
-                       case 1213:
+                       case (int)EnumValueMaping.FormCodeforAlteration.AutoTaxiMeterFormBPIdforAlt:
                            objucReportViewerView.ReportSetting("rptWeightandMeasuresPaymentReceiptAutoTaxi", rowWMHeader.WMHeaderId);
                            objucReportViewerView.ShowHandlerDialog();
                            break;
-                       case 1192:
+                       case (int)FormCode.AutoTaxiMeterRenewalBpId:
                            objucReportViewerView.ReportSetting("rptWeightandMeasuresPaymentReceiptAutoTaxi", rowWMHeader.WMHeaderId);
                            objucReportViewerView.ShowHandlerDialog();
                            break;
@@ -352,109 +352,109 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
                    // message.
                    switch (intBusinessProcessId)
                    {
-                       case 1191:
-                       case 1207:
-                       case 1368:
-                       case 1369:
-                       case 1370:
-                       case 1371:
-                       case 1373:
-                       case 1374:
-                       case 1375:
-                       case 1376:
-                       case 1377:
-                       case 1378:
-                       case 1379:
-                       case 1401:
-                       case 1402:
-                       case 1403:
-                       case 1404:
-                       case 1406:
-                       case 1407:
-                       case 1408:
-                       case 1409:
-                       case 1410:
-                       case 1411:
-                       case 1412:
+                       case (int)FormCode.WeightandMeasuresRenewalBpId:
+                       case (int)EnumValueMaping.FormCodeforAlteration.OthersFormBPIdforAlt:
+                       case (int)FormCode.CaratWeightRenewalBpId:
+                       case (int)FormCode.CylinderKnobRenewalBpId:
+                       case (int)FormCode.SheetMetalRenewalBpId:
+                       case (int)FormCode.IronHexagonalRenewalBpId:
+                       case (int)FormCode.ClothMeterRenewalBpId:
+                       case (int)FormCode.BeamScalesRenewalBpId:
+                       case (int)FormCode.BeamScalesDiaRenewalBpId:
+                       case (int)FormCode.PegMeasuresRenewalBpId:
+                       case (int)FormCode.CounterScaleRenewalBpId:
+                       case (int)FormCode.SpringBalancesRenewalBpId:
+                       case (int)FormCode.SteelTapeRenewalBpId:
+                       case (int)EnumValueMaping.FormCodeforAlteration.CaratWeightFormBPIdforAlt:
+                       case (int)EnumValueMaping.FormCodeforAlteration.CylinderKnobFormBPIdforAlt:
+                       case (int)EnumValueMaping.FormCodeforAlteration.SheetMetalFormBPIdforAlt:
+                       case (int)EnumValueMaping.FormCodeforAlteration.IronHexagonalFormBPIdforAlt:
+                       case (int)EnumValueMaping.FormCodeforAlteration.ClothMeterFormBPIdforAlt:
+                       case (int)EnumValueMaping.FormCodeforAlteration.BeamScalesFormBPIdforAlt:
+                       case (int)EnumValueMaping.FormCodeforAlteration.BeamScalesDiaFormBPIdforAlt:
+                       case (int)EnumValueMaping.FormCodeforAlteration.PegMeasuresFormBPIdforAlt:
+                       case (int)EnumValueMaping.FormCodeforAlteration.CounterScaleFormBPIdforAlt:
+                       case (int)EnumValueMaping.FormCodeforAlteration.SpringBalancesFormBPIdforAlt:
+                       case (int)EnumValueMaping.FormCodeforAlteration.SteelTapeFormBPIdforAlt:
                            objucReportViewerView.ReportSetting("rptWeightandMeasuresLicense", rowWMHeader.WMHeaderId);
                            objucReportViewerView.ShowHandlerDialog();
                            break;
-                       case 1372:
-                       case 1405:
+                       case (int)FormCode.ConicalLitersRenewalBpId:
+                       case (int)EnumValueMaping.FormCodeforAlteration.ConicalLitersFormBPIdforAlt:
                            objucReportViewerView.ReportSetting("rptWMConicalAndCylidricalLicense", rowWMHeader.WMHeaderId);
                            objucReportViewerView.ShowHandlerDialog();
                            break;
                        #region Electronic Instrument
-                       case 1193:
-                       case 1208:
-                       case 1381:
-                       case 1382:
-                       case 1383:
-                       case 1384:
-                       case 1386:
-                       case 1413:
-                       case 1414:
-                       case 1415:
-                       case 1416:
-                       case 1418:
+                       case (int)FormCode.ElectronicInstrumentRenewalBpId:
+                       case (int)EnumValueMaping.FormCodeforAlteration.ElectronicInstrumentFormBPIdforAlt:
+                       case (int)FormCode.NonAutomaticWtInstrumentBpId:
+                       case (int)FormCode.SelfSemiIndicatingInstrumentBpId:
+                       case (int)FormCode.AutomaticWtInstrumentBpId:
+                       case (int)FormCode.PlatformBalanceRenewalBpId:
+                       case (int)FormCode.PlatformBalanceProRenewalBpId:
+                       case (int)EnumValueMaping.FormCodeforAlteration.NonAutomaticWtInstrumentFormBPIdforAlt:
+                       case (int)EnumValueMaping.FormCodeforAlteration.SelfSemiIndicatingInstrumentFormBPIdforAlt:
+                       case (int)EnumValueMaping.FormCodeforAlteration.AutomaticWtInstrumentFormBPIdforAlt:
+                       case (int)EnumValueMaping.FormCodeforAlteration.PlatformBalanceFormBPIdforAlt:
+                       case (int)EnumValueMaping.FormCodeforAlteration.PlatformBalanceProFormBPIdforAlt:
                            objucReportViewerView.ReportSetting("rptWMElectronicInstrumetLicense", rowWMHeader.WMHeaderId);
                            objucReportViewerView.ShowHandlerDialog();
                            break;
                        #endregion
-                       case 1385:
-                       case 1417:
+                       case (int)FormCode.ElectronicBalanceRenewalBpId:
+                       case (int)EnumValueMaping.FormCodeforAlteration.ElectronicBalanceFormBPIdforAlt:
                            objucReportViewerView.ReportSetting("rptWMWeighBridgeLicense", rowWMHeader.WMHeaderId);
                            objucReportViewerView.ShowHandlerDialog();
                            break;
-                       case 1195:
-                       case 1210:
+                       case (int)FormCode.FlowMeterRenewalBpId:
+                       case (int)EnumValueMaping.FormCodeforAlteration.FlowMeterFormBPIdforAlt:
                            objucReportViewerView.ReportSetting("rptWMFlowMeterLicense", rowWMHeader.WMHeaderId);
                            objucReportViewerView.ShowHandlerDialog();
                            break;
-                       case 1388:
-                       case 1419:
+                       case (int)FormCode.DispendingUnitRenewalBpId:
+                       case (int)EnumValueMaping.FormCodeforAlteration.DispendingUnitFormBPIdforAlt:
                            objucReportViewerView.ReportSetting("rptWMDispendingUnitLicense", rowWMHeader.WMHeaderId);
                            objucReportViewerView.ShowHandlerDialog();
                            break;
-                       case 1197:
-                       case 1212:
+                       case (int)FormCode.TankLorryRenewalBpId:
+                       case (int)EnumValueMaping.FormCodeforAlteration.TankLorryFormBPIdforAlt:
                            objucReportViewerView.ReportSetting("rptWMTankLorryLicense", rowWMHeader.WMHeaderId);
                            objucReportViewerView.ShowHandlerDialog();
                            break;
-                       case 1391:
-                       case 1422:
+                       case (int)FormCode.VolumeFilterRenewalBpId:
+                       case (int)EnumValueMaping.FormCodeforAlteration.VolumeFilterFormBPIdforAlt:
                            objucReportViewerView.ReportSetting("rptWMVolumeFilterLicense", rowWMHeader.WMHeaderId);
                            objucReportViewerView.ShowHandlerDialog();
                            break;
-                       case 1196:
-                       case 1211:
+                       case (int)FormCode.PetrolPumpRenewalBpId:
+                       case (int)EnumValueMaping.FormCodeforAlteration.PetrolPumpFormBPIdforAlt:
                            objucReportViewerView.ReportSetting("rptWMPetrolPupmLicense", rowWMHeader.WMHeaderId);
                            objucReportViewerView.ShowHandlerDialog();
                            break;
-                       case 1192:
-                       case 1213:
+                       case (int)FormCode.AutoTaxiMeterRenewalBpId:
+                       case (int)EnumValueMaping.FormCodeforAlteration.AutoTaxiMeterFormBPIdforAlt:
                            objucReportViewerView.ReportSetting("rptWMAutoandTaxiLicense", rowWMHeader.WMHeaderId);
                            objucReportViewerView.ShowHandlerDialog();
                            break;
-                       case 1366:
-                       case 1423:
+                       case (int)FormCode.ProvenMeasuresRenewalBpId:
+                       case (int)EnumValueMaping.FormCodeforAlteration.ProvenMeasuresFormBPIdforAlt:
                            objucReportViewerView.ReportSetting("rptWMProvenMeasuresLicense", rowWMHeader.WMHeaderId);
                            objucReportViewerView.ShowHandlerDialog();
                            break;
-                       case 1487:
-                       case 1488:
+                       case (int)FormCode.DiscontinueTotalMachineBpId:
+                       case (int)EnumValueMaping.FormCodeforAlteration.DiscontinueTotalMachineFormBPIdforAlt:
                            objucReportViewerView.ReportSetting("rptWMDiscontinuoustotalizingMachineLicense", rowWMHeader.WMHeaderId);
                            objucReportViewerView.ShowHandlerDialog();
                            break;
-                       case 1490:
-                       case 1491:
+                       case (int)FormCode.LengthMeasuresRenewalBpId:
+                       case (int)EnumValueMaping.FormCodeforAlteration.LengthMeasuresFormBPIdforAlt:
                            objucReportViewerView.ReportSetting("rptWMLengthMeasuresLicense", rowWMHeader.WMHeaderId);
                            objucReportViewerView.ShowHandlerDialog();
                            break;
-                       case 1389:
-                       case 1390:
-                       case 1420:
-                       case 1421:
+                       case (int)FormCode.BulletTankRenewalBpId:
+                       case (int)FormCode.StorageTankRenewalBpId:
+                       case (int)EnumValueMaping.FormCodeforAlteration.BulletTankFormBPIdforAlt:
+                       case (int)EnumValueMaping.FormCodeforAlteration.StorageTankFormBPIdforAlt:
                            objucReportViewerView.ReportSetting("rptWMStorageTankLicense", rowWMHeader.WMHeaderId);
                            objucReportViewerView.ShowHandlerDialog();
                            break;

@@ -43,7 +43,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
                         // selects one report class. The pairs do not overlap, so at most one
                         // branch runs per call. An id outside every pair does nothing and gives no
                         // message.
-                        if (intBusinessProcessId == 1191 || intBusinessProcessId == 1207)
+                        if (intBusinessProcessId == (int)FormCode.WeightandMeasuresRenewalBpId || intBusinessProcessId == (int)EnumValueMaping.FormCodeforAlteration.OthersFormBPIdforAlt)
                         {
 
                             rptWMLicense objrptWMLicense = new rptWMLicense();
@@ -110,7 +110,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
 
                         // This branch follows the same export, sign, upload, log and delete
                         // sequence, using the electronic instrument report.
-                        if (intBusinessProcessId == 1193 || intBusinessProcessId == 1208)
+                        if (intBusinessProcessId == (int)FormCode.ElectronicInstrumentRenewalBpId || intBusinessProcessId == (int)EnumValueMaping.FormCodeforAlteration.ElectronicInstrumentFormBPIdforAlt)
                         {
                             rptElectronicInstrumetLicense objrptElectronicInstrumetLicense = new rptElectronicInstrumetLicense();
 
@@ -149,7 +149,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
                         }
 
                         // This branch follows the same sequence using the flow meter report.
-                        if (intBusinessProcessId == 1195 || intBusinessProcessId == 1210)
+                        if (intBusinessProcessId == (int)FormCode.FlowMeterRenewalBpId || intBusinessProcessId == (int)EnumValueMaping.FormCodeforAlteration.FlowMeterFormBPIdforAlt)
                         {
                             rptFlowMeterLicense objrptFlowMeterLicense = new rptFlowMeterLicense();
 
@@ -186,7 +186,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
                         }
 
                         // This branch follows the same sequence using the petrol pump report.
-                        if (intBusinessProcessId == 1196 || intBusinessProcessId == 1211)
+                        if (intBusinessProcessId == (int)FormCode.PetrolPumpRenewalBpId || intBusinessProcessId == (int)EnumValueMaping.FormCodeforAlteration.PetrolPumpFormBPIdforAlt)
                         {
                             rptPetrolPupmLicense objrptPetrolPupmLicense = new rptPetrolPupmLicense();
 
@@ -218,7 +218,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
                         }
 
                         // This branch follows the same sequence using the tank lorry report.
-                        if (intBusinessProcessId == 1197 || intBusinessProcessId == 1212)
+                        if (intBusinessProcessId == (int)FormCode.TankLorryRenewalBpId || intBusinessProcessId == (int)EnumValueMaping.FormCodeforAlteration.TankLorryFormBPIdforAlt)
                         {
                             rptTankLorryLicense objrptTankLorryLicense = new rptTankLorryLicense();
 
@@ -249,7 +249,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
                         }
 
                         // This branch follows the same sequence using the auto and taxi report.
-                        if (intBusinessProcessId == 1192 || intBusinessProcessId == 1213)
+                        if (intBusinessProcessId == (int)FormCode.AutoTaxiMeterRenewalBpId || intBusinessProcessId == (int)EnumValueMaping.FormCodeforAlteration.AutoTaxiMeterFormBPIdforAlt)
                         {
                             rptAutoandTaxiLicense objrptAutoandTaxiLicense = new rptAutoandTaxiLicense();
 

@@ -283,7 +283,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
                     {
                         // These four process ids use their own checks further down. Every other
                         // process gets the general inspection check, including compartment rows.
-                        if (intBusinessProcessId != 1197 && intBusinessProcessId != 1212 && intBusinessProcessId != 1192 && intBusinessProcessId != 1213)
+                        if (intBusinessProcessId != (int)FormCode.TankLorryRenewalBpId && intBusinessProcessId != (int)EnumValueMaping.FormCodeforAlteration.TankLorryFormBPIdforAlt && intBusinessProcessId != (int)FormCode.AutoTaxiMeterRenewalBpId && intBusinessProcessId != (int)EnumValueMaping.FormCodeforAlteration.AutoTaxiMeterFormBPIdforAlt)
                         {
                             if(objucWnMInspection.rowWMHeader != null)
                             {
@@ -319,7 +319,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
                         // For processes 1192 and 1213 both the inspection row and the header row
                         // must exist. Meter and rate fields are required, but compartment rows are
                         // not.
-                        if (intBusinessProcessId == 1192 || intBusinessProcessId == 1213)
+                        if (intBusinessProcessId == (int)FormCode.AutoTaxiMeterRenewalBpId || intBusinessProcessId == (int)EnumValueMaping.FormCodeforAlteration.AutoTaxiMeterFormBPIdforAlt)
                         {
                             if (objucWnMInspection.rowWMInspection != null && objucWnMInspection.rowWMHeader != null)
                             {
@@ -377,7 +377,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
                         }
                         // For processes 1197 and 1212 vehicle details and compartment rows are
                         // required, and the amount must be above zero.
-                        if (intBusinessProcessId == 1197 || intBusinessProcessId == 1212)
+                        if (intBusinessProcessId == (int)FormCode.TankLorryRenewalBpId || intBusinessProcessId == (int)EnumValueMaping.FormCodeforAlteration.TankLorryFormBPIdforAlt)
                         {
                             if (objucWnMInspection.rowWMHeader != null)
                             {

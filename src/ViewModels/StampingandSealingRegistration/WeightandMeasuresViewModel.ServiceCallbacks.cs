@@ -230,7 +230,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
                     // copied inspections. For example, amounts of 100 and 250 give a GrandTotal of
                     // 350. With no inspections the total stays null. For 1212 the copied
                     // GrandTotal is left as it was.
-                    if (intBusinessProcessId != 1212)
+                    if (intBusinessProcessId != (int)EnumValueMaping.FormCodeforAlteration.TankLorryFormBPIdforAlt)
                     {
                         rowWMHeader.GrandTotal = null;
                         if (objucWnMInspection.listInspection.Count > 0 && objucWnMInspection.listInspection != null)
@@ -246,7 +246,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
                     // For 1212 the capacity is instead the sum of the compartment capacities. For
                     // example, compartments of 5000 and 3000 give 8000. With no inspections the
                     // copied capacity stays.
-                    if (intBusinessProcessId == 1212)
+                    if (intBusinessProcessId == (int)EnumValueMaping.FormCodeforAlteration.TankLorryFormBPIdforAlt)
                     {
                         if (objucWnMInspection.listInspection.Count > 0 && objucWnMInspection.listInspection != null)
                         {
