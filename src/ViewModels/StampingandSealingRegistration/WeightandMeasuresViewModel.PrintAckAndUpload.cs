@@ -27,7 +27,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
             try
             {
                 returndbmlDealerManufecturerRepairerView obj = e.Result;
-                if (obj != null && obj.objdbmlStatus.StatusId == 1)
+                if (obj != null && obj.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     if (obj.objDealerManufecturerRepairerView.Count > 0 && obj != null)
                     {

@@ -29,7 +29,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
                 returndbmlWorkFlowActivity WorkFlowActivityDetails = e.Result;
                 // The server marks success with StatusId 1. Any other value shows the server's own
                 // status text.
-                if (WorkFlowActivityDetails != null && WorkFlowActivityDetails.objdbmlStatus.StatusId == 1)
+                if (WorkFlowActivityDetails != null && WorkFlowActivityDetails.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     objdbmlWorkFlowActivityView = WorkFlowActivityDetails.objdbmlWorkFlowActivity;
                     // Element links are refreshed before the switch so that
@@ -98,7 +98,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
             try
             {
                 returndbmlWorkFlowActivity WorkFlowActivityDetails = e.Result;
-                if (WorkFlowActivityDetails != null && WorkFlowActivityDetails.objdbmlStatus.StatusId == 1)
+                if (WorkFlowActivityDetails != null && WorkFlowActivityDetails.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     objdbmlWorkFlowActivityView = WorkFlowActivityDetails.objdbmlWorkFlowActivity;
                     // The accept button state is set before the null check, so it changes even
@@ -136,7 +136,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
                 isBusy = true;
                 returndbmlWMHeader Details = e.Result;
 
-                if (Details != null && Details.objdbmlStatus.StatusId == 1)
+                if (Details != null && Details.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     objreturndbmlWMHeader = Details;
 
@@ -156,7 +156,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
                     // This rights call returns its result directly rather than through a callback,
                     // so the rights are in place before SetSearchedDocument runs.
                     returndbmlBPWFElementLinkView ElementLinkDetails = Agent.ElementsRightsViewGetByBPIdWorkFlowIdOfficeIdUserId(intBusinessProcessId, objreturndbmlWMHeader.objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId);
-                    if (ElementLinkDetails != null && ElementLinkDetails.objdbmlStatus.StatusId == 1)
+                    if (ElementLinkDetails != null && ElementLinkDetails.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                     {
                         objdbmlBPWFElementLinkView = ElementLinkDetails.objdbmlBPWFElementLinkView;
                     }
@@ -193,7 +193,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
             {
                 returndbmlWMHeader Details = e.Result;
 
-                if (Details != null && Details.objdbmlStatus.StatusId == 1)
+                if (Details != null && Details.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     AddSettings();
                     EnableControl = false;
@@ -314,7 +314,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
             {
                 returndbmlSMS retrundbmlsms = e.Result;
 
-                if (retrundbmlsms != null && retrundbmlsms.objdbmlStatus.StatusId == 1)
+                if (retrundbmlsms != null && retrundbmlsms.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     objreturndbmlSMS = retrundbmlsms;
                 }
@@ -343,7 +343,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
             try
             {
                 returndbmlWMHeaderViewForReport objMasterData = e.Result;
-                if (objMasterData != null && objMasterData.objdbmlStatus.StatusId == 1)
+                if (objMasterData != null && objMasterData.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     objreturndbmlWMHeaderViewForReport = objMasterData;
 
@@ -373,7 +373,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
             try
             {
                 returndbmlWMHeader objreturndbmlWMHeader = e.Result;
-                if (objreturndbmlWMHeader != null && objreturndbmlWMHeader.objdbmlStatus.StatusId == 1)
+                if (objreturndbmlWMHeader != null && objreturndbmlWMHeader.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     if (objreturndbmlWMHeader.objdbmlWMHeader.Count > 0 && objreturndbmlWMHeader != null)
                     {

@@ -57,7 +57,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
                             returndbmlEmployee objreturndbmlEmployee = Agent.EmployeeGetByEmployeeId((int)rowWMHeader.InspectionEmpId);
                             // StatusId 1 marks a successful lookup; on any other status the
                             // lookup's status is shown and no notice is logged.
-                            if (objreturndbmlEmployee != null && objreturndbmlEmployee.objdbmlStatus.StatusId == 1)
+                            if (objreturndbmlEmployee != null && objreturndbmlEmployee.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                             {
                                 returndbmlEmployee = objreturndbmlEmployee;
                             }
@@ -168,7 +168,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
                     objreturndbmlSMS.objdbmlSMSLog = objdbmlSMSLog;
                     objreturndbmlSMS.objdbmlSMS = objdbmlSMS;
                     dbmlStatus objdbmlStatus = Agent.SMSLogInsert(objreturndbmlSMS);
-                    if (objdbmlStatus != null && objdbmlStatus.StatusId == 1)
+                    if (objdbmlStatus != null && objdbmlStatus.StatusId == (int)EnumStatus.Success)
                     {
                     }
                     else

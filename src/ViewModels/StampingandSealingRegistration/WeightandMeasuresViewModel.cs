@@ -741,7 +741,7 @@ namespace WnMModule.ViewModels.StampingandSealingRegistration
                     SmartePDSService.returndbmlStatus objreturndbmlStatus = Agent.WMHeaderDelete(intPKWMHeaderId);
                     // StatusId 1 is the only value treated as success. Any other value shows the
                     // returned Status text and leaves the record and buttons as they were.
-                    if (objreturndbmlStatus.objdbmlStatus.StatusId == 1)
+                    if (objreturndbmlStatus.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                     {
                         objucButtonControl.EnableDisableActions("delete");
                         // The form is cleared before isBusy drops and the message shows, so the
