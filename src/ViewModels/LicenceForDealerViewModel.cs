@@ -571,7 +571,7 @@ namespace WnMModule.ViewModels
                     isBusy = true;
                     intPKDealerId = objreturndbmlDealer.objdbmlDealer.FirstOrDefault().DealerId;
                     returndbmlStatus objdbmlStatus = Agent.DealerDelete(intPKDealerId);
-                    if (objdbmlStatus.objdbmlStatus.StatusId == 1)
+                    if (objdbmlStatus.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                     {
                         objucButtonControl.EnableDisableActions("delete");
                         ClearAll();
@@ -637,7 +637,7 @@ namespace WnMModule.ViewModels
                             returndbmlDealer objdbmlDealerDetail = new returndbmlDealer();
 
                             objdbmlDealerDetail = Agent.DealerInsert(objreturndbmlDealer);
-                            if (objdbmlDealerDetail.objdbmlStatus.StatusId == 1)
+                            if (objdbmlDealerDetail.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                             {
                                 IsAddHeader = IsEditHeader = false;
                                 EnableControlRegNo = false;
@@ -1534,7 +1534,7 @@ namespace WnMModule.ViewModels
 
                 returndbmlDealer objreturnDealer = new returndbmlDealer();
                 objreturnDealer = Agent.DealerEdit(objreturndbmlDealer);
-                if (objreturnDealer != null && objreturnDealer.objdbmlStatus.StatusId == 1)
+                if (objreturnDealer != null && objreturnDealer.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     objucButtonControl.EnableDisableActions("save");
                     EnableControl = false;
@@ -2227,7 +2227,7 @@ namespace WnMModule.ViewModels
             try
             {
                 returndbmlDocTypeDocTypeLinkView objreturndbmlDocumentTypeLinkView = e.Result;
-                if (objreturndbmlDocumentTypeLinkView.objdbmlStatus.StatusId == 1)
+                if (objreturndbmlDocumentTypeLinkView.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     objdbmlDocumentTypeLinkGetByBusinessProcessIdList = objreturndbmlDocumentTypeLinkView.objdbmlDocTypeDocTypeLinkView;
                 }
@@ -2255,7 +2255,7 @@ namespace WnMModule.ViewModels
             try
             {
                 returndbmlWorkFlow objreturndbmlWorkFlow = e.Result;
-                if (objreturndbmlWorkFlow != null && objreturndbmlWorkFlow.objdbmlStatus.StatusId == 1)
+                if (objreturndbmlWorkFlow != null && objreturndbmlWorkFlow.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     objdbmlWorkFlow = objreturndbmlWorkFlow.objdbmlWorkFlow;
 
@@ -2271,7 +2271,7 @@ namespace WnMModule.ViewModels
 
                         objucButtonControl.EnableDisableActionsPageLoad(intBusinessProcessId, iWorkFlowId);
 
-                        if (objdbmlBPWFElementLinkView != null && objdbmlBPWFElementLinkView.objdbmlStatus.StatusId == 1)
+                        if (objdbmlBPWFElementLinkView != null && objdbmlBPWFElementLinkView.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                         {
                             this.objdbmlBPWFElementLinkView = objdbmlBPWFElementLinkView.objdbmlBPWFElementLinkView;
                             // The add rights are kept separately, because loading a dealer
@@ -2321,7 +2321,7 @@ namespace WnMModule.ViewModels
             try
             {
                 returndbmlWorkFlowActivity objreturndbmlWorkFlowActivity = e.Result;
-                if (objreturndbmlWorkFlowActivity != null && objreturndbmlWorkFlowActivity.objdbmlStatus.StatusId == 1)
+                if (objreturndbmlWorkFlowActivity != null && objreturndbmlWorkFlowActivity.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     // The server returns the new current activity, which replaces the loaded one.
                     // Rights are then fetched again for the step the item now sits at, before the
@@ -2396,7 +2396,7 @@ namespace WnMModule.ViewModels
             try
             {
                 returndbmlWorkFlowActivity objreturndbmlWorkFlowActivity = e.Result;
-                if (objreturndbmlWorkFlowActivity != null && objreturndbmlWorkFlowActivity.objdbmlStatus.StatusId == 1)
+                if (objreturndbmlWorkFlowActivity != null && objreturndbmlWorkFlowActivity.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     objdbmlWorkFlowActivityView = objreturndbmlWorkFlowActivity.objdbmlWorkFlowActivity;
                     objucButtonControl.EnableDisableActions("accept");
@@ -2442,7 +2442,7 @@ namespace WnMModule.ViewModels
             try
             {
                 returndbmlDealer objreturndbmlDealer = e.Result;
-                if (objreturndbmlDealer != null && objreturndbmlDealer.objdbmlStatus.StatusId == 1)
+                if (objreturndbmlDealer != null && objreturndbmlDealer.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     this.objreturndbmlDealer = objreturndbmlDealer;
 
@@ -2452,7 +2452,7 @@ namespace WnMModule.ViewModels
 
                     returndbmlBPWFElementLinkView objdbmlBPWFElementLinkView = Agent.ElementsRightsViewGetByBPIdWorkFlowIdOfficeIdUserId(intBusinessProcessId, objreturndbmlDealer.objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId);
 
-                    if (objdbmlBPWFElementLinkView != null && objdbmlBPWFElementLinkView.objdbmlStatus.StatusId == 1)
+                    if (objdbmlBPWFElementLinkView != null && objdbmlBPWFElementLinkView.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                     {
                         this.objdbmlBPWFElementLinkView = objdbmlBPWFElementLinkView.objdbmlBPWFElementLinkView;
                     }
@@ -2488,7 +2488,7 @@ namespace WnMModule.ViewModels
             try
             {
                 returndbmlDealer objreturndbmlDealer = e.Result;
-                if (objreturndbmlDealer != null && objreturndbmlDealer.objdbmlStatus.StatusId == 1)
+                if (objreturndbmlDealer != null && objreturndbmlDealer.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     AddSettings();
                     this.objreturndbmlDealer = objreturndbmlDealer;
@@ -2565,7 +2565,7 @@ namespace WnMModule.ViewModels
             try
             {
                 returndbmlDealerManufecturerRepairerView objreturndbmlDealerManufecturerRepairerView = e.Result;
-                if (objreturndbmlDealerManufecturerRepairerView != null && objreturndbmlDealerManufecturerRepairerView.objdbmlStatus.StatusId == 1)
+                if (objreturndbmlDealerManufecturerRepairerView != null && objreturndbmlDealerManufecturerRepairerView.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     if (objreturndbmlDealerManufecturerRepairerView.objDealerManufecturerRepairerView.Count > 0 && objreturndbmlDealerManufecturerRepairerView !=null)
                     {
@@ -2637,7 +2637,7 @@ namespace WnMModule.ViewModels
             int iWorkFlowId = objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId;
             returndbmlBPWFElementLinkView objdbmlBPWFElementLinkView = Agent.ElementsRightsViewGetByBPIdWorkFlowIdOfficeIdUserId(intBusinessProcessId, iWorkFlowId);
 
-            if (objdbmlBPWFElementLinkView != null && objdbmlBPWFElementLinkView.objdbmlStatus.StatusId == 1)
+            if (objdbmlBPWFElementLinkView != null && objdbmlBPWFElementLinkView.objdbmlStatus.StatusId == (int)EnumStatus.Success)
             {
                 this.objdbmlBPWFElementLinkView = objdbmlBPWFElementLinkView.objdbmlBPWFElementLinkView;
             }
@@ -3227,7 +3227,7 @@ namespace WnMModule.ViewModels
             try
             {
                 returndbmlSMS objdbmlSMS = e.Result;
-                if (objdbmlSMS != null && objdbmlSMS.objdbmlStatus.StatusId == 1)
+                if (objdbmlSMS != null && objdbmlSMS.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     objreturndbmlSMS = objdbmlSMS;
 
@@ -3292,7 +3292,7 @@ namespace WnMModule.ViewModels
                     objreturndbmlSMS.objdbmlSMS = objdbmlSMS;
 
                     Common.SmartePDSService.dbmlStatus returndbmlSMSLog = Agent.SMSLogInsert(objreturndbmlSMS);
-                    if (returndbmlSMSLog != null && returndbmlSMSLog.StatusId == 1)
+                    if (returndbmlSMSLog != null && returndbmlSMSLog.StatusId == (int)EnumStatus.Success)
                     {
                     }
                     else
