@@ -377,8 +377,7 @@ namespace WnMModule.ViewModels
                 {
                     if (obj is GridControl)
                     {
-                        GridControl grdSearch = new GridControl();
-                        grdSearch = obj as GridControl;
+                        GridControl grdSearch = obj as GridControl;
 
                         if (grdSearch.Name == "grdDealer")
                         {
@@ -634,9 +633,7 @@ namespace WnMModule.ViewModels
                             objreturndbmlDealer.objdbmlDealer = objdbmlDealer;
                             objreturndbmlDealer.objdbmlAddress = objdbmlAddress;
 
-                            returndbmlDealer objdbmlDealerDetail = new returndbmlDealer();
-
-                            objdbmlDealerDetail = Agent.DealerInsert(objreturndbmlDealer);
+                            returndbmlDealer objdbmlDealerDetail = Agent.DealerInsert(objreturndbmlDealer);
                             if (objdbmlDealerDetail.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                             {
                                 IsAddHeader = IsEditHeader = false;
@@ -1091,11 +1088,10 @@ namespace WnMModule.ViewModels
                 if (HoldRemark != null && HoldRemark.Trim() != "")
                 {
 
-                    ObservableCollection<dbmlWorkFlowActivityView> objdbmlWorkFlowActivityViewTemp = new ObservableCollection<dbmlWorkFlowActivityView>();
                     // This is an assignment of the live list, not a copy. The loaded activity row
                     // is changed in place before the insert, and it is replaced when the insert
                     // completes.
-                    objdbmlWorkFlowActivityViewTemp = objdbmlWorkFlowActivityView;
+                    ObservableCollection<dbmlWorkFlowActivityView> objdbmlWorkFlowActivityViewTemp = objdbmlWorkFlowActivityView;
                     objdbmlWorkFlowActivityViewTemp.FirstOrDefault().WorkFlowActivityId = 0;
                     objdbmlWorkFlowActivityViewTemp.FirstOrDefault().AuditId = 0;
                     objdbmlWorkFlowActivityViewTemp.FirstOrDefault().OfficeId = SecurityInfoClient.OfficeId;
@@ -1532,8 +1528,7 @@ namespace WnMModule.ViewModels
 
                 objreturndbmlDealer.objdbmlWorkFlowActivityView = objdbmlWorkFlowActivityView;
 
-                returndbmlDealer objreturnDealer = new returndbmlDealer();
-                objreturnDealer = Agent.DealerEdit(objreturndbmlDealer);
+                returndbmlDealer objreturnDealer = Agent.DealerEdit(objreturndbmlDealer);
                 if (objreturnDealer != null && objreturnDealer.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     objucButtonControl.EnableDisableActions("save");
