@@ -1335,8 +1335,8 @@ namespace WnMModule.ViewModels
             {
                 if (obj is DXTabControl)
                 {
-                    DXTabControl grdSearch = obj as DXTabControl;
-                    DXTabItem dxTabItem = (DXTabItem)grdSearch.SelectedItem;
+                    DXTabControl dxTabControl = obj as DXTabControl;
+                    DXTabItem dxTabItem = (DXTabItem)dxTabControl.SelectedItem;
 
                     if (dxTabItem.Name == "dxTabItmTrack")
                     {
