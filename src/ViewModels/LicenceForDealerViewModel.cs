@@ -377,8 +377,7 @@ namespace WnMModule.ViewModels
                 {
                     if (obj is GridControl)
                     {
-                        GridControl grdSearch = new GridControl();
-                        grdSearch = obj as GridControl;
+                        GridControl grdSearch = obj as GridControl;
 
                         if (grdSearch.Name == "grdDealer")
                         {
@@ -571,7 +570,7 @@ namespace WnMModule.ViewModels
                     isBusy = true;
                     intPKDealerId = objreturndbmlDealer.objdbmlDealer.FirstOrDefault().DealerId;
                     returndbmlStatus objdbmlStatus = Agent.DealerDelete(intPKDealerId);
-                    if (objdbmlStatus.objdbmlStatus.StatusId == 1)
+                    if (objdbmlStatus.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                     {
                         objucButtonControl.EnableDisableActions("delete");
                         ClearAll();
@@ -634,10 +633,8 @@ namespace WnMModule.ViewModels
                             objreturndbmlDealer.objdbmlDealer = objdbmlDealer;
                             objreturndbmlDealer.objdbmlAddress = objdbmlAddress;
 
-                            returndbmlDealer objdbmlDealerDetail = new returndbmlDealer();
-
-                            objdbmlDealerDetail = Agent.DealerInsert(objreturndbmlDealer);
-                            if (objdbmlDealerDetail.objdbmlStatus.StatusId == 1)
+                            returndbmlDealer objdbmlDealerDetail = Agent.DealerInsert(objreturndbmlDealer);
+                            if (objdbmlDealerDetail.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                             {
                                 IsAddHeader = IsEditHeader = false;
                                 EnableControlRegNo = false;
@@ -1091,11 +1088,10 @@ namespace WnMModule.ViewModels
                 if (HoldRemark != null && HoldRemark.Trim() != "")
                 {
 
-                    ObservableCollection<dbmlWorkFlowActivityView> objdbmlWorkFlowActivityViewTemp = new ObservableCollection<dbmlWorkFlowActivityView>();
                     // This is an assignment of the live list, not a copy. The loaded activity row
                     // is changed in place before the insert, and it is replaced when the insert
                     // completes.
-                    objdbmlWorkFlowActivityViewTemp = objdbmlWorkFlowActivityView;
+                    ObservableCollection<dbmlWorkFlowActivityView> objdbmlWorkFlowActivityViewTemp = objdbmlWorkFlowActivityView;
                     objdbmlWorkFlowActivityViewTemp.FirstOrDefault().WorkFlowActivityId = 0;
                     objdbmlWorkFlowActivityViewTemp.FirstOrDefault().AuditId = 0;
                     objdbmlWorkFlowActivityViewTemp.FirstOrDefault().OfficeId = SecurityInfoClient.OfficeId;
@@ -1339,8 +1335,8 @@ namespace WnMModule.ViewModels
             {
                 if (obj is DXTabControl)
                 {
-                    DXTabControl grdSearch = obj as DXTabControl;
-                    DXTabItem dxTabItem = (DXTabItem)grdSearch.SelectedItem;
+                    DXTabControl dxTabControl = obj as DXTabControl;
+                    DXTabItem dxTabItem = (DXTabItem)dxTabControl.SelectedItem;
 
                     if (dxTabItem.Name == "dxTabItmTrack")
                     {
@@ -1532,9 +1528,8 @@ namespace WnMModule.ViewModels
 
                 objreturndbmlDealer.objdbmlWorkFlowActivityView = objdbmlWorkFlowActivityView;
 
-                returndbmlDealer objreturnDealer = new returndbmlDealer();
-                objreturnDealer = Agent.DealerEdit(objreturndbmlDealer);
-                if (objreturnDealer != null && objreturnDealer.objdbmlStatus.StatusId == 1)
+                returndbmlDealer objreturnDealer = Agent.DealerEdit(objreturndbmlDealer);
+                if (objreturnDealer != null && objreturnDealer.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     objucButtonControl.EnableDisableActions("save");
                     EnableControl = false;
@@ -2227,7 +2222,7 @@ namespace WnMModule.ViewModels
             try
             {
                 returndbmlDocTypeDocTypeLinkView objreturndbmlDocumentTypeLinkView = e.Result;
-                if (objreturndbmlDocumentTypeLinkView.objdbmlStatus.StatusId == 1)
+                if (objreturndbmlDocumentTypeLinkView.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     objdbmlDocumentTypeLinkGetByBusinessProcessIdList = objreturndbmlDocumentTypeLinkView.objdbmlDocTypeDocTypeLinkView;
                 }
@@ -2255,7 +2250,7 @@ namespace WnMModule.ViewModels
             try
             {
                 returndbmlWorkFlow objreturndbmlWorkFlow = e.Result;
-                if (objreturndbmlWorkFlow != null && objreturndbmlWorkFlow.objdbmlStatus.StatusId == 1)
+                if (objreturndbmlWorkFlow != null && objreturndbmlWorkFlow.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     objdbmlWorkFlow = objreturndbmlWorkFlow.objdbmlWorkFlow;
 
@@ -2271,7 +2266,7 @@ namespace WnMModule.ViewModels
 
                         objucButtonControl.EnableDisableActionsPageLoad(intBusinessProcessId, iWorkFlowId);
 
-                        if (objdbmlBPWFElementLinkView != null && objdbmlBPWFElementLinkView.objdbmlStatus.StatusId == 1)
+                        if (objdbmlBPWFElementLinkView != null && objdbmlBPWFElementLinkView.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                         {
                             this.objdbmlBPWFElementLinkView = objdbmlBPWFElementLinkView.objdbmlBPWFElementLinkView;
                             // The add rights are kept separately, because loading a dealer
@@ -2321,7 +2316,7 @@ namespace WnMModule.ViewModels
             try
             {
                 returndbmlWorkFlowActivity objreturndbmlWorkFlowActivity = e.Result;
-                if (objreturndbmlWorkFlowActivity != null && objreturndbmlWorkFlowActivity.objdbmlStatus.StatusId == 1)
+                if (objreturndbmlWorkFlowActivity != null && objreturndbmlWorkFlowActivity.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     // The server returns the new current activity, which replaces the loaded one.
                     // Rights are then fetched again for the step the item now sits at, before the
@@ -2396,7 +2391,7 @@ namespace WnMModule.ViewModels
             try
             {
                 returndbmlWorkFlowActivity objreturndbmlWorkFlowActivity = e.Result;
-                if (objreturndbmlWorkFlowActivity != null && objreturndbmlWorkFlowActivity.objdbmlStatus.StatusId == 1)
+                if (objreturndbmlWorkFlowActivity != null && objreturndbmlWorkFlowActivity.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     objdbmlWorkFlowActivityView = objreturndbmlWorkFlowActivity.objdbmlWorkFlowActivity;
                     objucButtonControl.EnableDisableActions("accept");
@@ -2442,7 +2437,7 @@ namespace WnMModule.ViewModels
             try
             {
                 returndbmlDealer objreturndbmlDealer = e.Result;
-                if (objreturndbmlDealer != null && objreturndbmlDealer.objdbmlStatus.StatusId == 1)
+                if (objreturndbmlDealer != null && objreturndbmlDealer.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     this.objreturndbmlDealer = objreturndbmlDealer;
 
@@ -2452,7 +2447,7 @@ namespace WnMModule.ViewModels
 
                     returndbmlBPWFElementLinkView objdbmlBPWFElementLinkView = Agent.ElementsRightsViewGetByBPIdWorkFlowIdOfficeIdUserId(intBusinessProcessId, objreturndbmlDealer.objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId);
 
-                    if (objdbmlBPWFElementLinkView != null && objdbmlBPWFElementLinkView.objdbmlStatus.StatusId == 1)
+                    if (objdbmlBPWFElementLinkView != null && objdbmlBPWFElementLinkView.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                     {
                         this.objdbmlBPWFElementLinkView = objdbmlBPWFElementLinkView.objdbmlBPWFElementLinkView;
                     }
@@ -2488,7 +2483,7 @@ namespace WnMModule.ViewModels
             try
             {
                 returndbmlDealer objreturndbmlDealer = e.Result;
-                if (objreturndbmlDealer != null && objreturndbmlDealer.objdbmlStatus.StatusId == 1)
+                if (objreturndbmlDealer != null && objreturndbmlDealer.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     AddSettings();
                     this.objreturndbmlDealer = objreturndbmlDealer;
@@ -2565,7 +2560,7 @@ namespace WnMModule.ViewModels
             try
             {
                 returndbmlDealerManufecturerRepairerView objreturndbmlDealerManufecturerRepairerView = e.Result;
-                if (objreturndbmlDealerManufecturerRepairerView != null && objreturndbmlDealerManufecturerRepairerView.objdbmlStatus.StatusId == 1)
+                if (objreturndbmlDealerManufecturerRepairerView != null && objreturndbmlDealerManufecturerRepairerView.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     if (objreturndbmlDealerManufecturerRepairerView.objDealerManufecturerRepairerView.Count > 0 && objreturndbmlDealerManufecturerRepairerView !=null)
                     {
@@ -2637,7 +2632,7 @@ namespace WnMModule.ViewModels
             int iWorkFlowId = objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId;
             returndbmlBPWFElementLinkView objdbmlBPWFElementLinkView = Agent.ElementsRightsViewGetByBPIdWorkFlowIdOfficeIdUserId(intBusinessProcessId, iWorkFlowId);
 
-            if (objdbmlBPWFElementLinkView != null && objdbmlBPWFElementLinkView.objdbmlStatus.StatusId == 1)
+            if (objdbmlBPWFElementLinkView != null && objdbmlBPWFElementLinkView.objdbmlStatus.StatusId == (int)EnumStatus.Success)
             {
                 this.objdbmlBPWFElementLinkView = objdbmlBPWFElementLinkView.objdbmlBPWFElementLinkView;
             }
@@ -3227,7 +3222,7 @@ namespace WnMModule.ViewModels
             try
             {
                 returndbmlSMS objdbmlSMS = e.Result;
-                if (objdbmlSMS != null && objdbmlSMS.objdbmlStatus.StatusId == 1)
+                if (objdbmlSMS != null && objdbmlSMS.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     objreturndbmlSMS = objdbmlSMS;
 
@@ -3292,7 +3287,7 @@ namespace WnMModule.ViewModels
                     objreturndbmlSMS.objdbmlSMS = objdbmlSMS;
 
                     Common.SmartePDSService.dbmlStatus returndbmlSMSLog = Agent.SMSLogInsert(objreturndbmlSMS);
-                    if (returndbmlSMSLog != null && returndbmlSMSLog.StatusId == 1)
+                    if (returndbmlSMSLog != null && returndbmlSMSLog.StatusId == (int)EnumStatus.Success)
                     {
                     }
                     else
