@@ -436,7 +436,7 @@ namespace WnMModule.ViewModels
                 // result treated as success.
                 returndbmlPacker objreturndbmlPackerEdit = Agent.PackerEdit(objreturndbmlPacker);
 
-                if (objreturndbmlPackerEdit != null && objreturndbmlPackerEdit.objdbmlStatus.StatusId == 1)
+                if (objreturndbmlPackerEdit != null && objreturndbmlPackerEdit.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     // On success every edit mode is closed before the reload, so the saved record
                     // comes back read-only.
@@ -1365,7 +1365,7 @@ namespace WnMModule.ViewModels
                     returndbmlStatus objreturndbmlStatus = Agent.PackerDelete(intPKPackerId);
                     // StatusId 1 is success. Any other value shows the service message and leaves
                     // the record on screen.
-                    if (objreturndbmlStatus.objdbmlStatus.StatusId == 1)
+                    if (objreturndbmlStatus.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                     {
                         objucButtonControl.EnableDisableActions("delete");
                         ClearAll();
@@ -1415,7 +1415,7 @@ namespace WnMModule.ViewModels
                             // Synchronous insert; the new key comes back in objPKTable.
                             objreturndbmlPackerInsert = Agent.PackerInsert(objreturndbmlPacker);
 
-                            if (objreturndbmlPackerInsert.objdbmlStatus.StatusId == 1)
+                            if (objreturndbmlPackerInsert.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                             {
                                 // Add mode ends before the reload, so a second Save cannot insert
                                 // the same record again.
@@ -1992,7 +1992,7 @@ namespace WnMModule.ViewModels
             try
             {
                 returndbmlDocTypeDocTypeLinkView objreturndbmlDocTypeDocTypeLinkView = e.Result;
-                if (objreturndbmlDocTypeDocTypeLinkView.objdbmlStatus.StatusId == 1)
+                if (objreturndbmlDocTypeDocTypeLinkView.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     objdbmlDocumentTypeLinkGetByBusinessProcessIdList = objreturndbmlDocTypeDocTypeLinkView.objdbmlDocTypeDocTypeLinkView;
                 }
@@ -2019,7 +2019,7 @@ namespace WnMModule.ViewModels
             {
                 int intWorkFlowId;
                 returndbmlWorkFlow objreturndbmlWorkFlow = e.Result;
-                if (objreturndbmlWorkFlow != null && objreturndbmlWorkFlow.objdbmlStatus.StatusId == 1)
+                if (objreturndbmlWorkFlow != null && objreturndbmlWorkFlow.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     objdbmlWorkFlow = objreturndbmlWorkFlow.objdbmlWorkFlow;
                     if (objreturndbmlWorkFlow.objdbmlWorkFlow != null && objreturndbmlWorkFlow.objdbmlWorkFlow.Count > 0)
@@ -2031,7 +2031,7 @@ namespace WnMModule.ViewModels
 
                         objucButtonControl.EnableDisableActionsPageLoad(intBusinessProcessId, intWorkFlowId);
 
-                        if (objreturndbmlBPWFElementLinkView != null && objreturndbmlBPWFElementLinkView.objdbmlStatus.StatusId == 1)
+                        if (objreturndbmlBPWFElementLinkView != null && objreturndbmlBPWFElementLinkView.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                         {
                             objdbmlBPWFElementLinkView = objreturndbmlBPWFElementLinkView.objdbmlBPWFElementLinkView;
                             // Both properties point at the same collection here. Later refreshes
@@ -2072,7 +2072,7 @@ namespace WnMModule.ViewModels
             try
             {
                 returndbmlWorkFlowActivity objreturndbmlWorkFlowActivity = e.Result;
-                if (objreturndbmlWorkFlowActivity != null && objreturndbmlWorkFlowActivity.objdbmlStatus.StatusId == 1)
+                if (objreturndbmlWorkFlowActivity != null && objreturndbmlWorkFlowActivity.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     // The activity returned by the server replaces the local one, and everything
                     // below reads the new step and status.
@@ -2141,7 +2141,7 @@ namespace WnMModule.ViewModels
             try
             {
                 returndbmlWorkFlowActivity objreturndbmlWorkFlowActivity = e.Result;
-                if (objreturndbmlWorkFlowActivity != null && objreturndbmlWorkFlowActivity.objdbmlStatus.StatusId == 1)
+                if (objreturndbmlWorkFlowActivity != null && objreturndbmlWorkFlowActivity.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     // The accepted activity replaces the local one before rights are recomputed
                     // for it.
@@ -2175,7 +2175,7 @@ namespace WnMModule.ViewModels
             try
             {
                 returndbmlPacker objreturndbmlPacker = e.Result;
-                if (objreturndbmlPacker != null && objreturndbmlPacker.objdbmlStatus.StatusId == 1)
+                if (objreturndbmlPacker != null && objreturndbmlPacker.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     // Stored in the field, which the local shadows by name. Delete, the Track tab
                     // and SetSearchedDocument read this result.
@@ -2186,7 +2186,7 @@ namespace WnMModule.ViewModels
                     objucButtonControl.EnableDisableActionsPageLoad(intBusinessProcessId, objreturndbmlPacker.objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId);
 
                     returndbmlBPWFElementLinkView objreturndbmlBPWFElementLinkView = Agent.ElementsRightsViewGetByBPIdWorkFlowIdOfficeIdUserId(intBusinessProcessId, objreturndbmlPacker.objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId);
-                    if (objreturndbmlBPWFElementLinkView != null && objreturndbmlBPWFElementLinkView.objdbmlStatus.StatusId == 1)
+                    if (objreturndbmlBPWFElementLinkView != null && objreturndbmlBPWFElementLinkView.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                     {
                         objdbmlBPWFElementLinkView = objreturndbmlBPWFElementLinkView.objdbmlBPWFElementLinkView;
                     }
@@ -2221,7 +2221,7 @@ namespace WnMModule.ViewModels
             try
             {
                 returndbmlPacker objreturndbmlPacker = e.Result;
-                if (objreturndbmlPacker != null && objreturndbmlPacker.objdbmlStatus.StatusId == 1)
+                if (objreturndbmlPacker != null && objreturndbmlPacker.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     AddSettings();
 
@@ -2498,7 +2498,7 @@ namespace WnMModule.ViewModels
 
             returndbmlBPWFElementLinkView objreturndbmlBPWFElementLinkView = Agent.ElementsRightsViewGetByBPIdWorkFlowIdOfficeIdUserId(intBusinessProcessId, intWorkFlowId);
 
-            if (objreturndbmlBPWFElementLinkView != null && objreturndbmlBPWFElementLinkView.objdbmlStatus.StatusId == 1)
+            if (objreturndbmlBPWFElementLinkView != null && objreturndbmlBPWFElementLinkView.objdbmlStatus.StatusId == (int)EnumStatus.Success)
             {
                 objdbmlBPWFElementLinkView = objreturndbmlBPWFElementLinkView.objdbmlBPWFElementLinkView;
             }
@@ -2546,7 +2546,7 @@ namespace WnMModule.ViewModels
             try
             {
                 returndbmlDealerManufecturerRepairerView objreturndbmlDealerManufecturerRepairerView = e.Result;
-                if (objreturndbmlDealerManufecturerRepairerView != null && objreturndbmlDealerManufecturerRepairerView.objdbmlStatus.StatusId == 1)
+                if (objreturndbmlDealerManufecturerRepairerView != null && objreturndbmlDealerManufecturerRepairerView.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     if (objreturndbmlDealerManufecturerRepairerView.objDealerManufecturerRepairerView.Count > 0 && objreturndbmlDealerManufecturerRepairerView != null)
                     {
@@ -2862,11 +2862,11 @@ namespace WnMModule.ViewModels
                     // StatusId 5 shows the receipt prompt and keeps the licence fields open. Any
                     // other value shows the service message.
                     returndbmlStatus objreturndbmlStatus = Agent.WMCheckDuplicateReceiptFromWMJumpingStartReceiptNo();
-                    if (objreturndbmlStatus.objdbmlStatus.StatusId == 1)
+                    if (objreturndbmlStatus.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                     {
                         EditSaveFunction();
                     }
-                    else if (objreturndbmlStatus.objdbmlStatus.StatusId == 5)
+                    else if (objreturndbmlStatus.objdbmlStatus.StatusId == (int)EnumStatus.RecordExistAlreadyCannotBeAdded)
                     {
                         commonStatic.MessageBoxInformation("Please Close Ending Receipt No");
                         EnableControlLicense = true;
