@@ -408,7 +408,6 @@ namespace WnMModule.ViewModels
                 returndbmlPacker objreturndbmlPacker = new returndbmlPacker();
                 ObservableCollection<dbmlPacker> objdbmlPacker = new ObservableCollection<dbmlPacker>();
                 ObservableCollection<dbmlAddress> objdbmlAddress = new ObservableCollection<dbmlAddress>();
-                ObservableCollection<dbmlWorkFlowActivityView> objdbmlWorkFlowActivityViewTemp = new ObservableCollection<dbmlWorkFlowActivityView>();
 
                 SetValueDocument(CommonHardCodeFunctions.GetOpenStatus());
 
@@ -420,7 +419,7 @@ namespace WnMModule.ViewModels
 
                 // This assigns the same collection rather than a copy, so the changes below also
                 // alter the first row held in objdbmlWorkFlowActivityView.
-                objdbmlWorkFlowActivityViewTemp = objdbmlWorkFlowActivityView;
+                ObservableCollection<dbmlWorkFlowActivityView> objdbmlWorkFlowActivityViewTemp = objdbmlWorkFlowActivityView;
                 // Zero ids make the service store the activity as a new row, stamped as an edit by
                 // the current user and office.
                 objdbmlWorkFlowActivityViewTemp.FirstOrDefault().WorkFlowActivityId = 0;
@@ -1216,16 +1215,14 @@ namespace WnMModule.ViewModels
                 {
                     if (obj is GridControl)
                     {
-                        GridControl grdRC = new GridControl();
-                        grdRC = obj as GridControl;
+                        GridControl grdRC = obj as GridControl;
                         // Only a double click on grdPacker with a real focused row loads a record;
                         // DevExpress gives group rows negative handles.
                         if (grdRC.Name == "grdPacker")
                         {
                             if (grdRC.View.FocusedRowHandle >= 0 && grdRC.GetFocusedRowCellValue("PackerId") != null)
                             {
-                                dbmlPackerSearchView objdbmlPackerSearchView = new dbmlPackerSearchView();
-                                objdbmlPackerSearchView = (dbmlPackerSearchView)objcwPackerSearchView.grdPacker.GetFocusedRow();
+                                dbmlPackerSearchView objdbmlPackerSearchView = (dbmlPackerSearchView)objcwPackerSearchView.grdPacker.GetFocusedRow();
                                 if (objdbmlPackerSearchView != null)
                                 {
                                     isBusy = true;
@@ -1396,7 +1393,6 @@ namespace WnMModule.ViewModels
                     returndbmlPacker objreturndbmlPacker = new returndbmlPacker();
                     ObservableCollection<dbmlPacker> objdbmlPacker = new ObservableCollection<dbmlPacker>();
                     ObservableCollection<dbmlAddress> objdbmlAddress = new ObservableCollection<dbmlAddress>();
-                    ObservableCollection<dbmlWorkFlowActivityView> objdbmlWorkFlowActivityViewTemp = new ObservableCollection<dbmlWorkFlowActivityView>();
                     if (commonStatic.MessageBoxConfirmation("Do You Want to Save") == System.Windows.MessageBoxResult.Yes)
                     {
                         if (IsAddHeader)
@@ -1411,9 +1407,8 @@ namespace WnMModule.ViewModels
                             objreturndbmlPacker.objdbmlPacker = objdbmlPacker;
                             objreturndbmlPacker.objdbmlAddress = objdbmlAddress;                            
 
-                            returndbmlPacker objreturndbmlPackerInsert = new returndbmlPacker();
                             // Synchronous insert; the new key comes back in objPKTable.
-                            objreturndbmlPackerInsert = Agent.PackerInsert(objreturndbmlPacker);
+                            returndbmlPacker objreturndbmlPackerInsert = Agent.PackerInsert(objreturndbmlPacker);
 
                             if (objreturndbmlPackerInsert.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                             {
@@ -1824,10 +1819,9 @@ namespace WnMModule.ViewModels
                 // A remark is mandatory; blank or whitespace-only text is refused.
                 if (HoldRemark != null && HoldRemark.Trim() != "")
                 {
-                    ObservableCollection<dbmlWorkFlowActivityView> objObservableCollection = new ObservableCollection<dbmlWorkFlowActivityView>();
                     // Same collection, not a copy; the edits below change the loaded activity row
                     // directly.
-                    objObservableCollection = objdbmlWorkFlowActivityView;
+                    ObservableCollection<dbmlWorkFlowActivityView> objObservableCollection = objdbmlWorkFlowActivityView;
                     objObservableCollection.FirstOrDefault().WorkFlowActivityId = 0;
                     objObservableCollection.FirstOrDefault().AuditId = 0;
                     objObservableCollection.FirstOrDefault().OfficeId = SecurityInfoClient.OfficeId;
