@@ -2448,7 +2448,7 @@ namespace WnMModule.ViewModels
             DSClient = Agent.GetDataServiceClient();
             // Inspector lookup: employees of the signed-in office with the designation id from
             // GetLMODesignationId. DSClient keeps the context the query came from.
-            this.DSEmployee = (Agent.DSEmployeeGetByDesignationIdOfficeId(CommonHardCodeFunctions.GetLMODesignationId(), SecurityInfoClient.OfficeId) as DataServiceQuery);            
+            this.DSEmployee = Agent.DSEmployeeGetByDesignationIdOfficeId(CommonHardCodeFunctions.GetLMODesignationId(), SecurityInfoClient.OfficeId);            
         }
 
         public ICommand cmdRefreshInspectorlookup { get; private set; }
