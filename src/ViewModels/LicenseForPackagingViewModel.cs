@@ -1215,12 +1215,12 @@ namespace WnMModule.ViewModels
                 {
                     if (obj is GridControl)
                     {
-                        GridControl grdRC = obj as GridControl;
+                        GridControl grdSearch = obj as GridControl;
                         // Only a double click on grdPacker with a real focused row loads a record;
                         // DevExpress gives group rows negative handles.
-                        if (grdRC.Name == "grdPacker")
+                        if (grdSearch.Name == "grdPacker")
                         {
-                            if (grdRC.View.FocusedRowHandle >= 0 && grdRC.GetFocusedRowCellValue("PackerId") != null)
+                            if (grdSearch.View.FocusedRowHandle >= 0 && grdSearch.GetFocusedRowCellValue("PackerId") != null)
                             {
                                 dbmlPackerSearchView objdbmlPackerSearchView = (dbmlPackerSearchView)objcwPackerSearchView.grdPacker.GetFocusedRow();
                                 if (objdbmlPackerSearchView != null)
@@ -1821,23 +1821,23 @@ namespace WnMModule.ViewModels
                 {
                     // Same collection, not a copy; the edits below change the loaded activity row
                     // directly.
-                    ObservableCollection<dbmlWorkFlowActivityView> objObservableCollection = objdbmlWorkFlowActivityView;
-                    objObservableCollection.FirstOrDefault().WorkFlowActivityId = 0;
-                    objObservableCollection.FirstOrDefault().AuditId = 0;
-                    objObservableCollection.FirstOrDefault().OfficeId = SecurityInfoClient.OfficeId;
-                    objObservableCollection.FirstOrDefault().ActivityPropId = CommonHardCodeFunctions.GetChangeStatusActivityId();
+                    ObservableCollection<dbmlWorkFlowActivityView> objdbmlWorkFlowActivityViewTemp = objdbmlWorkFlowActivityView;
+                    objdbmlWorkFlowActivityViewTemp.FirstOrDefault().WorkFlowActivityId = 0;
+                    objdbmlWorkFlowActivityViewTemp.FirstOrDefault().AuditId = 0;
+                    objdbmlWorkFlowActivityViewTemp.FirstOrDefault().OfficeId = SecurityInfoClient.OfficeId;
+                    objdbmlWorkFlowActivityViewTemp.FirstOrDefault().ActivityPropId = CommonHardCodeFunctions.GetChangeStatusActivityId();
                     // With no status chosen, or 0, the row keeps its current status, and only the
                     // user, office and remark change.
-                    if (HoldActionId != null && HoldActionId != 0) objObservableCollection.FirstOrDefault().StatusPropertyId = HoldActionId.Value;
+                    if (HoldActionId != null && HoldActionId != 0) objdbmlWorkFlowActivityViewTemp.FirstOrDefault().StatusPropertyId = HoldActionId.Value;
 
-                    objObservableCollection.FirstOrDefault().Active = true;
-                    objObservableCollection.FirstOrDefault().UserId = SecurityInfoClient.UserId;
-                    objObservableCollection.FirstOrDefault().Remark = HoldRemark;
+                    objdbmlWorkFlowActivityViewTemp.FirstOrDefault().Active = true;
+                    objdbmlWorkFlowActivityViewTemp.FirstOrDefault().UserId = SecurityInfoClient.UserId;
+                    objdbmlWorkFlowActivityViewTemp.FirstOrDefault().Remark = HoldRemark;
 
                     // Read by WorkFlowActivityInsertCompleted to choose the follow-up.
                     strSubmitOperation = "changestatus";
 
-                    AgentCommon.WorkFlowActivityInsert(objObservableCollection, WorkFlowActivityInsertCompleted);
+                    AgentCommon.WorkFlowActivityInsert(objdbmlWorkFlowActivityViewTemp, WorkFlowActivityInsertCompleted);
                 }
                 else
                 {
