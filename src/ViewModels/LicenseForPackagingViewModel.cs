@@ -408,7 +408,6 @@ namespace WnMModule.ViewModels
                 returndbmlPacker objreturndbmlPacker = new returndbmlPacker();
                 ObservableCollection<dbmlPacker> objdbmlPacker = new ObservableCollection<dbmlPacker>();
                 ObservableCollection<dbmlAddress> objdbmlAddress = new ObservableCollection<dbmlAddress>();
-                ObservableCollection<dbmlWorkFlowActivityView> objdbmlWorkFlowActivityViewTemp = new ObservableCollection<dbmlWorkFlowActivityView>();
 
                 SetValueDocument(CommonHardCodeFunctions.GetOpenStatus());
 
@@ -420,7 +419,7 @@ namespace WnMModule.ViewModels
 
                 // This assigns the same collection rather than a copy, so the changes below also
                 // alter the first row held in objdbmlWorkFlowActivityView.
-                objdbmlWorkFlowActivityViewTemp = objdbmlWorkFlowActivityView;
+                ObservableCollection<dbmlWorkFlowActivityView> objdbmlWorkFlowActivityViewTemp = objdbmlWorkFlowActivityView;
                 // Zero ids make the service store the activity as a new row, stamped as an edit by
                 // the current user and office.
                 objdbmlWorkFlowActivityViewTemp.FirstOrDefault().WorkFlowActivityId = 0;
@@ -436,7 +435,7 @@ namespace WnMModule.ViewModels
                 // result treated as success.
                 returndbmlPacker objreturndbmlPackerEdit = Agent.PackerEdit(objreturndbmlPacker);
 
-                if (objreturndbmlPackerEdit != null && objreturndbmlPackerEdit.objdbmlStatus.StatusId == 1)
+                if (objreturndbmlPackerEdit != null && objreturndbmlPackerEdit.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     // On success every edit mode is closed before the reload, so the saved record
                     // comes back read-only.
@@ -1216,16 +1215,14 @@ namespace WnMModule.ViewModels
                 {
                     if (obj is GridControl)
                     {
-                        GridControl grdRC = new GridControl();
-                        grdRC = obj as GridControl;
+                        GridControl grdSearch = obj as GridControl;
                         // Only a double click on grdPacker with a real focused row loads a record;
                         // DevExpress gives group rows negative handles.
-                        if (grdRC.Name == "grdPacker")
+                        if (grdSearch.Name == "grdPacker")
                         {
-                            if (grdRC.View.FocusedRowHandle >= 0 && grdRC.GetFocusedRowCellValue("PackerId") != null)
+                            if (grdSearch.View.FocusedRowHandle >= 0 && grdSearch.GetFocusedRowCellValue("PackerId") != null)
                             {
-                                dbmlPackerSearchView objdbmlPackerSearchView = new dbmlPackerSearchView();
-                                objdbmlPackerSearchView = (dbmlPackerSearchView)objcwPackerSearchView.grdPacker.GetFocusedRow();
+                                dbmlPackerSearchView objdbmlPackerSearchView = (dbmlPackerSearchView)objcwPackerSearchView.grdPacker.GetFocusedRow();
                                 if (objdbmlPackerSearchView != null)
                                 {
                                     isBusy = true;
@@ -1365,7 +1362,7 @@ namespace WnMModule.ViewModels
                     returndbmlStatus objreturndbmlStatus = Agent.PackerDelete(intPKPackerId);
                     // StatusId 1 is success. Any other value shows the service message and leaves
                     // the record on screen.
-                    if (objreturndbmlStatus.objdbmlStatus.StatusId == 1)
+                    if (objreturndbmlStatus.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                     {
                         objucButtonControl.EnableDisableActions("delete");
                         ClearAll();
@@ -1396,7 +1393,6 @@ namespace WnMModule.ViewModels
                     returndbmlPacker objreturndbmlPacker = new returndbmlPacker();
                     ObservableCollection<dbmlPacker> objdbmlPacker = new ObservableCollection<dbmlPacker>();
                     ObservableCollection<dbmlAddress> objdbmlAddress = new ObservableCollection<dbmlAddress>();
-                    ObservableCollection<dbmlWorkFlowActivityView> objdbmlWorkFlowActivityViewTemp = new ObservableCollection<dbmlWorkFlowActivityView>();
                     if (commonStatic.MessageBoxConfirmation("Do You Want to Save") == System.Windows.MessageBoxResult.Yes)
                     {
                         if (IsAddHeader)
@@ -1411,11 +1407,10 @@ namespace WnMModule.ViewModels
                             objreturndbmlPacker.objdbmlPacker = objdbmlPacker;
                             objreturndbmlPacker.objdbmlAddress = objdbmlAddress;                            
 
-                            returndbmlPacker objreturndbmlPackerInsert = new returndbmlPacker();
                             // Synchronous insert; the new key comes back in objPKTable.
-                            objreturndbmlPackerInsert = Agent.PackerInsert(objreturndbmlPacker);
+                            returndbmlPacker objreturndbmlPackerInsert = Agent.PackerInsert(objreturndbmlPacker);
 
-                            if (objreturndbmlPackerInsert.objdbmlStatus.StatusId == 1)
+                            if (objreturndbmlPackerInsert.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                             {
                                 // Add mode ends before the reload, so a second Save cannot insert
                                 // the same record again.
@@ -1824,26 +1819,25 @@ namespace WnMModule.ViewModels
                 // A remark is mandatory; blank or whitespace-only text is refused.
                 if (HoldRemark != null && HoldRemark.Trim() != "")
                 {
-                    ObservableCollection<dbmlWorkFlowActivityView> objObservableCollection = new ObservableCollection<dbmlWorkFlowActivityView>();
                     // Same collection, not a copy; the edits below change the loaded activity row
                     // directly.
-                    objObservableCollection = objdbmlWorkFlowActivityView;
-                    objObservableCollection.FirstOrDefault().WorkFlowActivityId = 0;
-                    objObservableCollection.FirstOrDefault().AuditId = 0;
-                    objObservableCollection.FirstOrDefault().OfficeId = SecurityInfoClient.OfficeId;
-                    objObservableCollection.FirstOrDefault().ActivityPropId = CommonHardCodeFunctions.GetChangeStatusActivityId();
+                    ObservableCollection<dbmlWorkFlowActivityView> objdbmlWorkFlowActivityViewTemp = objdbmlWorkFlowActivityView;
+                    objdbmlWorkFlowActivityViewTemp.FirstOrDefault().WorkFlowActivityId = 0;
+                    objdbmlWorkFlowActivityViewTemp.FirstOrDefault().AuditId = 0;
+                    objdbmlWorkFlowActivityViewTemp.FirstOrDefault().OfficeId = SecurityInfoClient.OfficeId;
+                    objdbmlWorkFlowActivityViewTemp.FirstOrDefault().ActivityPropId = CommonHardCodeFunctions.GetChangeStatusActivityId();
                     // With no status chosen, or 0, the row keeps its current status, and only the
                     // user, office and remark change.
-                    if (HoldActionId != null && HoldActionId != 0) objObservableCollection.FirstOrDefault().StatusPropertyId = HoldActionId.Value;
+                    if (HoldActionId != null && HoldActionId != 0) objdbmlWorkFlowActivityViewTemp.FirstOrDefault().StatusPropertyId = HoldActionId.Value;
 
-                    objObservableCollection.FirstOrDefault().Active = true;
-                    objObservableCollection.FirstOrDefault().UserId = SecurityInfoClient.UserId;
-                    objObservableCollection.FirstOrDefault().Remark = HoldRemark;
+                    objdbmlWorkFlowActivityViewTemp.FirstOrDefault().Active = true;
+                    objdbmlWorkFlowActivityViewTemp.FirstOrDefault().UserId = SecurityInfoClient.UserId;
+                    objdbmlWorkFlowActivityViewTemp.FirstOrDefault().Remark = HoldRemark;
 
                     // Read by WorkFlowActivityInsertCompleted to choose the follow-up.
                     strSubmitOperation = "changestatus";
 
-                    AgentCommon.WorkFlowActivityInsert(objObservableCollection, WorkFlowActivityInsertCompleted);
+                    AgentCommon.WorkFlowActivityInsert(objdbmlWorkFlowActivityViewTemp, WorkFlowActivityInsertCompleted);
                 }
                 else
                 {
@@ -1992,7 +1986,7 @@ namespace WnMModule.ViewModels
             try
             {
                 returndbmlDocTypeDocTypeLinkView objreturndbmlDocTypeDocTypeLinkView = e.Result;
-                if (objreturndbmlDocTypeDocTypeLinkView.objdbmlStatus.StatusId == 1)
+                if (objreturndbmlDocTypeDocTypeLinkView.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     objdbmlDocumentTypeLinkGetByBusinessProcessIdList = objreturndbmlDocTypeDocTypeLinkView.objdbmlDocTypeDocTypeLinkView;
                 }
@@ -2019,7 +2013,7 @@ namespace WnMModule.ViewModels
             {
                 int intWorkFlowId;
                 returndbmlWorkFlow objreturndbmlWorkFlow = e.Result;
-                if (objreturndbmlWorkFlow != null && objreturndbmlWorkFlow.objdbmlStatus.StatusId == 1)
+                if (objreturndbmlWorkFlow != null && objreturndbmlWorkFlow.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     objdbmlWorkFlow = objreturndbmlWorkFlow.objdbmlWorkFlow;
                     if (objreturndbmlWorkFlow.objdbmlWorkFlow != null && objreturndbmlWorkFlow.objdbmlWorkFlow.Count > 0)
@@ -2031,7 +2025,7 @@ namespace WnMModule.ViewModels
 
                         objucButtonControl.EnableDisableActionsPageLoad(intBusinessProcessId, intWorkFlowId);
 
-                        if (objreturndbmlBPWFElementLinkView != null && objreturndbmlBPWFElementLinkView.objdbmlStatus.StatusId == 1)
+                        if (objreturndbmlBPWFElementLinkView != null && objreturndbmlBPWFElementLinkView.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                         {
                             objdbmlBPWFElementLinkView = objreturndbmlBPWFElementLinkView.objdbmlBPWFElementLinkView;
                             // Both properties point at the same collection here. Later refreshes
@@ -2072,7 +2066,7 @@ namespace WnMModule.ViewModels
             try
             {
                 returndbmlWorkFlowActivity objreturndbmlWorkFlowActivity = e.Result;
-                if (objreturndbmlWorkFlowActivity != null && objreturndbmlWorkFlowActivity.objdbmlStatus.StatusId == 1)
+                if (objreturndbmlWorkFlowActivity != null && objreturndbmlWorkFlowActivity.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     // The activity returned by the server replaces the local one, and everything
                     // below reads the new step and status.
@@ -2141,7 +2135,7 @@ namespace WnMModule.ViewModels
             try
             {
                 returndbmlWorkFlowActivity objreturndbmlWorkFlowActivity = e.Result;
-                if (objreturndbmlWorkFlowActivity != null && objreturndbmlWorkFlowActivity.objdbmlStatus.StatusId == 1)
+                if (objreturndbmlWorkFlowActivity != null && objreturndbmlWorkFlowActivity.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     // The accepted activity replaces the local one before rights are recomputed
                     // for it.
@@ -2175,7 +2169,7 @@ namespace WnMModule.ViewModels
             try
             {
                 returndbmlPacker objreturndbmlPacker = e.Result;
-                if (objreturndbmlPacker != null && objreturndbmlPacker.objdbmlStatus.StatusId == 1)
+                if (objreturndbmlPacker != null && objreturndbmlPacker.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     // Stored in the field, which the local shadows by name. Delete, the Track tab
                     // and SetSearchedDocument read this result.
@@ -2186,7 +2180,7 @@ namespace WnMModule.ViewModels
                     objucButtonControl.EnableDisableActionsPageLoad(intBusinessProcessId, objreturndbmlPacker.objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId);
 
                     returndbmlBPWFElementLinkView objreturndbmlBPWFElementLinkView = Agent.ElementsRightsViewGetByBPIdWorkFlowIdOfficeIdUserId(intBusinessProcessId, objreturndbmlPacker.objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId);
-                    if (objreturndbmlBPWFElementLinkView != null && objreturndbmlBPWFElementLinkView.objdbmlStatus.StatusId == 1)
+                    if (objreturndbmlBPWFElementLinkView != null && objreturndbmlBPWFElementLinkView.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                     {
                         objdbmlBPWFElementLinkView = objreturndbmlBPWFElementLinkView.objdbmlBPWFElementLinkView;
                     }
@@ -2221,7 +2215,7 @@ namespace WnMModule.ViewModels
             try
             {
                 returndbmlPacker objreturndbmlPacker = e.Result;
-                if (objreturndbmlPacker != null && objreturndbmlPacker.objdbmlStatus.StatusId == 1)
+                if (objreturndbmlPacker != null && objreturndbmlPacker.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     AddSettings();
 
@@ -2454,7 +2448,7 @@ namespace WnMModule.ViewModels
             DSClient = Agent.GetDataServiceClient();
             // Inspector lookup: employees of the signed-in office with the designation id from
             // GetLMODesignationId. DSClient keeps the context the query came from.
-            this.DSEmployee = (Agent.DSEmployeeGetByDesignationIdOfficeId(CommonHardCodeFunctions.GetLMODesignationId(), SecurityInfoClient.OfficeId) as DataServiceQuery);            
+            this.DSEmployee = Agent.DSEmployeeGetByDesignationIdOfficeId(CommonHardCodeFunctions.GetLMODesignationId(), SecurityInfoClient.OfficeId);            
         }
 
         public ICommand cmdRefreshInspectorlookup { get; private set; }
@@ -2498,7 +2492,7 @@ namespace WnMModule.ViewModels
 
             returndbmlBPWFElementLinkView objreturndbmlBPWFElementLinkView = Agent.ElementsRightsViewGetByBPIdWorkFlowIdOfficeIdUserId(intBusinessProcessId, intWorkFlowId);
 
-            if (objreturndbmlBPWFElementLinkView != null && objreturndbmlBPWFElementLinkView.objdbmlStatus.StatusId == 1)
+            if (objreturndbmlBPWFElementLinkView != null && objreturndbmlBPWFElementLinkView.objdbmlStatus.StatusId == (int)EnumStatus.Success)
             {
                 objdbmlBPWFElementLinkView = objreturndbmlBPWFElementLinkView.objdbmlBPWFElementLinkView;
             }
@@ -2546,7 +2540,7 @@ namespace WnMModule.ViewModels
             try
             {
                 returndbmlDealerManufecturerRepairerView objreturndbmlDealerManufecturerRepairerView = e.Result;
-                if (objreturndbmlDealerManufecturerRepairerView != null && objreturndbmlDealerManufecturerRepairerView.objdbmlStatus.StatusId == 1)
+                if (objreturndbmlDealerManufecturerRepairerView != null && objreturndbmlDealerManufecturerRepairerView.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     if (objreturndbmlDealerManufecturerRepairerView.objDealerManufecturerRepairerView.Count > 0 && objreturndbmlDealerManufecturerRepairerView != null)
                     {
@@ -2862,11 +2856,11 @@ namespace WnMModule.ViewModels
                     // StatusId 5 shows the receipt prompt and keeps the licence fields open. Any
                     // other value shows the service message.
                     returndbmlStatus objreturndbmlStatus = Agent.WMCheckDuplicateReceiptFromWMJumpingStartReceiptNo();
-                    if (objreturndbmlStatus.objdbmlStatus.StatusId == 1)
+                    if (objreturndbmlStatus.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                     {
                         EditSaveFunction();
                     }
-                    else if (objreturndbmlStatus.objdbmlStatus.StatusId == 5)
+                    else if (objreturndbmlStatus.objdbmlStatus.StatusId == (int)EnumStatus.RecordExistAlreadyCannotBeAdded)
                     {
                         commonStatic.MessageBoxInformation("Please Close Ending Receipt No");
                         EnableControlLicense = true;
