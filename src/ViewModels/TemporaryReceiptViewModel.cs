@@ -147,18 +147,18 @@ namespace WnMModule.ViewModels
 
         private bool ReceiptNoDuplicacy(string strRecptNo)
         {
-            bool flag = false;
+            bool blnDuplicate = false;
             // Matching ignores case and skips the row with the selected row's Id, so the row being
             // edited never counts against itself. For example, "ab-12" clashes with another row's
             // "AB-12". Returns true when a duplicate was found and reported.
-            var ud = new ObservableCollection<dbmlWMTempReceipt>(objdbmlWMTempReceiptList.Where(t => t.ReceiptNo.ToUpper() == strRecptNo.ToUpper() && t.Id != objdbmlWMTempReceiptRow.Id));
-            if (ud != null && ud.Count > 0)
+            var duplicateReceipts = new ObservableCollection<dbmlWMTempReceipt>(objdbmlWMTempReceiptList.Where(t => t.ReceiptNo.ToUpper() == strRecptNo.ToUpper() && t.Id != objdbmlWMTempReceiptRow.Id));
+            if (duplicateReceipts != null && duplicateReceipts.Count > 0)
             {
                 commonStatic.MessageBoxInformation("Duplicate \"Receipt No.\". not Allowed.");
                 SetFocusedGridColumn("IFSCCode");
-                flag = true;
+                blnDuplicate = true;
             }
-            return flag;
+            return blnDuplicate;
         }
         private void OnLoad()
         {
@@ -209,15 +209,15 @@ namespace WnMModule.ViewModels
             try
             {
                 if (obj == null) return;
-                GridControl gooogle = (GridControl)obj;
-                propGrdWMTempReceipt = gooogle;
+                GridControl grdWMTempReceipt = (GridControl)obj;
+                propGrdWMTempReceipt = grdWMTempReceipt;
                 // The new-item row is focused first so that the editor opened below belongs to the
                 // new row.
-                gooogle.View.FocusedRowHandle = GridControl.NewItemRowHandle;
+                grdWMTempReceipt.View.FocusedRowHandle = GridControl.NewItemRowHandle;
                 // Editing is allowed before the editor is opened.
                 AllowGridEditWMTempReceipt = true;
-                gooogle.CurrentColumn = (ColumnBase)gooogle.Columns["ReceiptDate"];
-                gooogle.View.ShowEditor();
+                grdWMTempReceipt.CurrentColumn = (ColumnBase)grdWMTempReceipt.Columns["ReceiptDate"];
+                grdWMTempReceipt.View.ShowEditor();
                 // Add and edit mode are exclusive. Both flags are cleared when the focused row
                 // changes to another Id.
                 blnAdd = true; blnEdit = false;
@@ -237,13 +237,13 @@ namespace WnMModule.ViewModels
                 if (objdbmlWMTempReceiptRow == null) return;
 
 
-                GridControl abcd = (GridControl)obj;
+                GridControl grdWMTempReceipt = (GridControl)obj;
                 propGrdWMTempReceipt = (GridControl)obj;
                 // Keeps the handle of the row that was focused when editing began.
                 this.intRowHandle = propGrdWMTempReceipt.View.FocusedRowHandle;
                 AllowGridEditWMTempReceipt = true;
-                abcd.CurrentColumn = (ColumnBase)abcd.Columns["ReceiptDate"];
-                abcd.View.ShowEditor();
+                grdWMTempReceipt.CurrentColumn = (ColumnBase)grdWMTempReceipt.Columns["ReceiptDate"];
+                grdWMTempReceipt.View.ShowEditor();
                 blnAdd = false; blnEdit = true;
 
             }
@@ -372,17 +372,17 @@ namespace WnMModule.ViewModels
         {
             try
             {
-                int fr = 0;
-                int nf = 0;
+                int oldRowId = 0;
+                int newRowId = 0;
                 dbmlWMTempReceipt objNewRow = (dbmlWMTempReceipt)obj.NewRow;
                 dbmlWMTempReceipt objOldRow = (dbmlWMTempReceipt)obj.OldRow;
 
-                if (objNewRow != null) nf = objNewRow.Id;
-                if (objOldRow != null) fr = objOldRow.Id;
+                if (objNewRow != null) newRowId = objNewRow.Id;
+                if (objOldRow != null) oldRowId = objOldRow.Id;
 
                 // A row with no object counts as Id 0. Moving between rows with different Ids ends
                 // add or edit mode. Moving between two rows that both give 0 leaves editing on.
-                if (fr != nf)
+                if (oldRowId != newRowId)
                 {
                     this.AllowGridEditWMTempReceipt = false;
                     blnAdd = false; blnEdit = false;
@@ -614,9 +614,9 @@ namespace WnMModule.ViewModels
             string id = (string)navigationContext.Parameters["BusinessProcessId"];
             if (!String.IsNullOrEmpty(id))
             {
-                int numberOne = 0;
-                int.TryParse(id, out numberOne);
-                this.BusinessProcessId = numberOne;
+                int businessProcessId = 0;
+                int.TryParse(id, out businessProcessId);
+                this.BusinessProcessId = businessProcessId;
                 base.CurrentItem = commonStatic.dbmlBusinessProcessList.FirstOrDefault(item => item.BusinessProcessId == Convert.ToInt32(id));
                 // This title from the navigation parameters is replaced below once the business
                 // process entry is found.
