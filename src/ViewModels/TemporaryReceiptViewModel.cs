@@ -141,7 +141,7 @@ namespace WnMModule.ViewModels
         {
             // Moves the current column to the named field and opens its editor in
             // propGrdWMTempReceipt.
-            propGrdWMTempReceipt.CurrentColumn = (ColumnBase)propGrdWMTempReceipt.Columns[strColumnFieldName];
+            propGrdWMTempReceipt.CurrentColumn = propGrdWMTempReceipt.Columns[strColumnFieldName];
             propGrdWMTempReceipt.View.ShowEditor();
         }
 
@@ -216,7 +216,7 @@ namespace WnMModule.ViewModels
                 grdWMTempReceipt.View.FocusedRowHandle = GridControl.NewItemRowHandle;
                 // Editing is allowed before the editor is opened.
                 AllowGridEditWMTempReceipt = true;
-                grdWMTempReceipt.CurrentColumn = (ColumnBase)grdWMTempReceipt.Columns["ReceiptDate"];
+                grdWMTempReceipt.CurrentColumn = grdWMTempReceipt.Columns["ReceiptDate"];
                 grdWMTempReceipt.View.ShowEditor();
                 // Add and edit mode are exclusive. Both flags are cleared when the focused row
                 // changes to another Id.
@@ -238,11 +238,11 @@ namespace WnMModule.ViewModels
 
 
                 GridControl grdWMTempReceipt = (GridControl)obj;
-                propGrdWMTempReceipt = (GridControl)obj;
+                propGrdWMTempReceipt = grdWMTempReceipt;
                 // Keeps the handle of the row that was focused when editing began.
                 this.intRowHandle = propGrdWMTempReceipt.View.FocusedRowHandle;
                 AllowGridEditWMTempReceipt = true;
-                grdWMTempReceipt.CurrentColumn = (ColumnBase)grdWMTempReceipt.Columns["ReceiptDate"];
+                grdWMTempReceipt.CurrentColumn = grdWMTempReceipt.Columns["ReceiptDate"];
                 grdWMTempReceipt.View.ShowEditor();
                 blnAdd = false; blnEdit = true;
 
@@ -408,11 +408,11 @@ namespace WnMModule.ViewModels
                 {
                     if (propGrdWMTempReceipt != null && propGrdWMTempReceipt.View != null)
                     {
-                        if (propGrdWMTempReceipt.CurrentColumn == (ColumnBase)propGrdWMTempReceipt.Columns["Remark"])
+                        if (propGrdWMTempReceipt.CurrentColumn == propGrdWMTempReceipt.Columns["Remark"])
                         {
                             if (propGrdWMTempReceipt.View.FocusedRowHandle == propGrdWMTempReceipt.VisibleRowCount - 1 || propGrdWMTempReceipt.View.FocusedRowHandle == GridControl.NewItemRowHandle)
                             {
-                                bool adadd = propGrdWMTempReceipt.View.CommitEditing(true, true);
+                                propGrdWMTempReceipt.View.CommitEditing(true, true);
                             }
                         }
                     }
@@ -611,7 +611,7 @@ namespace WnMModule.ViewModels
         public void OnNavigatedTo(NavigationContext navigationContext)
         {
             // The parameter arrives as a string. TryParse leaves 0 when it is not a number.
-            string id = (string)navigationContext.Parameters["BusinessProcessId"];
+            string id = navigationContext.Parameters["BusinessProcessId"];
             if (!String.IsNullOrEmpty(id))
             {
                 int businessProcessId = 0;
