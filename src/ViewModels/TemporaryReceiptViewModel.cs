@@ -447,7 +447,7 @@ namespace WnMModule.ViewModels
                 // StatusId 1 is the only success value checked. On success the whole list is
                 // replaced by the one the service returns, and otherwise its status text is shown.
                 // The same pattern is used after insert, edit and delete.
-                if (rtobj.objdbmlStatus.StatusId == 1)
+                if (rtobj.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     objdbmlWMTempReceiptList = rtobj.objdbmlWMTempReceipt;
                 }
@@ -473,7 +473,7 @@ namespace WnMModule.ViewModels
                 returndbmlWMTempReceipt rtobj = e.Result;
                 // On success the service returns the full list, so the new row appears with its
                 // stored values.
-                if (rtobj.objdbmlStatus.StatusId == 1)
+                if (rtobj.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     objdbmlWMTempReceiptList = rtobj.objdbmlWMTempReceipt;
                 }
@@ -497,7 +497,7 @@ namespace WnMModule.ViewModels
             {
                 //  Only if the service successfully completed
                 returndbmlWMTempReceipt rtobj = e.Result;
-                if (rtobj.objdbmlStatus.StatusId == 1)
+                if (rtobj.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     objdbmlWMTempReceiptList = rtobj.objdbmlWMTempReceipt;
                 }
@@ -521,7 +521,7 @@ namespace WnMModule.ViewModels
             {
                 //  Only if the service successfully completed
                 returndbmlWMTempReceipt rtobj = e.Result;
-                if (rtobj.objdbmlStatus.StatusId == 1)
+                if (rtobj.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     // The deleted row disappears because the list is replaced with the service's
                     // copy, not by removing it locally.
