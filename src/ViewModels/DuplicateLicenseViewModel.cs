@@ -415,7 +415,7 @@ namespace WnMModule.ViewModels
         /// </summary>
         private bool CheckValidate()
         {
-            bool aBool = true;
+            bool blnValid = true;
             string strError = string.Empty;
             try
             {
@@ -437,16 +437,16 @@ namespace WnMModule.ViewModels
                 }
                 if ((strError != null) && (strError != ""))
                 {
-                    aBool = false;
+                    blnValid = false;
                     commonStatic.MessageBoxInformation(strError);
                 }
             }
             catch (Exception ex)
             {
-                aBool = false;
+                blnValid = false;
                 commonStatic.MessageBoxInformation(ex.Message);
             }
-            return aBool;
+            return blnValid;
         }
 
         /// <summary>
@@ -540,19 +540,19 @@ namespace WnMModule.ViewModels
             {
                 if (obj != null)
                 {
-                    GridControl fig = new GridControl();
-                    fig = (obj as GridControl);
+                    GridControl grid = new GridControl();
+                    grid = (obj as GridControl);
                     Type type = obj.GetType();
                     if (type.Name == "GridControl")
                     {
-                        if (fig.Name == "grdActiveWnMSearch")
+                        if (grid.Name == "grdActiveWnMSearch")
                         {
                             // DevExpress gives group rows and special rows negative handles, so
                             // the >= 0 check limits the action to a real data row that has a
                             // WMHeaderId.
-                            if ((fig.View.FocusedRowHandle >= 0) && (fig.GetFocusedRowCellValue("WMHeaderId") != null))
+                            if ((grid.View.FocusedRowHandle >= 0) && (grid.GetFocusedRowCellValue("WMHeaderId") != null))
                             {
-                                object row = fig.GetFocusedRow();
+                                object row = grid.GetFocusedRow();
                                 dbmlWMHeaderSearchView objAWmS = new dbmlWMHeaderSearchView();
                                 objAWmS = (dbmlWMHeaderSearchView)objcwActiveDuplicateSearch.grdActiveWnMSearch.GetFocusedRow();
                                 if (objAWmS != null)
@@ -619,17 +619,17 @@ namespace WnMModule.ViewModels
             {
                 if (obj != null)
                 {
-                    GridControl fig = new GridControl();
-                    fig = (obj as GridControl);
+                    GridControl grid = new GridControl();
+                    grid = (obj as GridControl);
                     Type type = obj.GetType();
                     if (type.Name == "GridControl")
                     {
-                        if (fig.Name == "grdDPSearch")
+                        if (grid.Name == "grdDPSearch")
                         {
-                            if ((fig.View.FocusedRowHandle >= 0)
-                                && (fig.GetFocusedRowCellValue("DLId") != null))
+                            if ((grid.View.FocusedRowHandle >= 0)
+                                && (grid.GetFocusedRowCellValue("DLId") != null))
                             {
-                                object row = fig.GetFocusedRow();
+                                object row = grid.GetFocusedRow();
                                 dbmlWMDuplicateLicense objdr = new dbmlWMDuplicateLicense();
                                 objdr = (dbmlWMDuplicateLicense)objcwDuplicateSearch.grdDPSearch.GetFocusedRow();
                                 if (objdr != null)
