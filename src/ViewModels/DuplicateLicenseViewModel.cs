@@ -540,8 +540,7 @@ namespace WnMModule.ViewModels
             {
                 if (obj != null)
                 {
-                    GridControl grid = new GridControl();
-                    grid = (obj as GridControl);
+                    GridControl grid = obj as GridControl;
                     Type type = obj.GetType();
                     if (type.Name == "GridControl")
                     {
@@ -553,8 +552,7 @@ namespace WnMModule.ViewModels
                             if ((grid.View.FocusedRowHandle >= 0) && (grid.GetFocusedRowCellValue("WMHeaderId") != null))
                             {
                                 object row = grid.GetFocusedRow();
-                                dbmlWMHeaderSearchView objAWmS = new dbmlWMHeaderSearchView();
-                                objAWmS = (dbmlWMHeaderSearchView)objcwActiveDuplicateSearch.grdActiveWnMSearch.GetFocusedRow();
+                                dbmlWMHeaderSearchView objAWmS = (dbmlWMHeaderSearchView)objcwActiveDuplicateSearch.grdActiveWnMSearch.GetFocusedRow();
                                 if (objAWmS != null)
                                 {
                                     // The service call returns before its result arrives, so the
@@ -562,8 +560,7 @@ namespace WnMModule.ViewModels
                                     // handler sets and clears the flag again while it applies the
                                     // result.
                                     isBusy = true;
-                                    int refNo = objAWmS.WMHeaderId;
-                                    Agent.WMHeaderForDuplicateLicenseViewGetByRefWMId(refNo, WMHeaderForDuplicateLicenseViewGetByRefWMIdCompleted);
+                                    Agent.WMHeaderForDuplicateLicenseViewGetByRefWMId(objAWmS.WMHeaderId, WMHeaderForDuplicateLicenseViewGetByRefWMIdCompleted);
                                 }
                             }
                             else
@@ -619,8 +616,7 @@ namespace WnMModule.ViewModels
             {
                 if (obj != null)
                 {
-                    GridControl grid = new GridControl();
-                    grid = (obj as GridControl);
+                    GridControl grid = obj as GridControl;
                     Type type = obj.GetType();
                     if (type.Name == "GridControl")
                     {
@@ -630,8 +626,7 @@ namespace WnMModule.ViewModels
                                 && (grid.GetFocusedRowCellValue("DLId") != null))
                             {
                                 object row = grid.GetFocusedRow();
-                                dbmlWMDuplicateLicense objdr = new dbmlWMDuplicateLicense();
-                                objdr = (dbmlWMDuplicateLicense)objcwDuplicateSearch.grdDPSearch.GetFocusedRow();
+                                dbmlWMDuplicateLicense objdr = (dbmlWMDuplicateLicense)objcwDuplicateSearch.grdDPSearch.GetFocusedRow();
                                 if (objdr != null)
                                 {
                                     isBusy = true;
@@ -1076,7 +1071,7 @@ namespace WnMModule.ViewModels
             if (!String.IsNullOrEmpty(id))
             {
                 int Id;
-                bool Parsed = Int32.TryParse(id, out Id);
+                Int32.TryParse(id, out Id);
                 BusinessProcessId = Id;
 
                 CurrentItem = commonStatic.dbmlBusinessProcessList.FirstOrDefault(item => item.BusinessProcessId == Convert.ToInt32(id));
@@ -1127,9 +1122,9 @@ namespace WnMModule.ViewModels
                         // Only the document date gets a default. Receipt date, amount and reason
                         // are left for the user, and CheckValidate blocks Save until they are
                         // filled.
-                        rowdbmlWMDuplicateLicense.DocumentDate = (DateTime?)DateTime.Now;
+                        rowdbmlWMDuplicateLicense.DocumentDate = DateTime.Now;
 
-                        rowdbmlWMDuplicateLicense.OfficeId = (int?)SecurityInfoClient.OfficeId;
+                        rowdbmlWMDuplicateLicense.OfficeId = SecurityInfoClient.OfficeId;
                         // BPId is the process this screen was opened for, taken from the
                         // navigation parameter. RefBPId below is the process of the original
                         // licence and drives the certificate choice when printing.
