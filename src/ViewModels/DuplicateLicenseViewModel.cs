@@ -716,7 +716,7 @@ namespace WnMModule.ViewModels
                             // StatusId 1 is the only value treated as success. Any other value
                             // shows the service's Status text and leaves the form in add mode so
                             // the entry can be retried.
-                            if (returnObj.objdbmlStatus.StatusId == 1 && returnObj.objdbmlStatus.StatusId != null)
+                            if (returnObj.objdbmlStatus.StatusId == (int)EnumStatus.Success && returnObj.objdbmlStatus.StatusId != null)
                             {
                                 IsAddEnable = IsEditEnable = false;
                                 EnableControl = false;
@@ -741,7 +741,7 @@ namespace WnMModule.ViewModels
                             objReturnObj.objdbmlWMDuplicateLicense.Add(rowdbmlWMDuplicateLicense);
                             returndbmlWMDuplicateLicense returnObj = Agent.WMDuplicateLicenseEdit(objReturnObj);
 
-                            if (returnObj != null && returnObj.objdbmlStatus.StatusId == 1 && returnObj.objdbmlStatus.StatusId != null)
+                            if (returnObj != null && returnObj.objdbmlStatus.StatusId == (int)EnumStatus.Success && returnObj.objdbmlStatus.StatusId != null)
                             {
                                 ButtonEnableDisable(true, true, true, true, false, false, true, true);
                                 EnableControl = false;
@@ -793,7 +793,7 @@ namespace WnMModule.ViewModels
                     {
                         isBusy = true;
                         returndbmlStatus returnObj = Agent.WMDuplicateLicenseDelete(rowdbmlWMDuplicateLicense.DLId);
-                        if (returnObj.objdbmlStatus.StatusId == 1 && returnObj.objdbmlStatus.StatusId != null)
+                        if (returnObj.objdbmlStatus.StatusId == (int)EnumStatus.Success && returnObj.objdbmlStatus.StatusId != null)
                         {
                             EnableControl = false;
                             rowdbmlWMDuplicateLicense = new dbmlWMDuplicateLicense();
@@ -886,101 +886,101 @@ namespace WnMModule.ViewModels
                 {
                     switch (rowdbmlWMDuplicateLicense.RefBPId)
                     {
-                        case 1191: // Weights and Measures Services
-                        case 1207:
-                        case 1368:
-                        case 1369:
-                        case 1370:
-                        case 1371:
-                        case 1373:
-                        case 1374:
-                        case 1375:
-                        case 1376:
-                        case 1377:
-                        case 1378:
-                        case 1379:
-                        case 1401:
-                        case 1402:
-                        case 1403:
-                        case 1404:
-                        case 1406:
-                        case 1407:
-                        case 1408:
-                        case 1409:
-                        case 1410:
-                        case 1411:
-                        case 1412:
+                        case (int)FormCode.WeightandMeasuresRenewalBpId: // Weights and Measures Services
+                        case (int)EnumValueMaping.FormCodeforAlteration.OthersFormBPIdforAlt:
+                        case (int)FormCode.CaratWeightRenewalBpId:
+                        case (int)FormCode.CylinderKnobRenewalBpId:
+                        case (int)FormCode.SheetMetalRenewalBpId:
+                        case (int)FormCode.IronHexagonalRenewalBpId:
+                        case (int)FormCode.ClothMeterRenewalBpId:
+                        case (int)FormCode.BeamScalesRenewalBpId:
+                        case (int)FormCode.BeamScalesDiaRenewalBpId:
+                        case (int)FormCode.PegMeasuresRenewalBpId:
+                        case (int)FormCode.CounterScaleRenewalBpId:
+                        case (int)FormCode.SpringBalancesRenewalBpId:
+                        case (int)FormCode.SteelTapeRenewalBpId:
+                        case (int)EnumValueMaping.FormCodeforAlteration.CaratWeightFormBPIdforAlt:
+                        case (int)EnumValueMaping.FormCodeforAlteration.CylinderKnobFormBPIdforAlt:
+                        case (int)EnumValueMaping.FormCodeforAlteration.SheetMetalFormBPIdforAlt:
+                        case (int)EnumValueMaping.FormCodeforAlteration.IronHexagonalFormBPIdforAlt:
+                        case (int)EnumValueMaping.FormCodeforAlteration.ClothMeterFormBPIdforAlt:
+                        case (int)EnumValueMaping.FormCodeforAlteration.BeamScalesFormBPIdforAlt:
+                        case (int)EnumValueMaping.FormCodeforAlteration.BeamScalesDiaFormBPIdforAlt:
+                        case (int)EnumValueMaping.FormCodeforAlteration.PegMeasuresFormBPIdforAlt:
+                        case (int)EnumValueMaping.FormCodeforAlteration.CounterScaleFormBPIdforAlt:
+                        case (int)EnumValueMaping.FormCodeforAlteration.SpringBalancesFormBPIdforAlt:
+                        case (int)EnumValueMaping.FormCodeforAlteration.SteelTapeFormBPIdforAlt:
                             objucReportViewerView.ReportSetting("rptWeightandMeasuresLicense", rowdbmlWMDuplicateLicense.RefId);
                             objucReportViewerView.ShowHandlerDialog();
                             break;
-                        case 1372: // Conical and Cylidrical
-                        case 1405:
+                        case (int)FormCode.ConicalLitersRenewalBpId: // Conical and Cylidrical
+                        case (int)EnumValueMaping.FormCodeforAlteration.ConicalLitersFormBPIdforAlt:
                             objucReportViewerView.ReportSetting("rptWMConicalAndCylidricalLicense", rowdbmlWMDuplicateLicense.RefId);
                             objucReportViewerView.ShowHandlerDialog();
                             break;
-                        case 1193: // Electronic Instrument License
-                        case 1208:
-                        case 1381:
-                        case 1382:
-                        case 1383:
-                        case 1384:
-                        case 1386:
-                        case 1413:
-                        case 1414:
-                        case 1415:
-                        case 1416:
-                        case 1418:
+                        case (int)FormCode.ElectronicInstrumentRenewalBpId: // Electronic Instrument License
+                        case (int)EnumValueMaping.FormCodeforAlteration.ElectronicInstrumentFormBPIdforAlt:
+                        case (int)FormCode.NonAutomaticWtInstrumentBpId:
+                        case (int)FormCode.SelfSemiIndicatingInstrumentBpId:
+                        case (int)FormCode.AutomaticWtInstrumentBpId:
+                        case (int)FormCode.PlatformBalanceRenewalBpId:
+                        case (int)FormCode.PlatformBalanceProRenewalBpId:
+                        case (int)EnumValueMaping.FormCodeforAlteration.NonAutomaticWtInstrumentFormBPIdforAlt:
+                        case (int)EnumValueMaping.FormCodeforAlteration.SelfSemiIndicatingInstrumentFormBPIdforAlt:
+                        case (int)EnumValueMaping.FormCodeforAlteration.AutomaticWtInstrumentFormBPIdforAlt:
+                        case (int)EnumValueMaping.FormCodeforAlteration.PlatformBalanceFormBPIdforAlt:
+                        case (int)EnumValueMaping.FormCodeforAlteration.PlatformBalanceProFormBPIdforAlt:
                             objucReportViewerView.ReportSetting("rptWMElectronicInstrumetLicense", rowdbmlWMDuplicateLicense.RefId);
                             objucReportViewerView.ShowHandlerDialog();
                             break;
-                        case 1385: // Weigh Bridge License
-                        case 1417:
+                        case (int)FormCode.ElectronicBalanceRenewalBpId: // Weigh Bridge License
+                        case (int)EnumValueMaping.FormCodeforAlteration.ElectronicBalanceFormBPIdforAlt:
                             objucReportViewerView.ReportSetting("rptWMWeighBridgeLicense", rowdbmlWMDuplicateLicense.RefId);
                             objucReportViewerView.ShowHandlerDialog();
                             break;
-                        case 1195: // Flow Meter License
-                        case 1210:
-                        case 1388:
-                        case 1389:
-                        case 1390:
-                        case 1419:
-                        case 1420:
-                        case 1421:
+                        case (int)FormCode.FlowMeterRenewalBpId: // Flow Meter License
+                        case (int)EnumValueMaping.FormCodeforAlteration.FlowMeterFormBPIdforAlt:
+                        case (int)FormCode.DispendingUnitRenewalBpId:
+                        case (int)FormCode.BulletTankRenewalBpId:
+                        case (int)FormCode.StorageTankRenewalBpId:
+                        case (int)EnumValueMaping.FormCodeforAlteration.DispendingUnitFormBPIdforAlt:
+                        case (int)EnumValueMaping.FormCodeforAlteration.BulletTankFormBPIdforAlt:
+                        case (int)EnumValueMaping.FormCodeforAlteration.StorageTankFormBPIdforAlt:
                             objucReportViewerView.ReportSetting("rptWMFlowMeterLicense", rowdbmlWMDuplicateLicense.RefId);
                             objucReportViewerView.ShowHandlerDialog();
                             break;
-                        case 1391: // Act for Volume Filter
-                        case 1422:
+                        case (int)FormCode.VolumeFilterRenewalBpId: // Act for Volume Filter
+                        case (int)EnumValueMaping.FormCodeforAlteration.VolumeFilterFormBPIdforAlt:
                             objucReportViewerView.ReportSetting("rptWMVolumeFilterLicense", rowdbmlWMDuplicateLicense.RefId);
                             objucReportViewerView.ShowHandlerDialog();
                             break;
-                        case 1196: // Petrol Pump
-                        case 1211:
+                        case (int)FormCode.PetrolPumpRenewalBpId: // Petrol Pump
+                        case (int)EnumValueMaping.FormCodeforAlteration.PetrolPumpFormBPIdforAlt:
                             objucReportViewerView.ReportSetting("rptWMPetrolPupmLicense", rowdbmlWMDuplicateLicense.RefId);
                             objucReportViewerView.ShowHandlerDialog();
                             break;
-                        case 1197: // Tank Lorry
-                        case 1212:
+                        case (int)FormCode.TankLorryRenewalBpId: // Tank Lorry
+                        case (int)EnumValueMaping.FormCodeforAlteration.TankLorryFormBPIdforAlt:
                             objucReportViewerView.ReportSetting("rptWMTankLorryLicense", rowdbmlWMDuplicateLicense.RefId);
                             objucReportViewerView.ShowHandlerDialog();
                             break;
-                        case 1192: // Auto Rickshaw Or Taxi
-                        case 1213:
+                        case (int)FormCode.AutoTaxiMeterRenewalBpId: // Auto Rickshaw Or Taxi
+                        case (int)EnumValueMaping.FormCodeforAlteration.AutoTaxiMeterFormBPIdforAlt:
                             objucReportViewerView.ReportSetting("rptWMAutoandTaxiLicense", rowdbmlWMDuplicateLicense.RefId);
                             objucReportViewerView.ShowHandlerDialog();
                             break;
-                        case 1366: //Standard Or Primary Measures
-                        case 1423:
+                        case (int)FormCode.ProvenMeasuresRenewalBpId: //Standard Or Primary Measures
+                        case (int)EnumValueMaping.FormCodeforAlteration.ProvenMeasuresFormBPIdforAlt:
                             objucReportViewerView.ReportSetting("rptWMProvenMeasuresLicense", rowdbmlWMDuplicateLicense.RefId);
                             objucReportViewerView.ShowHandlerDialog();
                             break;
-                        case 1487:
-                        case 1488:
+                        case (int)FormCode.DiscontinueTotalMachineBpId:
+                        case (int)EnumValueMaping.FormCodeforAlteration.DiscontinueTotalMachineFormBPIdforAlt:
                             objucReportViewerView.ReportSetting("rptWMDiscontinuoustotalizingMachineLicense", rowdbmlWMDuplicateLicense.RefId);
                             objucReportViewerView.ShowHandlerDialog();
                             break;
-                        case 1490:
-                        case 1491:
+                        case (int)FormCode.LengthMeasuresRenewalBpId:
+                        case (int)EnumValueMaping.FormCodeforAlteration.LengthMeasuresFormBPIdforAlt:
                             objucReportViewerView.ReportSetting("rptWMLengthMeasuresLicense", rowdbmlWMDuplicateLicense.RefId);
                             objucReportViewerView.ShowHandlerDialog();
                             break;
@@ -1106,7 +1106,7 @@ namespace WnMModule.ViewModels
                 isBusy = true;
 
                 var returnObj = e.Result;
-                if (returnObj != null && returnObj.objdbmlStatus.StatusId == 1 && returnObj.objdbmlStatus.StatusId != null)
+                if (returnObj != null && returnObj.objdbmlStatus.StatusId == (int)EnumStatus.Success && returnObj.objdbmlStatus.StatusId != null)
                 {
                     objdbmlWMHeaderForDuplicateLicenseViewList = returnObj.objreturndbmlWMHeaderForDuplicateLicenseView;
                     if (objdbmlWMHeaderForDuplicateLicenseViewList != null && objdbmlWMHeaderForDuplicateLicenseViewList.Count > 0)
@@ -1188,7 +1188,7 @@ namespace WnMModule.ViewModels
             {
                 isBusy = true;
                 var returnObj = e.Result;
-                if (returnObj != null && returnObj.objdbmlStatus.StatusId == 1 && returnObj.objdbmlStatus.StatusId != null)
+                if (returnObj != null && returnObj.objdbmlStatus.StatusId == (int)EnumStatus.Success && returnObj.objdbmlStatus.StatusId != null)
                 {
                     // An empty result list leaves the row null. Delete, Cancel and both print
                     // commands check for null before using it.
