@@ -800,19 +800,19 @@ namespace WnMModule.ViewModels
             {
                 if (obj != null)
                 {
-                    GridControl sdGrid = new GridControl();
-                    sdGrid = obj as GridControl;
+                    GridControl grid = new GridControl();
+                    grid = obj as GridControl;
                     Type type = obj.GetType();
                     // The check uses the exact type name, so a subclass of GridControl is ignored.
                     if (type.Name == "GridControl")
                     {
-                        if (sdGrid.Name == "grdOffenceSeach")
+                        if (grid.Name == "grdOffenceSeach")
                         {
                             // A data row is needed: handle 0 or above, with an OffenceId. Group
                             // rows and the new-item row have negative handles.
-                            if (sdGrid.View.FocusedRowHandle >= 0 && sdGrid.GetFocusedRowCellValue("OffenceId") != null)
+                            if (grid.View.FocusedRowHandle >= 0 && grid.GetFocusedRowCellValue("OffenceId") != null)
                             {
-                                var row = sdGrid.GetFocusedRow();
+                                var row = grid.GetFocusedRow();
                                 dbmlOffenceSearchView objOffenceSearchView = new dbmlOffenceSearchView();
 
                                 objOffenceSearchView = (dbmlOffenceSearchView)objcwOffenceSearchView.grdOffenceSeach.GetFocusedRow();
@@ -1130,10 +1130,10 @@ namespace WnMModule.ViewModels
                 // Editing needs the header element among the rights of the current stage.
                 if (objdbmlBPWFElementLinkView.Where(itm => itm.ElementId == CommonHardCodeFunctions.GetCompoundingOffenceHeaderElementId()).ToList().Count > 0)
                 {
-                    var WF = objdbmlWorkFlow.Where(itm => itm.WorkFlowId == objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId).FirstOrDefault();
+                    var objCurrentWorkFlow = objdbmlWorkFlow.Where(itm => itm.WorkFlowId == objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId).FirstOrDefault();
                     // At an inspection-type stage the command returns without a message. The
                     // current activity's stage must be in objdbmlWorkFlow.
-                    if (WF.PropertyId == CommonHardCodeFunctions.GetInspectionWorkFlowTypeId())//Inspection
+                    if (objCurrentWorkFlow.PropertyId == CommonHardCodeFunctions.GetInspectionWorkFlowTypeId())//Inspection
                     {
                         return;
                     }
@@ -2498,15 +2498,15 @@ namespace WnMModule.ViewModels
 
         public bool IsNavigationTarget(NavigationContext navigationContext)
         {
-            bool IsTargetReachedSuccessfully = false;
-            string strid = navigationContext.Parameters["BusinessProcessId"];
+            bool blnIsNavigationTarget = false;
+            string strBusinessProcessId = navigationContext.Parameters["BusinessProcessId"];
             // The same instance is reused when the BusinessProcessId matches. Convert.ToInt32
             // turns a null string into 0.
-            if (CurrentItem != null && CurrentItem.BusinessProcessId == Convert.ToInt32(strid))
+            if (CurrentItem != null && CurrentItem.BusinessProcessId == Convert.ToInt32(strBusinessProcessId))
             {
-                IsTargetReachedSuccessfully = true;
+                blnIsNavigationTarget = true;
             }
-            return IsTargetReachedSuccessfully;
+            return blnIsNavigationTarget;
         }
 
         public void OnNavigatedFrom(NavigationContext navigationContext)
@@ -2516,12 +2516,12 @@ namespace WnMModule.ViewModels
 
         public void OnNavigatedTo(NavigationContext navigationContext)
         {
-            string sid = navigationContext.Parameters["BusinessProcessId"];
+            string strBusinessProcessId = navigationContext.Parameters["BusinessProcessId"];
             int intid;
-            if (!string.IsNullOrEmpty(sid))
+            if (!string.IsNullOrEmpty(strBusinessProcessId))
             {
                 // A failed parse leaves the id at 0.
-                Int32.TryParse(sid, out intid);
+                Int32.TryParse(strBusinessProcessId, out intid);
                 intBusinessProcessId = intid;
 
 
@@ -2530,7 +2530,7 @@ namespace WnMModule.ViewModels
                 // exists.
                 intNavOffenceId = string.IsNullOrEmpty(navigationContext.Parameters["DocId"]) ? 0 : Convert.ToInt32(navigationContext.Parameters["DocId"]);
                 //Page Heading
-                this.CurrentItem = commonStatic.dbmlBusinessProcessList.FirstOrDefault(item => item.BusinessProcessId == Convert.ToInt32(sid));
+                this.CurrentItem = commonStatic.dbmlBusinessProcessList.FirstOrDefault(item => item.BusinessProcessId == Convert.ToInt32(strBusinessProcessId));
                 base.RaisePropertyChanged("CurrentItem");
                 ViewTitle = Convert.ToString(navigationContext.Parameters["ViewTitleHin"]) + "  " + Convert.ToString(navigationContext.Parameters["ViewTitleEng"]);
                 // The parameter title is replaced whenever CurrentItem has a title. Both titles
