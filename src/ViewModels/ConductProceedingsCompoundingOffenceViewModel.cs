@@ -507,10 +507,9 @@ namespace WnMModule.ViewModels
                     commonStatic.MessageBoxInformation("Remark Required");
                     return;
                 }
-                ObservableCollection<dbmlWorkFlowActivityView> objdbmlWorkFlowActivityView = new ObservableCollection<dbmlWorkFlowActivityView>();
                 // This is the view model's own collection, not a copy. The fields set below change
                 // the live first row before it is sent.
-                objdbmlWorkFlowActivityView = this.objdbmlWorkFlowActivityView;
+                ObservableCollection<dbmlWorkFlowActivityView> objdbmlWorkFlowActivityView = this.objdbmlWorkFlowActivityView;
                 // Ids are zeroed and the change-status activity type is set because the row is
                 // passed to WorkFlowActivityInsert rather than to an edit call.
                 objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowActivityId = 0;
@@ -800,8 +799,7 @@ namespace WnMModule.ViewModels
             {
                 if (obj != null)
                 {
-                    GridControl grid = new GridControl();
-                    grid = obj as GridControl;
+                    GridControl grid = obj as GridControl;
                     Type type = obj.GetType();
                     // The check uses the exact type name, so a subclass of GridControl is ignored.
                     if (type.Name == "GridControl")
@@ -813,9 +811,7 @@ namespace WnMModule.ViewModels
                             if (grid.View.FocusedRowHandle >= 0 && grid.GetFocusedRowCellValue("OffenceId") != null)
                             {
                                 var row = grid.GetFocusedRow();
-                                dbmlOffenceSearchView objOffenceSearchView = new dbmlOffenceSearchView();
-
-                                objOffenceSearchView = (dbmlOffenceSearchView)objcwOffenceSearchView.grdOffenceSeach.GetFocusedRow();
+                                dbmlOffenceSearchView objOffenceSearchView = (dbmlOffenceSearchView)objcwOffenceSearchView.grdOffenceSeach.GetFocusedRow();
 
                                 if (objOffenceSearchView != null)
                                 {
@@ -1667,8 +1663,7 @@ namespace WnMModule.ViewModels
                 }
                 if (propGrd != null)
                 {
-                    dbmlOffenceDetail objdbmlOffenceDetail = new dbmlOffenceDetail();
-                    objdbmlOffenceDetail = (dbmlOffenceDetail)obj.Row;
+                    dbmlOffenceDetail objdbmlOffenceDetail = (dbmlOffenceDetail)obj.Row;
                     if (objdbmlOffenceDetail != null)
                     {
 
