@@ -1169,7 +1169,7 @@ namespace WnMModule.ViewModels
                         returndbmlStatus objreturndbmlStatus = Agent.OffenceDelete(intPKOffenceId);
                         // StatusId 1 means success here and in every service result this class
                         // reads.
-                        if (objreturndbmlStatus.objdbmlStatus.StatusId == 1)
+                        if (objreturndbmlStatus.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                         {
                             objucButtonControl.EnableDisableActions("delete");
                             ClearAll();
@@ -1239,7 +1239,7 @@ namespace WnMModule.ViewModels
                             // objdbmlPKTable, and the full record is reloaded asynchronously.
                             // isBusy stays true until OffenceGetByOffenceIdCompleted clears it.
                             returndbmlOffence objreturndbmlOffence3 = Agent.OffenceInsert(objreturndbmlOffence);
-                            if (objreturndbmlOffence3.objdbmlStatus.StatusId == 1)
+                            if (objreturndbmlOffence3.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                             {
                                 IsAddHeader = IsEditHeader = false;
                                 AllowGridEdit = false;
@@ -1270,7 +1270,7 @@ namespace WnMModule.ViewModels
                             objreturndbmlOffence.objdbmlWorkFlowActivityView = objdbmlWorkFlowActivityView;
                             returndbmlOffence objreturndbmlOffence2 = Agent.OffenceEdit(objreturndbmlOffence);
 
-                            if (objreturndbmlOffence2 != null && objreturndbmlOffence2.objdbmlStatus.StatusId == 1)
+                            if (objreturndbmlOffence2 != null && objreturndbmlOffence2.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                             {
                                 objucButtonControl.EnableDisableActions("save");
                                 // The payload just sent becomes the current record. The local
@@ -1901,7 +1901,7 @@ namespace WnMModule.ViewModels
             try
             {
                 returndbmlOffence objreturndbmlOffence = e.Result;
-                if (objreturndbmlOffence != null && objreturndbmlOffence.objdbmlStatus.StatusId == 1)
+                if (objreturndbmlOffence != null && objreturndbmlOffence.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     // Rights for the loaded record's stage are fetched with a blocking call before
                     // SetSearchedDocument runs, because that method reads them to enable
@@ -1910,7 +1910,7 @@ namespace WnMModule.ViewModels
                     this.objreturndbmlOffence = objreturndbmlOffence;
                     objucButtonControl.EnableDisableActionsPageLoad(intBusinessProcessId, this.objreturndbmlOffence.objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId);
                     returndbmlBPWFElementLinkView objdbmlBPWFElementLinkView = Agent.ElementsRightsViewGetByBPIdWorkFlowIdOfficeIdUserId(intBusinessProcessId, this.objreturndbmlOffence.objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId);
-                    if (objdbmlBPWFElementLinkView != null && objdbmlBPWFElementLinkView.objdbmlStatus.StatusId == 1)
+                    if (objdbmlBPWFElementLinkView != null && objdbmlBPWFElementLinkView.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                     {
                         this.objdbmlBPWFElementLinkView = objdbmlBPWFElementLinkView.objdbmlBPWFElementLinkView;
                     }
@@ -1941,7 +1941,7 @@ namespace WnMModule.ViewModels
             try
             {
                 returndbmlMastersCollection objreturndbmlBusinessProcessLink = e.Result;
-                if (objreturndbmlBusinessProcessLink != null && objreturndbmlBusinessProcessLink.objdbmlStatus.StatusId == 1)
+                if (objreturndbmlBusinessProcessLink != null && objreturndbmlBusinessProcessLink.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     objdbmlOffenceTypeList = objreturndbmlBusinessProcessLink.objdbmlMastersCollection;
 
@@ -1965,7 +1965,7 @@ namespace WnMModule.ViewModels
             try
             {
                 returndbmlDocTypeDocTypeLinkView objreturndbmlDocTypeDocTypeLinkView = e.Result;
-                if (objreturndbmlDocTypeDocTypeLinkView.objdbmlStatus.StatusId == 1)
+                if (objreturndbmlDocTypeDocTypeLinkView.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     objdbmlDocumentTypeLinkGetByBusinessProcessIdList = objreturndbmlDocTypeDocTypeLinkView.objdbmlDocTypeDocTypeLinkView;
                 }
@@ -1987,7 +1987,7 @@ namespace WnMModule.ViewModels
             try
             {
                 returndbmlWorkFlow objreturndbmlWorkFlow = e.Result;
-                if (objreturndbmlWorkFlow != null && objreturndbmlWorkFlow.objdbmlStatus.StatusId == 1)
+                if (objreturndbmlWorkFlow != null && objreturndbmlWorkFlow.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     objdbmlWorkFlow = objreturndbmlWorkFlow.objdbmlWorkFlow;
                     if (objreturndbmlWorkFlow.objdbmlWorkFlow != null && objreturndbmlWorkFlow.objdbmlWorkFlow.Count > 0)
@@ -1998,7 +1998,7 @@ namespace WnMModule.ViewModels
                         int intWorkFlowId = objreturndbmlWorkFlow.objdbmlWorkFlow.Where(lstRow => lstRow.Sequence == objreturndbmlWorkFlow.objdbmlWorkFlow.Min(itm => itm.Sequence)).FirstOrDefault().WorkFlowId;
                         returndbmlBPWFElementLinkView objdbmlBPWFElementLinkView = Agent.ElementsRightsViewGetByBPIdWorkFlowIdOfficeIdUserId(intBusinessProcessId, intWorkFlowId);
                         objucButtonControl.EnableDisableActionsPageLoad(intBusinessProcessId, intWorkFlowId);
-                        if (objdbmlBPWFElementLinkView != null && objdbmlBPWFElementLinkView.objdbmlStatus.StatusId == 1)
+                        if (objdbmlBPWFElementLinkView != null && objdbmlBPWFElementLinkView.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                         {
                             this.objdbmlBPWFElementLinkView = objdbmlBPWFElementLinkView.objdbmlBPWFElementLinkView;
                             objdbmlBPWFElementLinkViewForAdd = objdbmlBPWFElementLinkView.objdbmlBPWFElementLinkView;
@@ -2037,7 +2037,7 @@ namespace WnMModule.ViewModels
             try
             {
                 returndbmlWorkFlowActivity objreturndbmlWorkFlowActivity = e.Result;
-                if (objreturndbmlWorkFlowActivity != null && objreturndbmlWorkFlowActivity.objdbmlStatus.StatusId == 1)
+                if (objreturndbmlWorkFlowActivity != null && objreturndbmlWorkFlowActivity.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     // The returned activity replaces the current one. Rights and button states are
                     // refreshed for the new stage, and DisableControls ends any add or edit mode,
@@ -2106,7 +2106,7 @@ namespace WnMModule.ViewModels
             try
             {
                 returndbmlWorkFlowActivity objreturndbmlWorkFlowActivity = e.Result;
-                if (objreturndbmlWorkFlowActivity != null && objreturndbmlWorkFlowActivity.objdbmlStatus.StatusId == 1)
+                if (objreturndbmlWorkFlowActivity != null && objreturndbmlWorkFlowActivity.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     objdbmlWorkFlowActivityView = objreturndbmlWorkFlowActivity.objdbmlWorkFlowActivity;
                     objucButtonControl.EnableDisableActions("accept");
@@ -2437,7 +2437,7 @@ namespace WnMModule.ViewModels
         {
             int WFId = this.objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId;
             returndbmlBPWFElementLinkView objdbmlBPWFElementLinkView = Agent.ElementsRightsViewGetByBPIdWorkFlowIdOfficeIdUserId(intBusinessProcessId, WFId);
-            if (objdbmlBPWFElementLinkView != null && objdbmlBPWFElementLinkView.objdbmlStatus.StatusId == 1)
+            if (objdbmlBPWFElementLinkView != null && objdbmlBPWFElementLinkView.objdbmlStatus.StatusId == (int)EnumStatus.Success)
             {
                 this.objdbmlBPWFElementLinkView = objdbmlBPWFElementLinkView.objdbmlBPWFElementLinkView;
             }
