@@ -507,10 +507,9 @@ namespace WnMModule.ViewModels
                     commonStatic.MessageBoxInformation("Remark Required");
                     return;
                 }
-                ObservableCollection<dbmlWorkFlowActivityView> objdbmlWorkFlowActivityView = new ObservableCollection<dbmlWorkFlowActivityView>();
                 // This is the view model's own collection, not a copy. The fields set below change
                 // the live first row before it is sent.
-                objdbmlWorkFlowActivityView = this.objdbmlWorkFlowActivityView;
+                ObservableCollection<dbmlWorkFlowActivityView> objdbmlWorkFlowActivityView = this.objdbmlWorkFlowActivityView;
                 // Ids are zeroed and the change-status activity type is set because the row is
                 // passed to WorkFlowActivityInsert rather than to an edit call.
                 objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowActivityId = 0;
@@ -800,22 +799,19 @@ namespace WnMModule.ViewModels
             {
                 if (obj != null)
                 {
-                    GridControl sdGrid = new GridControl();
-                    sdGrid = obj as GridControl;
+                    GridControl grid = obj as GridControl;
                     Type type = obj.GetType();
                     // The check uses the exact type name, so a subclass of GridControl is ignored.
                     if (type.Name == "GridControl")
                     {
-                        if (sdGrid.Name == "grdOffenceSeach")
+                        if (grid.Name == "grdOffenceSeach")
                         {
                             // A data row is needed: handle 0 or above, with an OffenceId. Group
                             // rows and the new-item row have negative handles.
-                            if (sdGrid.View.FocusedRowHandle >= 0 && sdGrid.GetFocusedRowCellValue("OffenceId") != null)
+                            if (grid.View.FocusedRowHandle >= 0 && grid.GetFocusedRowCellValue("OffenceId") != null)
                             {
-                                var row = sdGrid.GetFocusedRow();
-                                dbmlOffenceSearchView objOffenceSearchView = new dbmlOffenceSearchView();
-
-                                objOffenceSearchView = (dbmlOffenceSearchView)objcwOffenceSearchView.grdOffenceSeach.GetFocusedRow();
+                                var row = grid.GetFocusedRow();
+                                dbmlOffenceSearchView objOffenceSearchView = (dbmlOffenceSearchView)objcwOffenceSearchView.grdOffenceSeach.GetFocusedRow();
 
                                 if (objOffenceSearchView != null)
                                 {
@@ -1130,10 +1126,10 @@ namespace WnMModule.ViewModels
                 // Editing needs the header element among the rights of the current stage.
                 if (objdbmlBPWFElementLinkView.Where(itm => itm.ElementId == CommonHardCodeFunctions.GetCompoundingOffenceHeaderElementId()).ToList().Count > 0)
                 {
-                    var WF = objdbmlWorkFlow.Where(itm => itm.WorkFlowId == objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId).FirstOrDefault();
+                    var objCurrentWorkFlow = objdbmlWorkFlow.Where(itm => itm.WorkFlowId == objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId).FirstOrDefault();
                     // At an inspection-type stage the command returns without a message. The
                     // current activity's stage must be in objdbmlWorkFlow.
-                    if (WF.PropertyId == CommonHardCodeFunctions.GetInspectionWorkFlowTypeId())//Inspection
+                    if (objCurrentWorkFlow.PropertyId == CommonHardCodeFunctions.GetInspectionWorkFlowTypeId())//Inspection
                     {
                         return;
                     }
@@ -1173,7 +1169,7 @@ namespace WnMModule.ViewModels
                         returndbmlStatus objreturndbmlStatus = Agent.OffenceDelete(intPKOffenceId);
                         // StatusId 1 means success here and in every service result this class
                         // reads.
-                        if (objreturndbmlStatus.objdbmlStatus.StatusId == 1)
+                        if (objreturndbmlStatus.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                         {
                             objucButtonControl.EnableDisableActions("delete");
                             ClearAll();
@@ -1243,7 +1239,7 @@ namespace WnMModule.ViewModels
                             // objdbmlPKTable, and the full record is reloaded asynchronously.
                             // isBusy stays true until OffenceGetByOffenceIdCompleted clears it.
                             returndbmlOffence objreturndbmlOffence3 = Agent.OffenceInsert(objreturndbmlOffence);
-                            if (objreturndbmlOffence3.objdbmlStatus.StatusId == 1)
+                            if (objreturndbmlOffence3.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                             {
                                 IsAddHeader = IsEditHeader = false;
                                 AllowGridEdit = false;
@@ -1274,7 +1270,7 @@ namespace WnMModule.ViewModels
                             objreturndbmlOffence.objdbmlWorkFlowActivityView = objdbmlWorkFlowActivityView;
                             returndbmlOffence objreturndbmlOffence2 = Agent.OffenceEdit(objreturndbmlOffence);
 
-                            if (objreturndbmlOffence2 != null && objreturndbmlOffence2.objdbmlStatus.StatusId == 1)
+                            if (objreturndbmlOffence2 != null && objreturndbmlOffence2.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                             {
                                 objucButtonControl.EnableDisableActions("save");
                                 // The payload just sent becomes the current record. The local
@@ -1667,8 +1663,7 @@ namespace WnMModule.ViewModels
                 }
                 if (propGrd != null)
                 {
-                    dbmlOffenceDetail objdbmlOffenceDetail = new dbmlOffenceDetail();
-                    objdbmlOffenceDetail = (dbmlOffenceDetail)obj.Row;
+                    dbmlOffenceDetail objdbmlOffenceDetail = (dbmlOffenceDetail)obj.Row;
                     if (objdbmlOffenceDetail != null)
                     {
 
@@ -1906,7 +1901,7 @@ namespace WnMModule.ViewModels
             try
             {
                 returndbmlOffence objreturndbmlOffence = e.Result;
-                if (objreturndbmlOffence != null && objreturndbmlOffence.objdbmlStatus.StatusId == 1)
+                if (objreturndbmlOffence != null && objreturndbmlOffence.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     // Rights for the loaded record's stage are fetched with a blocking call before
                     // SetSearchedDocument runs, because that method reads them to enable
@@ -1915,7 +1910,7 @@ namespace WnMModule.ViewModels
                     this.objreturndbmlOffence = objreturndbmlOffence;
                     objucButtonControl.EnableDisableActionsPageLoad(intBusinessProcessId, this.objreturndbmlOffence.objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId);
                     returndbmlBPWFElementLinkView objdbmlBPWFElementLinkView = Agent.ElementsRightsViewGetByBPIdWorkFlowIdOfficeIdUserId(intBusinessProcessId, this.objreturndbmlOffence.objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId);
-                    if (objdbmlBPWFElementLinkView != null && objdbmlBPWFElementLinkView.objdbmlStatus.StatusId == 1)
+                    if (objdbmlBPWFElementLinkView != null && objdbmlBPWFElementLinkView.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                     {
                         this.objdbmlBPWFElementLinkView = objdbmlBPWFElementLinkView.objdbmlBPWFElementLinkView;
                     }
@@ -1946,7 +1941,7 @@ namespace WnMModule.ViewModels
             try
             {
                 returndbmlMastersCollection objreturndbmlBusinessProcessLink = e.Result;
-                if (objreturndbmlBusinessProcessLink != null && objreturndbmlBusinessProcessLink.objdbmlStatus.StatusId == 1)
+                if (objreturndbmlBusinessProcessLink != null && objreturndbmlBusinessProcessLink.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     objdbmlOffenceTypeList = objreturndbmlBusinessProcessLink.objdbmlMastersCollection;
 
@@ -1970,7 +1965,7 @@ namespace WnMModule.ViewModels
             try
             {
                 returndbmlDocTypeDocTypeLinkView objreturndbmlDocTypeDocTypeLinkView = e.Result;
-                if (objreturndbmlDocTypeDocTypeLinkView.objdbmlStatus.StatusId == 1)
+                if (objreturndbmlDocTypeDocTypeLinkView.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     objdbmlDocumentTypeLinkGetByBusinessProcessIdList = objreturndbmlDocTypeDocTypeLinkView.objdbmlDocTypeDocTypeLinkView;
                 }
@@ -1992,7 +1987,7 @@ namespace WnMModule.ViewModels
             try
             {
                 returndbmlWorkFlow objreturndbmlWorkFlow = e.Result;
-                if (objreturndbmlWorkFlow != null && objreturndbmlWorkFlow.objdbmlStatus.StatusId == 1)
+                if (objreturndbmlWorkFlow != null && objreturndbmlWorkFlow.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     objdbmlWorkFlow = objreturndbmlWorkFlow.objdbmlWorkFlow;
                     if (objreturndbmlWorkFlow.objdbmlWorkFlow != null && objreturndbmlWorkFlow.objdbmlWorkFlow.Count > 0)
@@ -2003,7 +1998,7 @@ namespace WnMModule.ViewModels
                         int intWorkFlowId = objreturndbmlWorkFlow.objdbmlWorkFlow.Where(lstRow => lstRow.Sequence == objreturndbmlWorkFlow.objdbmlWorkFlow.Min(itm => itm.Sequence)).FirstOrDefault().WorkFlowId;
                         returndbmlBPWFElementLinkView objdbmlBPWFElementLinkView = Agent.ElementsRightsViewGetByBPIdWorkFlowIdOfficeIdUserId(intBusinessProcessId, intWorkFlowId);
                         objucButtonControl.EnableDisableActionsPageLoad(intBusinessProcessId, intWorkFlowId);
-                        if (objdbmlBPWFElementLinkView != null && objdbmlBPWFElementLinkView.objdbmlStatus.StatusId == 1)
+                        if (objdbmlBPWFElementLinkView != null && objdbmlBPWFElementLinkView.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                         {
                             this.objdbmlBPWFElementLinkView = objdbmlBPWFElementLinkView.objdbmlBPWFElementLinkView;
                             objdbmlBPWFElementLinkViewForAdd = objdbmlBPWFElementLinkView.objdbmlBPWFElementLinkView;
@@ -2042,7 +2037,7 @@ namespace WnMModule.ViewModels
             try
             {
                 returndbmlWorkFlowActivity objreturndbmlWorkFlowActivity = e.Result;
-                if (objreturndbmlWorkFlowActivity != null && objreturndbmlWorkFlowActivity.objdbmlStatus.StatusId == 1)
+                if (objreturndbmlWorkFlowActivity != null && objreturndbmlWorkFlowActivity.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     // The returned activity replaces the current one. Rights and button states are
                     // refreshed for the new stage, and DisableControls ends any add or edit mode,
@@ -2111,7 +2106,7 @@ namespace WnMModule.ViewModels
             try
             {
                 returndbmlWorkFlowActivity objreturndbmlWorkFlowActivity = e.Result;
-                if (objreturndbmlWorkFlowActivity != null && objreturndbmlWorkFlowActivity.objdbmlStatus.StatusId == 1)
+                if (objreturndbmlWorkFlowActivity != null && objreturndbmlWorkFlowActivity.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     objdbmlWorkFlowActivityView = objreturndbmlWorkFlowActivity.objdbmlWorkFlowActivity;
                     objucButtonControl.EnableDisableActions("accept");
@@ -2442,7 +2437,7 @@ namespace WnMModule.ViewModels
         {
             int WFId = this.objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId;
             returndbmlBPWFElementLinkView objdbmlBPWFElementLinkView = Agent.ElementsRightsViewGetByBPIdWorkFlowIdOfficeIdUserId(intBusinessProcessId, WFId);
-            if (objdbmlBPWFElementLinkView != null && objdbmlBPWFElementLinkView.objdbmlStatus.StatusId == 1)
+            if (objdbmlBPWFElementLinkView != null && objdbmlBPWFElementLinkView.objdbmlStatus.StatusId == (int)EnumStatus.Success)
             {
                 this.objdbmlBPWFElementLinkView = objdbmlBPWFElementLinkView.objdbmlBPWFElementLinkView;
             }
@@ -2498,15 +2493,15 @@ namespace WnMModule.ViewModels
 
         public bool IsNavigationTarget(NavigationContext navigationContext)
         {
-            bool IsTargetReachedSuccessfully = false;
-            string strid = navigationContext.Parameters["BusinessProcessId"];
+            bool blnIsNavigationTarget = false;
+            string strBusinessProcessId = navigationContext.Parameters["BusinessProcessId"];
             // The same instance is reused when the BusinessProcessId matches. Convert.ToInt32
             // turns a null string into 0.
-            if (CurrentItem != null && CurrentItem.BusinessProcessId == Convert.ToInt32(strid))
+            if (CurrentItem != null && CurrentItem.BusinessProcessId == Convert.ToInt32(strBusinessProcessId))
             {
-                IsTargetReachedSuccessfully = true;
+                blnIsNavigationTarget = true;
             }
-            return IsTargetReachedSuccessfully;
+            return blnIsNavigationTarget;
         }
 
         public void OnNavigatedFrom(NavigationContext navigationContext)
@@ -2516,12 +2511,12 @@ namespace WnMModule.ViewModels
 
         public void OnNavigatedTo(NavigationContext navigationContext)
         {
-            string sid = navigationContext.Parameters["BusinessProcessId"];
+            string strBusinessProcessId = navigationContext.Parameters["BusinessProcessId"];
             int intid;
-            if (!string.IsNullOrEmpty(sid))
+            if (!string.IsNullOrEmpty(strBusinessProcessId))
             {
                 // A failed parse leaves the id at 0.
-                Int32.TryParse(sid, out intid);
+                Int32.TryParse(strBusinessProcessId, out intid);
                 intBusinessProcessId = intid;
 
 
@@ -2530,7 +2525,7 @@ namespace WnMModule.ViewModels
                 // exists.
                 intNavOffenceId = string.IsNullOrEmpty(navigationContext.Parameters["DocId"]) ? 0 : Convert.ToInt32(navigationContext.Parameters["DocId"]);
                 //Page Heading
-                this.CurrentItem = commonStatic.dbmlBusinessProcessList.FirstOrDefault(item => item.BusinessProcessId == Convert.ToInt32(sid));
+                this.CurrentItem = commonStatic.dbmlBusinessProcessList.FirstOrDefault(item => item.BusinessProcessId == Convert.ToInt32(strBusinessProcessId));
                 base.RaisePropertyChanged("CurrentItem");
                 ViewTitle = Convert.ToString(navigationContext.Parameters["ViewTitleHin"]) + "  " + Convert.ToString(navigationContext.Parameters["ViewTitleEng"]);
                 // The parameter title is replaced whenever CurrentItem has a title. Both titles
