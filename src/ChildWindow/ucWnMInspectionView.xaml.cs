@@ -122,29 +122,29 @@ namespace WnMModule.ChildWindow
         /// The setter notifies the view, so assigning a new header refreshes every bound header
         /// field, GrandTotal included.
         /// </summary>
-        public dbmlWMHeader rowWMHeader { get { return (dbmlWMHeader)_rowWMHeader; } set { _rowWMHeader = (dbmlWMHeader)value; RaisePropertyChanged("rowWMHeader"); } }
+        public dbmlWMHeader rowWMHeader { get { return _rowWMHeader; } set { _rowWMHeader = value; RaisePropertyChanged("rowWMHeader"); } }
         /// <summary>
         /// The Global copies do not raise PropertyChanged, so assigning them never refreshes the
         /// view.
         /// </summary>
-        public dbmlWMHeader rowGlobalWMHeader { get { return (dbmlWMHeader)_rowGlobalWMHeader; } set { _rowGlobalWMHeader = (dbmlWMHeader)value; } }
+        public dbmlWMHeader rowGlobalWMHeader { get { return _rowGlobalWMHeader; } set { _rowGlobalWMHeader = value; } }
 
 
         dbmlWMHeader _rowWMHeader;
-        public dbmlWMHeader rowWMInspectionHeader { get { return (dbmlWMHeader)_rowWMInspectionHeader; } set { _rowWMInspectionHeader = (dbmlWMHeader)value; RaisePropertyChanged("rowWMInspectionHeader"); } }
+        public dbmlWMHeader rowWMInspectionHeader { get { return _rowWMInspectionHeader; } set { _rowWMInspectionHeader = value; RaisePropertyChanged("rowWMInspectionHeader"); } }
 
         dbmlWMHeader _rowWMInspectionHeader;
-        public ObservableCollection<dbmlWMInspection> listInspection { get { return (ObservableCollection<dbmlWMInspection>)_listInspection; } set { _listInspection = (ObservableCollection<dbmlWMInspection>)value; RaisePropertyChanged("listInspection"); } }
+        public ObservableCollection<dbmlWMInspection> listInspection { get { return _listInspection; } set { _listInspection = value; RaisePropertyChanged("listInspection"); } }
 
         ObservableCollection<dbmlWMInspection> _listInspection;
-        public ObservableCollection<dbmlWMInspection> listGlobalInspection { get { return (ObservableCollection<dbmlWMInspection>)_listGlobalInspection; } set { _listGlobalInspection = (ObservableCollection<dbmlWMInspection>)value; } }
+        public ObservableCollection<dbmlWMInspection> listGlobalInspection { get { return _listGlobalInspection; } set { _listGlobalInspection = value; } }
 
 
         ObservableCollection<dbmlWMInspection> _listGlobalInspection;
-        public dbmlWMInspection rowWMInspection { get { return (dbmlWMInspection)_rowWMInspection; } set { _rowWMInspection = (dbmlWMInspection)value; RaisePropertyChanged("rowWMInspection"); } }
+        public dbmlWMInspection rowWMInspection { get { return _rowWMInspection; } set { _rowWMInspection = value; RaisePropertyChanged("rowWMInspection"); } }
 
         dbmlWMInspection _rowWMInspection;
-        public dbmlWMInspection rowGlobalWMInspection { get { return (dbmlWMInspection)_rowGlobalWMInspection; } set { _rowGlobalWMInspection = (dbmlWMInspection)value; } }
+        public dbmlWMInspection rowGlobalWMInspection { get { return _rowGlobalWMInspection; } set { _rowGlobalWMInspection = value; } }
 
         dbmlWMInspection _rowGlobalWMInspection;
 
@@ -153,33 +153,33 @@ namespace WnMModule.ChildWindow
         public ObservableCollection<dbmlWorkFlowActivityView> objdbmlWorkFlowActivityView
         {
             get { return _objdbmlWorkFlowActivityView; }
-            set { _objdbmlWorkFlowActivityView = (ObservableCollection<dbmlWorkFlowActivityView>)value; }
+            set { _objdbmlWorkFlowActivityView = value; }
         }
 
         ObservableCollection<dbmlWorkFlowActivityView> _objdbmlWorkFlowActivityView;
-        public DataServiceContext DSClient { get { return (DataServiceContext)_DSClient; } set { _DSClient = (DataServiceContext)value; } }
+        public DataServiceContext DSClient { get { return _DSClient; } set { _DSClient = value; } }
 
         DataServiceContext _DSClient;
-        public DataServiceQuery DSEmployee { get { return (DataServiceQuery)_DSEmployee; } set { _DSEmployee = (DataServiceQuery)value; } }
+        public DataServiceQuery DSEmployee { get { return _DSEmployee; } set { _DSEmployee = value; } }
 
         DataServiceQuery _DSEmployee;
-        public DataServiceQuery DSRepair { get { return (DataServiceQuery)_DSRepair; } set { _DSRepair = (DataServiceQuery)value; } }
+        public DataServiceQuery DSRepair { get { return _DSRepair; } set { _DSRepair = value; } }
 
         DataServiceQuery _DSRepair;
-        public ObservableCollection<dbmlEquipementView> objdbmlEquipementViewList { get { return (ObservableCollection<dbmlEquipementView>)_objdbmlEquipementViewList; } set { _objdbmlEquipementViewList = (ObservableCollection<dbmlEquipementView>)value; RaisePropertyChanged("objdbmlEquipementViewList"); } }
-        public bool AllowGridEdit { get { return (bool)_AllowGridEdit; } set { _AllowGridEdit = (bool)value; RaisePropertyChanged("AllowGridEdit"); } }
+        public ObservableCollection<dbmlEquipementView> objdbmlEquipementViewList { get { return _objdbmlEquipementViewList; } set { _objdbmlEquipementViewList = value; RaisePropertyChanged("objdbmlEquipementViewList"); } }
+        public bool AllowGridEdit { get { return _AllowGridEdit; } set { _AllowGridEdit = value; RaisePropertyChanged("AllowGridEdit"); } }
 
         /// <summary>
         /// intRowHandle raises no change notification and is read only from code.
         /// </summary>
-        public int intRowHandle { get { return (int)_intRowHandle; } set { _intRowHandle = (int)value; } }
-        GridControl propGrd { get { return (GridControl)_Propgrd; } set { _Propgrd = (GridControl)value; } }
+        public int intRowHandle { get { return _intRowHandle; } set { _intRowHandle = value; } }
+        GridControl propGrd { get { return _Propgrd; } set { _Propgrd = value; } }
 
         bool _EnableControl = false;
-        public bool EnableControl { get { return (bool)_EnableControl; } set { _EnableControl = (bool)value; RaisePropertyChanged("EnableControl"); } }
-        public bool IsEnabledBtnEditInspection { get { return (bool)_IsEnabledBtnEditInspection; } set { _IsEnabledBtnEditInspection = (bool)value; RaisePropertyChanged("IsEnabledBtnEditInspection"); } }
-        public bool IsEnabledBtnSaveInspection { get { return (bool)_IsEnabledBtnSaveInspection; } set { _IsEnabledBtnSaveInspection = (bool)value; RaisePropertyChanged("IsEnabledBtnSaveInspection"); } }
-        public bool IsEnabledBtnCancelInspection { get { return (bool)_IsEnabledBtnCancelInspection; } set { _IsEnabledBtnCancelInspection = (bool)value; RaisePropertyChanged("IsEnabledBtnCancelInspection"); } }
+        public bool EnableControl { get { return _EnableControl; } set { _EnableControl = value; RaisePropertyChanged("EnableControl"); } }
+        public bool IsEnabledBtnEditInspection { get { return _IsEnabledBtnEditInspection; } set { _IsEnabledBtnEditInspection = value; RaisePropertyChanged("IsEnabledBtnEditInspection"); } }
+        public bool IsEnabledBtnSaveInspection { get { return _IsEnabledBtnSaveInspection; } set { _IsEnabledBtnSaveInspection = value; RaisePropertyChanged("IsEnabledBtnSaveInspection"); } }
+        public bool IsEnabledBtnCancelInspection { get { return _IsEnabledBtnCancelInspection; } set { _IsEnabledBtnCancelInspection = value; RaisePropertyChanged("IsEnabledBtnCancelInspection"); } }
 
         /// <summary>
         /// Setting this property never enables Save or Cancel. True enables only the Edit button
@@ -188,10 +188,10 @@ namespace WnMModule.ChildWindow
         /// </summary>
         public bool IsEnabledEdit
         {
-            get { return (bool)_IsEnabledEdit; }
+            get { return _IsEnabledEdit; }
             set
             {
-                _IsEnabledEdit = (bool)value;
+                _IsEnabledEdit = value;
                 if (_IsEnabledEdit == true)
                 {
                     EnableDisableInspectionButtonControl(true, false, false);
@@ -205,43 +205,43 @@ namespace WnMModule.ChildWindow
             }
         }
         
-        public bool IsVisibleNozelNo { get { return (bool)_IsVisibleNozelNo; } set { _IsVisibleNozelNo = (bool)value; RaisePropertyChanged("IsVisibleNozelNo"); } }
-        public bool IsVisibleNewOldFlag { get { return (bool)_IsVisibleNewOldFlag; } set { _IsVisibleNewOldFlag = (bool)value; RaisePropertyChanged("IsVisibleNewOldFlag"); } }
-        public bool IsVisibleDestroy { get { return (bool)_IsVisibleDestroy; } set { _IsVisibleDestroy = (bool)value; RaisePropertyChanged("IsVisibleDestroy"); } }
-        public bool IsVisibleRenew { get { return (bool)_IsVisibleRenew; } set { _IsVisibleRenew = (bool)value; RaisePropertyChanged("IsVisibleRenew"); } }
-        public bool IsVisibleDenominationEquipId { get { return (bool)_IsVisibleDenominationEquipId; } set { _IsVisibleDenominationEquipId = (bool)value; RaisePropertyChanged("IsVisibleDenominationEquipId"); } }
-        public bool IsVisibleRegistrationNo { get { return (bool)_IsVisibleRegistrationNo; } set { _IsVisibleRegistrationNo = (bool)value; RaisePropertyChanged("IsVisibleRegistrationNo"); } }
-        public bool IsVisibleMeterNo { get { return (bool)_IsVisibleMeterNo; } set { _IsVisibleMeterNo = (bool)value; RaisePropertyChanged("IsVisibleMeterNo"); } }
-        public bool IsVisibleAreaPermit { get { return (bool)_IsVisibleAreaPermit; } set { _IsVisibleAreaPermit = (bool)value; RaisePropertyChanged("IsVisibleAreaPermit"); } }
-        public bool IsVisibleClass { get { return (bool)_IsVisibleClass; } set { _IsVisibleClass = (bool)value; RaisePropertyChanged("IsVisibleClass"); } }
-        public bool IsVisibleMake { get { return (bool)_IsVisibleMake; } set { _IsVisibleMake = (bool)value; RaisePropertyChanged("IsVisibleMake"); } }
-        public bool IsVisibleSerialNo { get { return (bool)_IsVisibleSerialNo; } set { _IsVisibleSerialNo = (bool)value; RaisePropertyChanged("IsVisibleSerialNo"); } }
-        public bool IsVisibleCapacity { get { return (bool)_IsVisibleCapacity; } set { _IsVisibleCapacity = (bool)value; RaisePropertyChanged("IsVisibleCapacity"); } }
-        public bool IsVisibleNos { get { return (bool)_IsVisibleNos; } set { _IsVisibleNos = (bool)value; RaisePropertyChanged("IsVisibleNos"); } }
-        public bool IsVisibleType { get { return (bool)_IsVisibleType; } set { _IsVisibleType = (bool)value; RaisePropertyChanged("IsVisibleType"); } }
-        public bool IsVisibleFlowRate { get { return (bool)_IsVisibleFlowRate; } set { _IsVisibleFlowRate = (bool)value; RaisePropertyChanged("IsVisibleFlowRate"); } }
-        public bool IsVisibleDispensingUnitNo { get { return (bool)_IsVisibleDispensingUnitNo; } set { _IsVisibleDispensingUnitNo = (bool)value; RaisePropertyChanged("IsVisibleDispensingUnitNo"); } }
-        public bool IsVisibleItemDispensed { get { return (bool)_IsVisibleItemDispensed; } set { _IsVisibleItemDispensed = (bool)value; RaisePropertyChanged("IsVisibleItemDispensed"); } }
-        public bool IsVisibleRate { get { return (bool)_IsVisibleRate; } set { _IsVisibleRate = (bool)value; RaisePropertyChanged("IsVisibleRate"); } }
-        public bool IsVisibleQuantity { get { return (bool)_IsVisibleQuantity; } set { _IsVisibleQuantity = (bool)value; RaisePropertyChanged("IsVisibleQuantity"); } }
-        public bool IsVisibleAmount { get { return (bool)_IsVisibleAmount; } set { _IsVisibleAmount = (bool)value; RaisePropertyChanged("IsVisibleAmount"); } }
-        public bool IsVisibleValidPeriod { get { return (bool)_IsVisibleValidPeriod; } set { _IsVisibleValidPeriod = (bool)value; RaisePropertyChanged("IsVisibleValidPeriod"); } }
-        public bool IsVisibleRemark { get { return (bool)_IsVisibleRemark; } set { _IsVisibleRemark = (bool)value; RaisePropertyChanged("IsVisibleRemark"); } }
-        public bool IsVisibleCompartmentNo { get { return (bool)_IsVisibleCompartmentNo; } set { _IsVisibleCompartmentNo = (bool)value; RaisePropertyChanged("IsVisibleCompartmentNo"); } }
-        public bool IsVisibleCompartmentCapacity { get { return (bool)_IsVisibleCompartmentCapacity; } set { _IsVisibleCompartmentCapacity = (bool)value; RaisePropertyChanged("IsVisibleCompartmentCapacity"); } }
-        public bool IsVisibleProofLine { get { return (bool)_IsVisibleProofLine; } set { _IsVisibleProofLine = (bool)value; RaisePropertyChanged("IsVisibleProofLine"); } }
-        public bool IsVisibleDipLine { get { return (bool)_IsVisibleDipLine; } set { _IsVisibleDipLine = (bool)value; RaisePropertyChanged("IsVisibleDipLine"); } }
-        public bool IsVisibleDipPipeHeight { get { return (bool)_IsVisibleDipPipeHeight; } set { _IsVisibleDipPipeHeight = (bool)value; RaisePropertyChanged("IsVisibleDipPipeHeight"); } }
-        public bool IsVisibleDatumPlateHeight { get { return (bool)_IsVisibleDatumPlateHeight; } set { _IsVisibleDatumPlateHeight = (bool)value; RaisePropertyChanged("IsVisibleDatumPlateHeight"); } }
-        public bool IsVisibleDeadStock { get { return (bool)_IsVisibleDeadStock; } set { _IsVisibleDeadStock = (bool)value; RaisePropertyChanged("IsVisibleDeadStock"); } }
-        public bool IsVisibleTankNo { get { return (bool)_IsVisibleTankNo; } set { _IsVisibleTankNo = (bool)value; RaisePropertyChanged("IsVisibleTankNo"); } }
-        public bool IsVisibleInternerDiameter { get { return (bool)_IsVisibleInternerDiameter; } set { _IsVisibleInternerDiameter = (bool)value; RaisePropertyChanged("IsVisibleInternerDiameter"); } }
-        public bool IsVisibleHeightOfTank { get { return (bool)_IsVisibleHeightOfTank; } set { _IsVisibleHeightOfTank = (bool)value; RaisePropertyChanged("IsVisibleHeightOfTank"); } }
-        public bool IsVisibleDipRefoint { get { return (bool)_IsVisibleDipRefoint; } set { _IsVisibleDipRefoint = (bool)value; RaisePropertyChanged("IsVisibleDipRefoint"); } }
-        public bool IsVisibleMethodofCalibration { get { return (bool)_IsVisibleMethodofCalibration; } set { _IsVisibleMethodofCalibration = (bool)value; RaisePropertyChanged("IsVisibleMethodofCalibration"); } }
-        public bool IsVisibleTankContent { get { return (bool)_IsVisibleTankContent; } set { _IsVisibleTankContent = (bool)value; RaisePropertyChanged("IsVisibleTankContent"); } }
+        public bool IsVisibleNozelNo { get { return _IsVisibleNozelNo; } set { _IsVisibleNozelNo = value; RaisePropertyChanged("IsVisibleNozelNo"); } }
+        public bool IsVisibleNewOldFlag { get { return _IsVisibleNewOldFlag; } set { _IsVisibleNewOldFlag = value; RaisePropertyChanged("IsVisibleNewOldFlag"); } }
+        public bool IsVisibleDestroy { get { return _IsVisibleDestroy; } set { _IsVisibleDestroy = value; RaisePropertyChanged("IsVisibleDestroy"); } }
+        public bool IsVisibleRenew { get { return _IsVisibleRenew; } set { _IsVisibleRenew = value; RaisePropertyChanged("IsVisibleRenew"); } }
+        public bool IsVisibleDenominationEquipId { get { return _IsVisibleDenominationEquipId; } set { _IsVisibleDenominationEquipId = value; RaisePropertyChanged("IsVisibleDenominationEquipId"); } }
+        public bool IsVisibleRegistrationNo { get { return _IsVisibleRegistrationNo; } set { _IsVisibleRegistrationNo = value; RaisePropertyChanged("IsVisibleRegistrationNo"); } }
+        public bool IsVisibleMeterNo { get { return _IsVisibleMeterNo; } set { _IsVisibleMeterNo = value; RaisePropertyChanged("IsVisibleMeterNo"); } }
+        public bool IsVisibleAreaPermit { get { return _IsVisibleAreaPermit; } set { _IsVisibleAreaPermit = value; RaisePropertyChanged("IsVisibleAreaPermit"); } }
+        public bool IsVisibleClass { get { return _IsVisibleClass; } set { _IsVisibleClass = value; RaisePropertyChanged("IsVisibleClass"); } }
+        public bool IsVisibleMake { get { return _IsVisibleMake; } set { _IsVisibleMake = value; RaisePropertyChanged("IsVisibleMake"); } }
+        public bool IsVisibleSerialNo { get { return _IsVisibleSerialNo; } set { _IsVisibleSerialNo = value; RaisePropertyChanged("IsVisibleSerialNo"); } }
+        public bool IsVisibleCapacity { get { return _IsVisibleCapacity; } set { _IsVisibleCapacity = value; RaisePropertyChanged("IsVisibleCapacity"); } }
+        public bool IsVisibleNos { get { return _IsVisibleNos; } set { _IsVisibleNos = value; RaisePropertyChanged("IsVisibleNos"); } }
+        public bool IsVisibleType { get { return _IsVisibleType; } set { _IsVisibleType = value; RaisePropertyChanged("IsVisibleType"); } }
+        public bool IsVisibleFlowRate { get { return _IsVisibleFlowRate; } set { _IsVisibleFlowRate = value; RaisePropertyChanged("IsVisibleFlowRate"); } }
+        public bool IsVisibleDispensingUnitNo { get { return _IsVisibleDispensingUnitNo; } set { _IsVisibleDispensingUnitNo = value; RaisePropertyChanged("IsVisibleDispensingUnitNo"); } }
+        public bool IsVisibleItemDispensed { get { return _IsVisibleItemDispensed; } set { _IsVisibleItemDispensed = value; RaisePropertyChanged("IsVisibleItemDispensed"); } }
+        public bool IsVisibleRate { get { return _IsVisibleRate; } set { _IsVisibleRate = value; RaisePropertyChanged("IsVisibleRate"); } }
+        public bool IsVisibleQuantity { get { return _IsVisibleQuantity; } set { _IsVisibleQuantity = value; RaisePropertyChanged("IsVisibleQuantity"); } }
+        public bool IsVisibleAmount { get { return _IsVisibleAmount; } set { _IsVisibleAmount = value; RaisePropertyChanged("IsVisibleAmount"); } }
+        public bool IsVisibleValidPeriod { get { return _IsVisibleValidPeriod; } set { _IsVisibleValidPeriod = value; RaisePropertyChanged("IsVisibleValidPeriod"); } }
+        public bool IsVisibleRemark { get { return _IsVisibleRemark; } set { _IsVisibleRemark = value; RaisePropertyChanged("IsVisibleRemark"); } }
+        public bool IsVisibleCompartmentNo { get { return _IsVisibleCompartmentNo; } set { _IsVisibleCompartmentNo = value; RaisePropertyChanged("IsVisibleCompartmentNo"); } }
+        public bool IsVisibleCompartmentCapacity { get { return _IsVisibleCompartmentCapacity; } set { _IsVisibleCompartmentCapacity = value; RaisePropertyChanged("IsVisibleCompartmentCapacity"); } }
+        public bool IsVisibleProofLine { get { return _IsVisibleProofLine; } set { _IsVisibleProofLine = value; RaisePropertyChanged("IsVisibleProofLine"); } }
+        public bool IsVisibleDipLine { get { return _IsVisibleDipLine; } set { _IsVisibleDipLine = value; RaisePropertyChanged("IsVisibleDipLine"); } }
+        public bool IsVisibleDipPipeHeight { get { return _IsVisibleDipPipeHeight; } set { _IsVisibleDipPipeHeight = value; RaisePropertyChanged("IsVisibleDipPipeHeight"); } }
+        public bool IsVisibleDatumPlateHeight { get { return _IsVisibleDatumPlateHeight; } set { _IsVisibleDatumPlateHeight = value; RaisePropertyChanged("IsVisibleDatumPlateHeight"); } }
+        public bool IsVisibleDeadStock { get { return _IsVisibleDeadStock; } set { _IsVisibleDeadStock = value; RaisePropertyChanged("IsVisibleDeadStock"); } }
+        public bool IsVisibleTankNo { get { return _IsVisibleTankNo; } set { _IsVisibleTankNo = value; RaisePropertyChanged("IsVisibleTankNo"); } }
+        public bool IsVisibleInternerDiameter { get { return _IsVisibleInternerDiameter; } set { _IsVisibleInternerDiameter = value; RaisePropertyChanged("IsVisibleInternerDiameter"); } }
+        public bool IsVisibleHeightOfTank { get { return _IsVisibleHeightOfTank; } set { _IsVisibleHeightOfTank = value; RaisePropertyChanged("IsVisibleHeightOfTank"); } }
+        public bool IsVisibleDipRefoint { get { return _IsVisibleDipRefoint; } set { _IsVisibleDipRefoint = value; RaisePropertyChanged("IsVisibleDipRefoint"); } }
+        public bool IsVisibleMethodofCalibration { get { return _IsVisibleMethodofCalibration; } set { _IsVisibleMethodofCalibration = value; RaisePropertyChanged("IsVisibleMethodofCalibration"); } }
+        public bool IsVisibleTankContent { get { return _IsVisibleTankContent; } set { _IsVisibleTankContent = value; RaisePropertyChanged("IsVisibleTankContent"); } }
 
-        public string txtRitchTxtEdit { get { return (string)_txtRitchTxtEdit; } set { _txtRitchTxtEdit = (string)value; RaisePropertyChanged("txtRitchTxtEdit"); } }
+        public string txtRitchTxtEdit { get { return _txtRitchTxtEdit; } set { _txtRitchTxtEdit = value; RaisePropertyChanged("txtRitchTxtEdit"); } }
         #endregion
 
         #region Events
