@@ -393,12 +393,12 @@ namespace WnMModule.ChildWindow
                 {
                     if (commonStatic.MessageBoxConfirmation("Do You Want to Save") == MessageBoxResult.Yes)
                     {
-                        returndbmlWMHeader returnS = new returndbmlWMHeader();
-                        ObservableCollection<dbmlWMHeader> col = new ObservableCollection<dbmlWMHeader>();
+                        returndbmlWMHeader objreturndbmlWMHeader = new returndbmlWMHeader();
+                        ObservableCollection<dbmlWMHeader> listWMHeader = new ObservableCollection<dbmlWMHeader>();
                         ObservableCollection<dbmlWMInspection> listWMInspection = new ObservableCollection<dbmlWMInspection>();
 
 
-                        col.Add(rowWMHeader);
+                        listWMHeader.Add(rowWMHeader);
                         //Workflow object
                         objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowActivityId = 0;
                         objdbmlWorkFlowActivityView.FirstOrDefault().AuditId = 0;
@@ -407,7 +407,7 @@ namespace WnMModule.ChildWindow
                         objdbmlWorkFlowActivityView.FirstOrDefault().Active = true;
                         objdbmlWorkFlowActivityView.FirstOrDefault().UserId = SecurityInfoClient.UserId;
 
-                        returnS.objdbmlWorkFlowActivityView = objdbmlWorkFlowActivityView;
+                        objreturndbmlWMHeader.objdbmlWorkFlowActivityView = objdbmlWorkFlowActivityView;
                         // This mirrors the single-row versus list split in oncmdEdit. For 1192 and
                         // 1213 only rowWMInspection is sent, stamped with the server date and the
                         // current user for update, and for create only when it has no creation yet.
@@ -421,7 +421,7 @@ namespace WnMModule.ChildWindow
                             rowWMInspection.UpdateId = SecurityInfoClient.UserId;
                             
                             listWMInspection.Add(rowWMInspection);
-                            returnS.objdbmlWMInspection = listWMInspection;
+                            objreturndbmlWMHeader.objdbmlWMInspection = listWMInspection;
                         }
                         else
                         {
@@ -436,19 +436,19 @@ namespace WnMModule.ChildWindow
                                     dbmlobj.DenominationEquipId = 250;
                                 }
 
-                                returnS.objdbmlWMInspection = listInspection;
+                                objreturndbmlWMHeader.objdbmlWMInspection = listInspection;
                             }
                             else
                             {
-                                returnS.objdbmlWMInspection = listInspection;
+                                objreturndbmlWMHeader.objdbmlWMInspection = listInspection;
                             }
                         }
                         
-                        returnS.objdbmlWMHeader = col;
+                        objreturndbmlWMHeader.objdbmlWMHeader = listWMHeader;
 
                         // This is a synchronous service call, so the screen waits until the save
                         // returns.
-                        returndbmlWMHeader returndbmlWMHeaderobj = Agent.WMInspectionEditAll(returnS);
+                        returndbmlWMHeader returndbmlWMHeaderobj = Agent.WMInspectionEditAll(objreturndbmlWMHeader);
 
                         // StatusId 1 is the only value treated as success. Any other status shows
                         // its text as an error and leaves the screen in edit mode, so the user can

@@ -18,7 +18,7 @@ namespace WnMModule.ChildWindow
         /// </summary>
         private bool CheckValidate()
         {
-            bool chkFlag = true;
+            bool blnResult = true;
             string strMessage = string.Empty;
 
             try
@@ -155,7 +155,7 @@ namespace WnMModule.ChildWindow
                 // non-empty.
                 if (strMessage != null && strMessage != "")
                 {
-                    chkFlag = false;
+                    blnResult = false;
                     commonStatic.MessageBoxInformation(strMessage);
                 }
             }
@@ -163,10 +163,10 @@ namespace WnMModule.ChildWindow
             {
                 // Any exception during the checks counts as a failed validation, and its message
                 // is shown instead of the field list.
-                chkFlag = false;
+                blnResult = false;
                 commonStatic.MessageBoxInformation(ex.Message);
             }
-            return chkFlag;
+            return blnResult;
         }
     }
 }

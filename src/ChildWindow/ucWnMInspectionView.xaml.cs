@@ -258,15 +258,15 @@ namespace WnMModule.ChildWindow
         /// </summary>
         private void Grid_PreviewKeyDown(object sender, KeyEventArgs e)
         {
-            var c = e.OriginalSource as UIElement;
+            var originalSource = e.OriginalSource as UIElement;
             if (e.Key == Key.Return)
             {
                 // Enter is marked handled so the grid does not commit the row or move down, and
                 // focus moves to the next focusable element instead.
                 e.Handled = true;
                 // OriginalSource is cast with "as", so if Enter arrives from a source that is not
-                // a UIElement, c is null and this line throws.
-                c.MoveFocus(new TraversalRequest(FocusNavigationDirection.Next));
+                // a UIElement, originalSource is null and this line throws.
+                originalSource.MoveFocus(new TraversalRequest(FocusNavigationDirection.Next));
             }
         }
         #endregion
