@@ -28,99 +28,99 @@ namespace WnMModule.ChildWindow
         {
             switch (intBPId)
             {
-                case 1191:
-                case 1207:
-                    { Agent.EquipementViewGetByBPId(1191, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
-                case 1368:
-                case 1401:
-                    { Agent.EquipementViewGetByBPId(1368, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
-                case 1369:
-                case 1402:
-                    { Agent.EquipementViewGetByBPId(1369, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
-                case 1370:
-                case 1403:
-                    { Agent.EquipementViewGetByBPId(1370, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
-                case 1371:
-                case 1404:
-                    { Agent.EquipementViewGetByBPId(1371, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
-                case 1372:
-                case 1405:
-                    { Agent.EquipementViewGetByBPId(1372, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
-                case 1373:
-                case 1406:
-                    { Agent.EquipementViewGetByBPId(1373, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
-                case 1374:
-                case 1407:
-                    { Agent.EquipementViewGetByBPId(1374, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
-                case 1375:
-                case 1408:
-                    { Agent.EquipementViewGetByBPId(1375, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
-                case 1376:
-                case 1409:
-                    { Agent.EquipementViewGetByBPId(1376, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
-                case 1377:
-                case 1410:
-                    { Agent.EquipementViewGetByBPId(1377, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
-                case 1378:
-                case 1411:
-                    { Agent.EquipementViewGetByBPId(1378, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
-                case 1379:
-                case 1412:
-                    { Agent.EquipementViewGetByBPId(1379, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
-                case 1193:
-                case 1208:
-                    { Agent.EquipementViewGetByBPId(1193, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
-                case 1381:
-                case 1413:
-                    { Agent.EquipementViewGetByBPId(1381, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
-                case 1382:
-                case 1414:
-                    { Agent.EquipementViewGetByBPId(1382, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
-                case 1383:
-                case 1415:
-                    { Agent.EquipementViewGetByBPId(1383, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
-                case 1384:
-                case 1416:
-                    { Agent.EquipementViewGetByBPId(1384, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
-                case 1385:
-                case 1417:
-                    { Agent.EquipementViewGetByBPId(1385, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
-                case 1386:
-                case 1418:
-                    { Agent.EquipementViewGetByBPId(1386, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
-                case 1195:
-                case 1210:
-                    { Agent.EquipementViewGetByBPId(1195, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
-                case 1366:
-                case 1423:
-                    { Agent.EquipementViewGetByBPId(1366, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
-                case 1196:
-                case 1211:
-                    { Agent.EquipementViewGetByBPId(1196, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
-                case 1197:
-                case 1212:
-                    { Agent.EquipementViewGetByBPId(1197, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
-                case 1388:
-                case 1419:
-                    { Agent.EquipementViewGetByBPId(1388, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
-                case 1389:
-                case 1420:
-                    { Agent.EquipementViewGetByBPId(1389, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
-                case 1390:
-                case 1421:
-                    { Agent.EquipementViewGetByBPId(1390, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
-                case 1391:
-                case 1422:
-                    { Agent.EquipementViewGetByBPId(1391, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
-                case 1192:
-                case 1213:
-                    { Agent.EquipementViewGetByBPId(1192, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
-                case 1487:
-                case 1488:
-                    { Agent.EquipementViewGetByBPId(1487, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
-                case 1490:
-                case 1491:
-                    { Agent.EquipementViewGetByBPId(1490, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case (int)FormCode.WeightandMeasuresRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.OthersFormBPIdforAlt:
+                    { Agent.EquipementViewGetByBPId((int)FormCode.WeightandMeasuresRenewalBpId, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case (int)FormCode.CaratWeightRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.CaratWeightFormBPIdforAlt:
+                    { Agent.EquipementViewGetByBPId((int)FormCode.CaratWeightRenewalBpId, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case (int)FormCode.CylinderKnobRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.CylinderKnobFormBPIdforAlt:
+                    { Agent.EquipementViewGetByBPId((int)FormCode.CylinderKnobRenewalBpId, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case (int)FormCode.SheetMetalRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.SheetMetalFormBPIdforAlt:
+                    { Agent.EquipementViewGetByBPId((int)FormCode.SheetMetalRenewalBpId, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case (int)FormCode.IronHexagonalRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.IronHexagonalFormBPIdforAlt:
+                    { Agent.EquipementViewGetByBPId((int)FormCode.IronHexagonalRenewalBpId, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case (int)FormCode.ConicalLitersRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.ConicalLitersFormBPIdforAlt:
+                    { Agent.EquipementViewGetByBPId((int)FormCode.ConicalLitersRenewalBpId, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case (int)FormCode.ClothMeterRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.ClothMeterFormBPIdforAlt:
+                    { Agent.EquipementViewGetByBPId((int)FormCode.ClothMeterRenewalBpId, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case (int)FormCode.BeamScalesRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.BeamScalesFormBPIdforAlt:
+                    { Agent.EquipementViewGetByBPId((int)FormCode.BeamScalesRenewalBpId, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case (int)FormCode.BeamScalesDiaRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.BeamScalesDiaFormBPIdforAlt:
+                    { Agent.EquipementViewGetByBPId((int)FormCode.BeamScalesDiaRenewalBpId, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case (int)FormCode.PegMeasuresRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.PegMeasuresFormBPIdforAlt:
+                    { Agent.EquipementViewGetByBPId((int)FormCode.PegMeasuresRenewalBpId, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case (int)FormCode.CounterScaleRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.CounterScaleFormBPIdforAlt:
+                    { Agent.EquipementViewGetByBPId((int)FormCode.CounterScaleRenewalBpId, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case (int)FormCode.SpringBalancesRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.SpringBalancesFormBPIdforAlt:
+                    { Agent.EquipementViewGetByBPId((int)FormCode.SpringBalancesRenewalBpId, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case (int)FormCode.SteelTapeRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.SteelTapeFormBPIdforAlt:
+                    { Agent.EquipementViewGetByBPId((int)FormCode.SteelTapeRenewalBpId, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case (int)FormCode.ElectronicInstrumentRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.ElectronicInstrumentFormBPIdforAlt:
+                    { Agent.EquipementViewGetByBPId((int)FormCode.ElectronicInstrumentRenewalBpId, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case (int)FormCode.NonAutomaticWtInstrumentBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.NonAutomaticWtInstrumentFormBPIdforAlt:
+                    { Agent.EquipementViewGetByBPId((int)FormCode.NonAutomaticWtInstrumentBpId, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case (int)FormCode.SelfSemiIndicatingInstrumentBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.SelfSemiIndicatingInstrumentFormBPIdforAlt:
+                    { Agent.EquipementViewGetByBPId((int)FormCode.SelfSemiIndicatingInstrumentBpId, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case (int)FormCode.AutomaticWtInstrumentBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.AutomaticWtInstrumentFormBPIdforAlt:
+                    { Agent.EquipementViewGetByBPId((int)FormCode.AutomaticWtInstrumentBpId, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case (int)FormCode.PlatformBalanceRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.PlatformBalanceFormBPIdforAlt:
+                    { Agent.EquipementViewGetByBPId((int)FormCode.PlatformBalanceRenewalBpId, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case (int)FormCode.ElectronicBalanceRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.ElectronicBalanceFormBPIdforAlt:
+                    { Agent.EquipementViewGetByBPId((int)FormCode.ElectronicBalanceRenewalBpId, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case (int)FormCode.PlatformBalanceProRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.PlatformBalanceProFormBPIdforAlt:
+                    { Agent.EquipementViewGetByBPId((int)FormCode.PlatformBalanceProRenewalBpId, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case (int)FormCode.FlowMeterRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.FlowMeterFormBPIdforAlt:
+                    { Agent.EquipementViewGetByBPId((int)FormCode.FlowMeterRenewalBpId, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case (int)FormCode.ProvenMeasuresRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.ProvenMeasuresFormBPIdforAlt:
+                    { Agent.EquipementViewGetByBPId((int)FormCode.ProvenMeasuresRenewalBpId, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case (int)FormCode.PetrolPumpRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.PetrolPumpFormBPIdforAlt:
+                    { Agent.EquipementViewGetByBPId((int)FormCode.PetrolPumpRenewalBpId, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case (int)FormCode.TankLorryRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.TankLorryFormBPIdforAlt:
+                    { Agent.EquipementViewGetByBPId((int)FormCode.TankLorryRenewalBpId, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case (int)FormCode.DispendingUnitRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.DispendingUnitFormBPIdforAlt:
+                    { Agent.EquipementViewGetByBPId((int)FormCode.DispendingUnitRenewalBpId, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case (int)FormCode.BulletTankRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.BulletTankFormBPIdforAlt:
+                    { Agent.EquipementViewGetByBPId((int)FormCode.BulletTankRenewalBpId, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case (int)FormCode.StorageTankRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.StorageTankFormBPIdforAlt:
+                    { Agent.EquipementViewGetByBPId((int)FormCode.StorageTankRenewalBpId, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case (int)FormCode.VolumeFilterRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.VolumeFilterFormBPIdforAlt:
+                    { Agent.EquipementViewGetByBPId((int)FormCode.VolumeFilterRenewalBpId, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case (int)FormCode.AutoTaxiMeterRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.AutoTaxiMeterFormBPIdforAlt:
+                    { Agent.EquipementViewGetByBPId((int)FormCode.AutoTaxiMeterRenewalBpId, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case (int)FormCode.DiscontinueTotalMachineBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.DiscontinueTotalMachineFormBPIdforAlt:
+                    { Agent.EquipementViewGetByBPId((int)FormCode.DiscontinueTotalMachineBpId, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
+                case (int)FormCode.LengthMeasuresRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.LengthMeasuresFormBPIdforAlt:
+                    { Agent.EquipementViewGetByBPId((int)FormCode.LengthMeasuresRenewalBpId, new EventHandler<EquipementViewGetByBPIdCompletedEventArgs>(EquipementViewGetByBPIdCompleted)); break; }
 
                 // These process ids deliberately request no equipment lookup. Any lookup already
                 // bound from an earlier call stays as it was.
@@ -165,34 +165,34 @@ namespace WnMModule.ChildWindow
             txtblockOtherCharges.Visibility = txtOtherCharges.Visibility = Visibility.Visible;
             switch (intBPId)
             {
-               case 1191:
-               case 1207:
-               case 1368:
-               case 1369:
-               case 1370:
-               case 1371:
-               case 1372:
-               case 1373:
-               case 1374:
-               case 1375:
-               case 1376:
-               case 1377:
-               case 1378:
-               case 1379:
-               case 1401:
-               case 1402:
-               case 1403:
-               case 1404:
-               case 1405:
-               case 1406:
-               case 1407:
-               case 1408:
-               case 1409:
-               case 1410:
-               case 1411:
-               case 1412:
-               case 1490:
-               case 1491:
+               case (int)FormCode.WeightandMeasuresRenewalBpId:
+               case (int)EnumValueMaping.FormCodeforAlteration.OthersFormBPIdforAlt:
+               case (int)FormCode.CaratWeightRenewalBpId:
+               case (int)FormCode.CylinderKnobRenewalBpId:
+               case (int)FormCode.SheetMetalRenewalBpId:
+               case (int)FormCode.IronHexagonalRenewalBpId:
+               case (int)FormCode.ConicalLitersRenewalBpId:
+               case (int)FormCode.ClothMeterRenewalBpId:
+               case (int)FormCode.BeamScalesRenewalBpId:
+               case (int)FormCode.BeamScalesDiaRenewalBpId:
+               case (int)FormCode.PegMeasuresRenewalBpId:
+               case (int)FormCode.CounterScaleRenewalBpId:
+               case (int)FormCode.SpringBalancesRenewalBpId:
+               case (int)FormCode.SteelTapeRenewalBpId:
+               case (int)EnumValueMaping.FormCodeforAlteration.CaratWeightFormBPIdforAlt:
+               case (int)EnumValueMaping.FormCodeforAlteration.CylinderKnobFormBPIdforAlt:
+               case (int)EnumValueMaping.FormCodeforAlteration.SheetMetalFormBPIdforAlt:
+               case (int)EnumValueMaping.FormCodeforAlteration.IronHexagonalFormBPIdforAlt:
+               case (int)EnumValueMaping.FormCodeforAlteration.ConicalLitersFormBPIdforAlt:
+               case (int)EnumValueMaping.FormCodeforAlteration.ClothMeterFormBPIdforAlt:
+               case (int)EnumValueMaping.FormCodeforAlteration.BeamScalesFormBPIdforAlt:
+               case (int)EnumValueMaping.FormCodeforAlteration.BeamScalesDiaFormBPIdforAlt:
+               case (int)EnumValueMaping.FormCodeforAlteration.PegMeasuresFormBPIdforAlt:
+               case (int)EnumValueMaping.FormCodeforAlteration.CounterScaleFormBPIdforAlt:
+               case (int)EnumValueMaping.FormCodeforAlteration.SpringBalancesFormBPIdforAlt:
+               case (int)EnumValueMaping.FormCodeforAlteration.SteelTapeFormBPIdforAlt:
+               case (int)FormCode.LengthMeasuresRenewalBpId:
+               case (int)EnumValueMaping.FormCodeforAlteration.LengthMeasuresFormBPIdforAlt:
                     {
                         // The visible index depends on how many columns this process shows before
                         // Destroy and Renew. Here Destroy goes at 7 and Renew at 8. Renew must
@@ -204,20 +204,20 @@ namespace WnMModule.ChildWindow
                         grdInspection.Columns["Renew"].VisibleIndex = 8;
                         break;
                     }
-               case 1193:
-               case 1208:
-               case 1381:
-               case 1382:
-               case 1383:
-               case 1384:
-               case 1385:
-               case 1386:
-               case 1413:
-               case 1414:
-               case 1415:
-               case 1416:
-               case 1417:
-               case 1418:
+               case (int)FormCode.ElectronicInstrumentRenewalBpId:
+               case (int)EnumValueMaping.FormCodeforAlteration.ElectronicInstrumentFormBPIdforAlt:
+               case (int)FormCode.NonAutomaticWtInstrumentBpId:
+               case (int)FormCode.SelfSemiIndicatingInstrumentBpId:
+               case (int)FormCode.AutomaticWtInstrumentBpId:
+               case (int)FormCode.PlatformBalanceRenewalBpId:
+               case (int)FormCode.ElectronicBalanceRenewalBpId:
+               case (int)FormCode.PlatformBalanceProRenewalBpId:
+               case (int)EnumValueMaping.FormCodeforAlteration.NonAutomaticWtInstrumentFormBPIdforAlt:
+               case (int)EnumValueMaping.FormCodeforAlteration.SelfSemiIndicatingInstrumentFormBPIdforAlt:
+               case (int)EnumValueMaping.FormCodeforAlteration.AutomaticWtInstrumentFormBPIdforAlt:
+               case (int)EnumValueMaping.FormCodeforAlteration.PlatformBalanceFormBPIdforAlt:
+               case (int)EnumValueMaping.FormCodeforAlteration.ElectronicBalanceFormBPIdforAlt:
+               case (int)EnumValueMaping.FormCodeforAlteration.PlatformBalanceProFormBPIdforAlt:
                     {
                         // This group has a wider column set than the 1191 group, so Destroy moves
                         // to 11 and Renew to 12.
@@ -227,10 +227,10 @@ namespace WnMModule.ChildWindow
                         grdInspection.Columns["Renew"].VisibleIndex = 12;
                         break;
                     }
-               case 1389:
-               case 1390:
-               case 1420:
-               case 1421:
+               case (int)FormCode.BulletTankRenewalBpId:
+               case (int)FormCode.StorageTankRenewalBpId:
+               case (int)EnumValueMaping.FormCodeforAlteration.BulletTankFormBPIdforAlt:
+               case (int)EnumValueMaping.FormCodeforAlteration.StorageTankFormBPIdforAlt:
                     {
                         grdInspection.Columns["Destroy"].Visible = true;
                         grdInspection.Columns["Renew"].Visible = true;
@@ -242,8 +242,8 @@ namespace WnMModule.ChildWindow
                     }
                 // Each of the groups below sets its own pair of indexes. Their values differ, so
                 // keep each pair matched to the columns that process shows.
-                case 1197:
-               case 1212:
+                case (int)FormCode.TankLorryRenewalBpId:
+               case (int)EnumValueMaping.FormCodeforAlteration.TankLorryFormBPIdforAlt:
                     {
                         grdInspection.Columns["Destroy"].Visible = true;
                         grdInspection.Columns["Renew"].Visible = true;
@@ -251,8 +251,8 @@ namespace WnMModule.ChildWindow
                         grdInspection.Columns["Renew"].VisibleIndex = 10;
                         break;
                     }
-                case 1196:
-                case 1211:
+                case (int)FormCode.PetrolPumpRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.PetrolPumpFormBPIdforAlt:
                     {
                         grdInspection.Columns["Destroy"].Visible = true;
                         grdInspection.Columns["Renew"].Visible = true;
@@ -260,12 +260,12 @@ namespace WnMModule.ChildWindow
                         grdInspection.Columns["Renew"].VisibleIndex = 12;
                         break;
                     }
-                case 1195:
-                case 1210:
-                case 1388:
-                case 1391:
-                case 1419:
-                case 1422:
+                case (int)FormCode.FlowMeterRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.FlowMeterFormBPIdforAlt:
+                case (int)FormCode.DispendingUnitRenewalBpId:
+                case (int)FormCode.VolumeFilterRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.DispendingUnitFormBPIdforAlt:
+                case (int)EnumValueMaping.FormCodeforAlteration.VolumeFilterFormBPIdforAlt:
                     {
                         grdInspection.Columns["Destroy"].Visible = true;
                         grdInspection.Columns["Renew"].Visible = true;
@@ -273,8 +273,8 @@ namespace WnMModule.ChildWindow
                         grdInspection.Columns["Renew"].VisibleIndex = 11;
                         break;
                     }
-                case 1366:
-                case 1423:
+                case (int)FormCode.ProvenMeasuresRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.ProvenMeasuresFormBPIdforAlt:
                     {
                         grdInspection.Columns["Destroy"].Visible = true;
                         grdInspection.Columns["Renew"].Visible = true;
@@ -282,8 +282,8 @@ namespace WnMModule.ChildWindow
                         grdInspection.Columns["Renew"].VisibleIndex = 9;
                         break;
                     }
-                case 1487:
-                case 1488:
+                case (int)FormCode.DiscontinueTotalMachineBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.DiscontinueTotalMachineFormBPIdforAlt:
                     {
                         grdInspection.Columns["Destroy"].Visible = true;
                         grdInspection.Columns["Renew"].Visible = true;
@@ -305,7 +305,7 @@ namespace WnMModule.ChildWindow
         public void SetHideRenewalControl()
         {
             txtblockOtherCharges.Visibility = txtOtherCharges.Visibility = Visibility.Hidden;
-            if ((intBPId != 1192) && (intBPId != 1213))
+            if ((intBPId != (int)FormCode.AutoTaxiMeterRenewalBpId) && (intBPId != (int)EnumValueMaping.FormCodeforAlteration.AutoTaxiMeterFormBPIdforAlt))
             {
                 grdInspection.Columns["Destroy"].Visible = false;
                 grdInspection.Columns["Renew"].Visible = false;
@@ -352,7 +352,7 @@ namespace WnMModule.ChildWindow
                 //Copy Object
                 GeneralColl<dbmlWMHeader>.CopyObject(rowWMHeader, rowGlobalWMHeader);
                 // Copying Weighing Details
-                if (intBPId == 1192 || intBPId == 1213)
+                if (intBPId == (int)FormCode.AutoTaxiMeterRenewalBpId || intBPId == (int)EnumValueMaping.FormCodeforAlteration.AutoTaxiMeterFormBPIdforAlt)
                 {
                     // Processes 1192 and 1213 edit one inspection row through form fields, so only
                     // that row is snapshotted. All other processes edit the grid list. Cancel
@@ -367,7 +367,7 @@ namespace WnMModule.ChildWindow
                 }
                 // This check is separate from the one above, so 1197 and 1212 still take the list
                 // snapshot before focus moves to their registration box.
-                if (intBPId == 1197 || intBPId == 1212)
+                if (intBPId == (int)FormCode.TankLorryRenewalBpId || intBPId == (int)EnumValueMaping.FormCodeforAlteration.TankLorryFormBPIdforAlt)
                 {
                     txtRegistrationNo.Focus();
                 }
@@ -411,7 +411,7 @@ namespace WnMModule.ChildWindow
                         // This mirrors the single-row versus list split in oncmdEdit. For 1192 and
                         // 1213 only rowWMInspection is sent, stamped with the server date and the
                         // current user for update, and for create only when it has no creation yet.
-                        if (intBPId == 1192 || intBPId == 1213)
+                        if (intBPId == (int)FormCode.AutoTaxiMeterRenewalBpId || intBPId == (int)EnumValueMaping.FormCodeforAlteration.AutoTaxiMeterFormBPIdforAlt)
                         {
                            // The server date is fetched once for a new CreateDate and once more
                            // for UpdateDate, so the two values can differ slightly.
@@ -429,7 +429,7 @@ namespace WnMModule.ChildWindow
                             // before sending, whatever was chosen in the grid. These ids request
                             // no lookup through SetDinominationlookUp, except the 1197 and 1212
                             // pair itself.
-                            if (intBPId == 1197 || intBPId == 1212)
+                            if (intBPId == (int)FormCode.TankLorryRenewalBpId || intBPId == (int)EnumValueMaping.FormCodeforAlteration.TankLorryFormBPIdforAlt)
                             {
                                 foreach (dbmlWMInspection dbmlobj in listInspection)
                                 {
@@ -500,7 +500,7 @@ namespace WnMModule.ChildWindow
                 rowWMInspection = new dbmlWMInspection();
                 EnableDisableInspectionButtonControl(true, false, false);
                 // Restored Copied Object
-                if (intBPId == 1192 || intBPId == 1213)
+                if (intBPId == (int)FormCode.AutoTaxiMeterRenewalBpId || intBPId == (int)EnumValueMaping.FormCodeforAlteration.AutoTaxiMeterFormBPIdforAlt)
                 {
                     GeneralColl<dbmlWMInspection>.CopyObject(rowGlobalWMInspection, rowWMInspection);
                 }
@@ -598,7 +598,7 @@ namespace WnMModule.ChildWindow
         private void oncmdValidateRow(GridRowValidationEventArgs e)
         {
             dbmlWMInspection row = e.Row as dbmlWMInspection;
-            if (row != null && intBPId != 1197 && intBPId != 1212 && (row.DenominationEquipId ?? 0) == 0)
+            if (row != null && intBPId != (int)FormCode.TankLorryRenewalBpId && intBPId != (int)EnumValueMaping.FormCodeforAlteration.TankLorryFormBPIdforAlt && (row.DenominationEquipId ?? 0) == 0)
             {
                 e.IsValid = false;
                 commonStatic.MessageBoxInformation("Select Denomination");

@@ -7,6 +7,7 @@ using System.Windows;
 using System.Windows.Controls;
 using DevExpress.Xpf.Grid;
 
+using Common;
 using Common.CustomControls;
 
 #endregion
@@ -38,20 +39,20 @@ namespace WnMModule.ChildWindow
                 // Plain inspection layout. Every optional section is collapsed, including the old
                 // licence detail and other charges. Six columns are shown at visible indexes 1 to
                 // 6, with ValidPeriod placed before Remark.
-                case 1191:
-                case 1368:
-                case 1369:
-                case 1370:
-                case 1371:
-                case 1372:
-                case 1373:
-                case 1374:
-                case 1375:
-                case 1376:
-                case 1377:
-                case 1378:
-                case 1379:
-                case 1490:
+                case (int)FormCode.WeightandMeasuresRenewalBpId:
+                case (int)FormCode.CaratWeightRenewalBpId:
+                case (int)FormCode.CylinderKnobRenewalBpId:
+                case (int)FormCode.SheetMetalRenewalBpId:
+                case (int)FormCode.IronHexagonalRenewalBpId:
+                case (int)FormCode.ConicalLitersRenewalBpId:
+                case (int)FormCode.ClothMeterRenewalBpId:
+                case (int)FormCode.BeamScalesRenewalBpId:
+                case (int)FormCode.BeamScalesDiaRenewalBpId:
+                case (int)FormCode.PegMeasuresRenewalBpId:
+                case (int)FormCode.CounterScaleRenewalBpId:
+                case (int)FormCode.SpringBalancesRenewalBpId:
+                case (int)FormCode.SteelTapeRenewalBpId:
+                case (int)FormCode.LengthMeasuresRenewalBpId:
 
                     // The four group boxes are collapsed in every case that sets grid columns, but
                     // case 1197 and case 1212 collapse only grpAutoTaxi. The others keep their
@@ -89,20 +90,20 @@ namespace WnMModule.ChildWindow
                 // Same columns as the group above, plus Destroy and Renew at indexes 7 and 8.
                 // spOldLicenseDetail and the other-charges fields are not touched here, so they
                 // stay visible if they were visible before.
-                case 1207:
-                case 1401:
-                case 1402:
-                case 1403:
-                case 1404:
-                case 1405:
-                case 1406:
-                case 1407:
-                case 1408:
-                case 1409:
-                case 1410:
-                case 1411:
-                case 1412:
-                case 1491:
+                case (int)EnumValueMaping.FormCodeforAlteration.OthersFormBPIdforAlt:
+                case (int)EnumValueMaping.FormCodeforAlteration.CaratWeightFormBPIdforAlt:
+                case (int)EnumValueMaping.FormCodeforAlteration.CylinderKnobFormBPIdforAlt:
+                case (int)EnumValueMaping.FormCodeforAlteration.SheetMetalFormBPIdforAlt:
+                case (int)EnumValueMaping.FormCodeforAlteration.IronHexagonalFormBPIdforAlt:
+                case (int)EnumValueMaping.FormCodeforAlteration.ConicalLitersFormBPIdforAlt:
+                case (int)EnumValueMaping.FormCodeforAlteration.ClothMeterFormBPIdforAlt:
+                case (int)EnumValueMaping.FormCodeforAlteration.BeamScalesFormBPIdforAlt:
+                case (int)EnumValueMaping.FormCodeforAlteration.BeamScalesDiaFormBPIdforAlt:
+                case (int)EnumValueMaping.FormCodeforAlteration.PegMeasuresFormBPIdforAlt:
+                case (int)EnumValueMaping.FormCodeforAlteration.CounterScaleFormBPIdforAlt:
+                case (int)EnumValueMaping.FormCodeforAlteration.SpringBalancesFormBPIdforAlt:
+                case (int)EnumValueMaping.FormCodeforAlteration.SteelTapeFormBPIdforAlt:
+                case (int)EnumValueMaping.FormCodeforAlteration.LengthMeasuresFormBPIdforAlt:
 
                     // Unlike the 1191 group, this body never collapses spOldLicenseDetail or
                     // txtOtherCharges. Every group that shows Destroy and Renew follows this
@@ -136,13 +137,13 @@ namespace WnMModule.ChildWindow
 
                 // Layout with class, make, serial number and capacity columns, ten positions in
                 // all. The old licence and other-charges fields are collapsed.
-                case 1193:
-                case 1381:
-                case 1382:
-                case 1383:
-                case 1384:
-                case 1385:
-                case 1386:
+                case (int)FormCode.ElectronicInstrumentRenewalBpId:
+                case (int)FormCode.NonAutomaticWtInstrumentBpId:
+                case (int)FormCode.SelfSemiIndicatingInstrumentBpId:
+                case (int)FormCode.AutomaticWtInstrumentBpId:
+                case (int)FormCode.PlatformBalanceRenewalBpId:
+                case (int)FormCode.ElectronicBalanceRenewalBpId:
+                case (int)FormCode.PlatformBalanceProRenewalBpId:
 
 
                     grpRegistratoin.Visibility = System.Windows.Visibility.Collapsed;
@@ -179,13 +180,13 @@ namespace WnMModule.ChildWindow
                     break;
                 // Same ten columns as the 1193 group, with Destroy and Renew appended at 11 and
                 // 12. The old licence and other-charges fields are left as they were.
-                case 1208:
-                case 1413:
-                case 1414:
-                case 1415:
-                case 1416:
-                case 1417:
-                case 1418:
+                case (int)EnumValueMaping.FormCodeforAlteration.ElectronicInstrumentFormBPIdforAlt:
+                case (int)EnumValueMaping.FormCodeforAlteration.NonAutomaticWtInstrumentFormBPIdforAlt:
+                case (int)EnumValueMaping.FormCodeforAlteration.SelfSemiIndicatingInstrumentFormBPIdforAlt:
+                case (int)EnumValueMaping.FormCodeforAlteration.AutomaticWtInstrumentFormBPIdforAlt:
+                case (int)EnumValueMaping.FormCodeforAlteration.PlatformBalanceFormBPIdforAlt:
+                case (int)EnumValueMaping.FormCodeforAlteration.ElectronicBalanceFormBPIdforAlt:
+                case (int)EnumValueMaping.FormCodeforAlteration.PlatformBalanceProFormBPIdforAlt:
 
                     grpRegistratoin.Visibility = System.Windows.Visibility.Collapsed;
                     grpCapacity.Visibility = System.Windows.Visibility.Collapsed;
@@ -227,8 +228,8 @@ namespace WnMModule.ChildWindow
                     break;
                 // Meter layout with MeterNo, SerialNo and FlowRate, indexes 1 to 9. Case 1195 uses
                 // the same columns but shows the registration group.
-                case 1388:
-                case 1391:
+                case (int)FormCode.DispendingUnitRenewalBpId:
+                case (int)FormCode.VolumeFilterRenewalBpId:
 
                     grpRegistratoin.Visibility = System.Windows.Visibility.Collapsed;
                     grpCapacity.Visibility = System.Windows.Visibility.Collapsed;
@@ -265,7 +266,7 @@ namespace WnMModule.ChildWindow
                 // The only layout besides 1210 that makes grpRegistratoin Visible rather than
                 // collapsing it. It is otherwise identical to the 1388 and 1391 body, so keep both
                 // in step when either changes.
-                case 1195:
+                case (int)FormCode.FlowMeterRenewalBpId:
 
                     grpRegistratoin.Visibility = System.Windows.Visibility.Visible;
                     grpCapacity.Visibility = System.Windows.Visibility.Collapsed;
@@ -301,8 +302,8 @@ namespace WnMModule.ChildWindow
                 // Tank layout with sixteen columns. Nos, Rate, Amount and ValidPeriod take
                 // positions 2 to 5, ahead of the tank measurements at 6 to 15, and Remark comes
                 // last at 16.
-                case 1389:
-                case 1390:
+                case (int)FormCode.BulletTankRenewalBpId:
+                case (int)FormCode.StorageTankRenewalBpId:
 
                     grpRegistratoin.Visibility = System.Windows.Visibility.Collapsed;
                     grpCapacity.Visibility = System.Windows.Visibility.Collapsed;
@@ -353,8 +354,8 @@ namespace WnMModule.ChildWindow
                     break;
                 // The sixteen tank columns of 1389 and 1390, with Destroy and Renew at 17 and 18.
                 // spOldLicenseDetail and the other-charges fields are not collapsed here.
-                case 1420:
-                case 1421:
+                case (int)EnumValueMaping.FormCodeforAlteration.BulletTankFormBPIdforAlt:
+                case (int)EnumValueMaping.FormCodeforAlteration.StorageTankFormBPIdforAlt:
                     grpRegistratoin.Visibility = System.Windows.Visibility.Collapsed;
                     grpCapacity.Visibility = System.Windows.Visibility.Collapsed;
                     grpAmount.Visibility = System.Windows.Visibility.Collapsed;
@@ -404,8 +405,8 @@ namespace WnMModule.ChildWindow
                     break;
 
                 // Make, SerialNo and FlowRate layout with Destroy and Renew, indexes 1 to 11.
-                case 1419:
-                case 1422:
+                case (int)EnumValueMaping.FormCodeforAlteration.DispendingUnitFormBPIdforAlt:
+                case (int)EnumValueMaping.FormCodeforAlteration.VolumeFilterFormBPIdforAlt:
 
                     grpRegistratoin.Visibility = System.Windows.Visibility.Collapsed;
                     grpCapacity.Visibility = System.Windows.Visibility.Collapsed;
@@ -439,7 +440,7 @@ namespace WnMModule.ChildWindow
                     grdInspection.Columns["Renew"].VisibleIndex = 11;
                     break;
                 // Same grid as 1419 and 1422, but this body makes grpRegistratoin Visible.
-                case 1210:
+                case (int)EnumValueMaping.FormCodeforAlteration.FlowMeterFormBPIdforAlt:
                     grpRegistratoin.Visibility = System.Windows.Visibility.Visible;
                     grpCapacity.Visibility = System.Windows.Visibility.Collapsed;
                     grpAmount.Visibility = System.Windows.Visibility.Collapsed;
@@ -473,7 +474,7 @@ namespace WnMModule.ChildWindow
                     break;
 
                 // Dispenser layout without Destroy and Renew, indexes 1 to 12.
-                case 1196:
+                case (int)FormCode.PetrolPumpRenewalBpId:
                     grpRegistratoin.Visibility = System.Windows.Visibility.Collapsed;
                     grpCapacity.Visibility = System.Windows.Visibility.Collapsed;
                     grpAutoTaxi.Visibility = System.Windows.Visibility.Collapsed;
@@ -515,7 +516,7 @@ namespace WnMModule.ChildWindow
                 // Dispenser layout with Destroy and Renew. Here DispensingUnitNo is set Visible,
                 // so positions 1 to 12 are all filled. Make sure the Visible and VisibleIndex
                 // lists name the same columns.
-                case 1211:
+                case (int)EnumValueMaping.FormCodeforAlteration.PetrolPumpFormBPIdforAlt:
                     grpRegistratoin.Visibility = System.Windows.Visibility.Collapsed;
                     grpCapacity.Visibility = System.Windows.Visibility.Collapsed;
                     grpAutoTaxi.Visibility = System.Windows.Visibility.Collapsed;
@@ -555,7 +556,7 @@ namespace WnMModule.ChildWindow
                 // Compartment layout with seven columns and no denomination, rate or amount
                 // columns. Registration, capacity and amount groups are left untouched, not
                 // collapsed.
-                case 1197:
+                case (int)FormCode.TankLorryRenewalBpId:
 
                     grpAutoTaxi.Visibility = System.Windows.Visibility.Collapsed;
                     spOldLicenseDetail.Visibility = System.Windows.Visibility.Collapsed;
@@ -585,7 +586,7 @@ namespace WnMModule.ChildWindow
                 // Compartment layout of 1197 plus Destroy and Renew at 8 and 9. Only grpAutoTaxi
                 // and the repaired-by fields are collapsed. Everything else keeps its earlier
                 // state, including the old licence and other-charges fields.
-                case 1212:
+                case (int)EnumValueMaping.FormCodeforAlteration.TankLorryFormBPIdforAlt:
 
                     grpAutoTaxi.Visibility = System.Windows.Visibility.Collapsed;
 
@@ -613,7 +614,7 @@ namespace WnMModule.ChildWindow
                     break;
                 // No grid columns are set. grpInspection itself is collapsed, so column layout is
                 // not needed for this id. grpAutoTaxi and grpAmount are not touched.
-                case 1192:
+                case (int)FormCode.AutoTaxiMeterRenewalBpId:
                     txtblockOtherCharges.Visibility = txtOtherCharges.Visibility = System.Windows.Visibility.Collapsed; 
                     spOldLicenseDetail.Visibility = System.Windows.Visibility.Collapsed;
                     grpRegistratoin.Visibility = System.Windows.Visibility.Collapsed;
@@ -627,7 +628,7 @@ namespace WnMModule.ChildWindow
                 // Like 1192, this collapses grpInspection and sets no columns. Other charges, old
                 // licence detail, grpAutoTaxi, grpAmount and the repaired-by fields all keep their
                 // prior state.
-                case 1213:
+                case (int)EnumValueMaping.FormCodeforAlteration.AutoTaxiMeterFormBPIdforAlt:
 
                     grpRegistratoin.Visibility = Visibility.Collapsed;
                     grpCapacity.Visibility = Visibility.Collapsed;
@@ -638,7 +639,7 @@ namespace WnMModule.ChildWindow
 
                 // Compartment-capacity layout with Destroy and Renew. Unlike the other Destroy and
                 // Renew bodies, it also collapses spOldLicenseDetail and the other-charges fields.
-                case 1366:
+                case (int)FormCode.ProvenMeasuresRenewalBpId:
 
                     grpRegistratoin.Visibility = Visibility.Collapsed;
                     grpCapacity.Visibility = Visibility.Collapsed;
@@ -672,7 +673,7 @@ namespace WnMModule.ChildWindow
                     break;
 
                 // Same as 1366 without Destroy and Renew, indexes 1 to 7.
-                case 1423:
+                case (int)EnumValueMaping.FormCodeforAlteration.ProvenMeasuresFormBPIdforAlt:
 
                     grpRegistratoin.Visibility = Visibility.Collapsed;
                     grpCapacity.Visibility = Visibility.Collapsed;
@@ -702,7 +703,7 @@ namespace WnMModule.ChildWindow
 
                 // Same columns as the 1193 group, but Make comes before Class at positions 2 and
                 // 3.
-                case 1487:
+                case (int)FormCode.DiscontinueTotalMachineBpId:
 
                    
 
@@ -741,7 +742,7 @@ namespace WnMModule.ChildWindow
                     break;
                 // Uses ModelNo in place of Class, with Destroy and Renew at 11 and 12. The old
                 // licence and other-charges fields are left as they were.
-                case 1488: 
+                case (int)EnumValueMaping.FormCodeforAlteration.DiscontinueTotalMachineFormBPIdforAlt: 
                     
                     
                     grpRegistratoin.Visibility = System.Windows.Visibility.Collapsed;

@@ -25,8 +25,8 @@ namespace WnMModule.ChildWindow
             {
                 // Any service other than the four IDs handled below falls here: registration needs
                 // only an inspector, later stages need at least one compartment row.
-                if (intBPId != 1192 && intBPId != 1213
-                && intBPId != 1197 && intBPId != 1212)
+                if (intBPId != (int)FormCode.AutoTaxiMeterRenewalBpId && intBPId != (int)EnumValueMaping.FormCodeforAlteration.AutoTaxiMeterFormBPIdforAlt
+                && intBPId != (int)FormCode.TankLorryRenewalBpId && intBPId != (int)EnumValueMaping.FormCodeforAlteration.TankLorryFormBPIdforAlt)
                 {
                    
                     if (intWorkflowId == CommonHardCodeFunctions.GetRegisterWorkFlowTypeId())
@@ -48,7 +48,7 @@ namespace WnMModule.ChildWindow
 
                 // For 1197 and 1212 the post-registration checks read vehicle details from
                 // rowWMHeader, while 1192 and 1213 read meter details from rowWMInspection.
-                if (intBPId == 1197 || intBPId == 1212)
+                if (intBPId == (int)FormCode.TankLorryRenewalBpId || intBPId == (int)EnumValueMaping.FormCodeforAlteration.TankLorryFormBPIdforAlt)
                 {
                     if (intWorkflowId == CommonHardCodeFunctions.GetRegisterWorkFlowTypeId())
                     {
@@ -87,7 +87,7 @@ namespace WnMModule.ChildWindow
                         }
                     }
                 }
-                if (intBPId == 1192 || intBPId == 1213)
+                if (intBPId == (int)FormCode.AutoTaxiMeterRenewalBpId || intBPId == (int)EnumValueMaping.FormCodeforAlteration.AutoTaxiMeterFormBPIdforAlt)
                 {
                     if (intWorkflowId == CommonHardCodeFunctions.GetRegisterWorkFlowTypeId())
                     {

@@ -299,7 +299,7 @@ namespace WnMModule.ChildWindow
                 // box; for every other process it is read from the grid's Amount column total
                 // summary text. Each branch then adds the same four extra charges: other,
                 // carriage, conveyance and adjusting.
-                if (intBPId == 1197 || intBPId == 1212)
+                if (intBPId == (int)FormCode.TankLorryRenewalBpId || intBPId == (int)EnumValueMaping.FormCodeforAlteration.TankLorryFormBPIdforAlt)
                 {
                     decimal decLabourTotal = 0;
                     // TryParse leaves the value at zero when the text is empty or not a number, so
@@ -329,7 +329,7 @@ namespace WnMModule.ChildWindow
                     // it is still null, the write throws and the error ends up in the catch below.
                     rowWMHeader.GrandTotal = decGrandTotal;
                 }
-                else if (intBPId == 1192 || intBPId == 1213)
+                else if (intBPId == (int)FormCode.AutoTaxiMeterRenewalBpId || intBPId == (int)EnumValueMaping.FormCodeforAlteration.AutoTaxiMeterFormBPIdforAlt)
                 {
 
                     decimal decLabourTotal = 0;
