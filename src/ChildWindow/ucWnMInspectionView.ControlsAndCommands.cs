@@ -453,7 +453,7 @@ namespace WnMModule.ChildWindow
                         // StatusId 1 is the only value treated as success. Any other status shows
                         // its text as an error and leaves the screen in edit mode, so the user can
                         // correct and save again.
-                        if (returndbmlWMHeaderobj != null && returndbmlWMHeaderobj.objdbmlStatus.StatusId == 1)
+                        if (returndbmlWMHeaderobj != null && returndbmlWMHeaderobj.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                         {
                             // The workflow activity returned by the service replaces the local
                             // one, so the next save starts from the state the server recorded.
@@ -540,7 +540,7 @@ namespace WnMModule.ChildWindow
         {
             try
             {
-                if (e.Result.objdbmlStatus.StatusId == 1)
+                if (e.Result.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                     objdbmlEquipementViewList = e.Result.objdbmlEquipementView;
                 else
                     commonStatic.MessageBoxError(e.Result.objdbmlStatus.Status);
@@ -560,7 +560,7 @@ namespace WnMModule.ChildWindow
             try
             {
                 objreturndbmlWMInspection = e.Result;
-                if (objreturndbmlWMInspection.objdbmlStatus.StatusId == 1)
+                if (objreturndbmlWMInspection.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 {
                     listInspection = objreturndbmlWMInspection.objdbmlWMInspection;
                     rowWMInspection = listInspection.FirstOrDefault() ?? new dbmlWMInspection();
