@@ -309,12 +309,10 @@ namespace WnMModule.ChildWindow
                                 returndbmlOffence objreturndbmlOffence = new returndbmlOffence();
                                 ObservableCollection<dbmlOffence> objGetdbmlOffence = new ObservableCollection<dbmlOffence>();
 
-                                ObservableCollection<dbmlWorkFlowActivityView> objdbmlWorkFlowActivityViewNew = new ObservableCollection<dbmlWorkFlowActivityView>();
                                 // This assigns the same collection passed in through LoadData, not
                                 // a copy. The field changes below therefore also appear in the
-                                // caller's collection, and the new instance created on the line
-                                // above is discarded.
-                                objdbmlWorkFlowActivityViewNew = objdbmlWorkFlowActivityView;
+                                // caller's collection.
+                                ObservableCollection<dbmlWorkFlowActivityView> objdbmlWorkFlowActivityViewNew = objdbmlWorkFlowActivityView;
                                 // Only the first activity row is stamped. Zero IDs, the current
                                 // office and user, and the edit activity ID mark it as a new edit
                                 // activity to be stored alongside the offence.
