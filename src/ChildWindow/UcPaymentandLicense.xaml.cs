@@ -338,13 +338,12 @@ namespace WnMModule.ChildWindow
                 objdbmlWMHeader.Add(rowWMHeader);
 
                 returndbmlWMHeader objreturndbmlWMHeader = new returndbmlWMHeader();
-                ObservableCollection<dbmlWorkFlowActivityView> objdbmlWorkFlowActivityView = new ObservableCollection<dbmlWorkFlowActivityView>();
 
                 objreturndbmlWMHeader.objdbmlWMInspection = objucWnMInspectionView.listInspection;
 
                 // This is the same collection instance held by the property, not a copy. The first
                 // entry is changed in place even if the duplicate check or the save fails.
-                objdbmlWorkFlowActivityView = this.objdbmlWorkFlowActivityView;
+                ObservableCollection<dbmlWorkFlowActivityView> objdbmlWorkFlowActivityView = this.objdbmlWorkFlowActivityView;
                 // Only the first activity entry is prepared for the service. Its ids are zeroed
                 // and it is stamped with the current office, the current user and the edit
                 // activity.
