@@ -298,7 +298,7 @@ namespace WnMModule.ChildWindow
                     // allows saving, StatusId 5 means the current receipt series must be closed
                     // first, and any other value is shown as an error.
                     returndbmlStatus returndbmlStstus = AgentMaster.WMCheckDuplicateReceiptFromWMJumpingStartReceiptNo();
-                    if (returndbmlStstus.objdbmlStatus.StatusId == 1)
+                    if (returndbmlStstus.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                     {
                         if (objdbmlOffenceRow != null)
                         {
@@ -343,7 +343,7 @@ namespace WnMModule.ChildWindow
 
 
                                 returndbmlOffence returnNewdbmlOffence = AgentMaster.OffenceEditForPayment(objreturndbmlOffence);
-                                if (returnNewdbmlOffence != null && returnNewdbmlOffence.objdbmlStatus.StatusId == 1)
+                                if (returnNewdbmlOffence != null && returnNewdbmlOffence.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                                 {
                                     // The receipt number is assigned by the server on save. Only
                                     // the first returned offence is read, and it is copied back so
@@ -369,7 +369,7 @@ namespace WnMModule.ChildWindow
                             }
                         }
                     }
-                    else if (returndbmlStstus.objdbmlStatus.StatusId == 5)
+                    else if (returndbmlStstus.objdbmlStatus.StatusId == (int)EnumStatus.RecordExistAlreadyCannotBeAdded)
                     {
                         // The fields stay editable so the staff member can retry after closing the
                         // receipt series, without pressing Edit again.
