@@ -18,7 +18,7 @@ namespace WnMModule.ChildWindow
             try
             {
                 returndbmlWMHeaderSearchView result = Agent.WMHeaderSearchViewGetActiveByOfficeId();
-                if (result.objdbmlStatus.StatusId == 1) grdActiveWnMSearch.ItemsSource = result.objdbmlWMHeaderSearchView;
+                if (result.objdbmlStatus.StatusId == (int)EnumStatus.Success) grdActiveWnMSearch.ItemsSource = result.objdbmlWMHeaderSearchView;
                 else commonStatic.MessageBoxError(result.objdbmlStatus.Status);
             }
             catch (Exception exc)

@@ -789,7 +789,7 @@ namespace WnMModule.ChildWindow
 
                     // A StatusId of 1 is treated as success. Any other status shows the server's
                     // status text as an error.
-                    if ((robjdbmlWM != null) && robjdbmlWM.objdbmlStatus.StatusId == 1)
+                    if ((robjdbmlWM != null) && robjdbmlWM.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                     {
                         if (robjdbmlWM.objdbmlWMHeaderSearchView.Count > 0)
                         {
@@ -848,7 +848,7 @@ namespace WnMModule.ChildWindow
                     WaitClass.showPleaseWait(2);
                     returndbmlWMHeaderRenewalView robjdbmlWM = Agent.WMHeaderRenewalViewGetByBPIdLicenseNo(intBPId, intParentBPId, txtLicenseNo.Text);
 
-                    if ((robjdbmlWM != null) && robjdbmlWM.objdbmlStatus.StatusId == 1)
+                    if ((robjdbmlWM != null) && robjdbmlWM.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                     {
                         if (robjdbmlWM.objdbmlWMHeaderSearchView.Count > 0)
                         {
@@ -901,7 +901,7 @@ namespace WnMModule.ChildWindow
                     WaitClass.showPleaseWait(2);
                     returndbmlWMHeaderRenewalView robjdbmlWM = Agent.WMHeaderRenewalViewGetByBPIdReceiptNo(intBPId, intParentBPId, Convert.ToString(txtReceiptNo.Text));
 
-                    if ((robjdbmlWM != null) && robjdbmlWM.objdbmlStatus.StatusId == 1)
+                    if ((robjdbmlWM != null) && robjdbmlWM.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                     {
                         if (robjdbmlWM.objdbmlWMHeaderSearchView.Count > 0)
                         {

@@ -18,7 +18,7 @@ namespace WnMModule.ChildWindow
             try
             {
                 returndbmlWMDuplicateLicense result = Agent.WMDuplicateLicenseGetByOfficeId();
-                if (result.objdbmlStatus.StatusId == 1) grdDPSearch.ItemsSource = result.objdbmlWMDuplicateLicense;
+                if (result.objdbmlStatus.StatusId == (int)EnumStatus.Success) grdDPSearch.ItemsSource = result.objdbmlWMDuplicateLicense;
                 else commonStatic.MessageBoxError(result.objdbmlStatus.Status);
             }
             catch (Exception exc)

@@ -22,7 +22,7 @@ namespace WnMModule.ChildWindow
             {
                 returndbmlOffenceSearchView result = Agent.OffenceSearchViewGetByBPIdOfficeId(BPId);
                 grdOffenceSeach.ItemsSource = result.objdbmlOffenceSearchView;
-                if (result.objdbmlStatus.StatusId != 1)
+                if (result.objdbmlStatus.StatusId != (int)EnumStatus.Success)
                     commonStatic.MessageBoxInformation(result.objdbmlStatus.Status);
             }
             catch (Exception ex)

@@ -18,7 +18,7 @@ namespace WnMModule.ChildWindow
         {
             grdPacker.ItemsSource = null;
             returndbmlPackerSearchView result = Agent.PackerSearchViewGetByBPId(BPId);
-            if (result.objdbmlStatus.StatusId == 1)
+            if (result.objdbmlStatus.StatusId == (int)EnumStatus.Success)
                 grdPacker.ItemsSource = result.objdbmlPackerSearchView;
             else
                 commonStatic.MessageBoxError(result.objdbmlStatus.Status);
