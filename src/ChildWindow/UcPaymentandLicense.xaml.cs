@@ -291,7 +291,7 @@ namespace WnMModule.ChildWindow
                 {
 
 
-                    if (intBPId == 1191 || intBPId == 1207 || intBPId == 1197 || intBPId == 1212)
+                    if (intBPId == (int)FormCode.WeightandMeasuresRenewalBpId || intBPId == (int)EnumValueMaping.FormCodeforAlteration.OthersFormBPIdforAlt || intBPId == (int)FormCode.TankLorryRenewalBpId || intBPId == (int)EnumValueMaping.FormCodeforAlteration.TankLorryFormBPIdforAlt)
                     {
                         rowWMHeader.LicenseValidity = Convert.ToDateTime(rowWMHeader.LicenseIssueDate).AddYears(2).AddDays(-1);
                     }
@@ -302,7 +302,7 @@ namespace WnMModule.ChildWindow
                         // AddMonths clamps to month end, so the 31st plus one month into a 30-day
                         // month lands on the 30th, then minus one day gives the 29th. With
                         // intValidMonth still 0 the result is the day before issue.
-                        if (intBPId == 1192 || intBPId == 1213)
+                        if (intBPId == (int)FormCode.AutoTaxiMeterRenewalBpId || intBPId == (int)EnumValueMaping.FormCodeforAlteration.AutoTaxiMeterFormBPIdforAlt)
                         {
                             rowWMHeader.LicenseValidity = Convert.ToDateTime(rowWMHeader.LicenseIssueDate).AddMonths(intValidMonth).AddDays(-1);
                         }
@@ -530,7 +530,7 @@ namespace WnMModule.ChildWindow
                             dtIssue.Focus();
                         }
 
-                        if (intBPId == 1191 || intBPId == 1207)
+                        if (intBPId == (int)FormCode.WeightandMeasuresRenewalBpId || intBPId == (int)EnumValueMaping.FormCodeforAlteration.OthersFormBPIdforAlt)
                         {
 
                             if (dtValidityDate.Date < dtIssueDate.AddYears(2).AddDays(-1).Date)
@@ -539,7 +539,7 @@ namespace WnMModule.ChildWindow
                                 dtValidate.Focus();
                             }
                         }
-                        else if (intBPId != 1192 && intBPId != 1213)
+                        else if (intBPId != (int)FormCode.AutoTaxiMeterRenewalBpId && intBPId != (int)EnumValueMaping.FormCodeforAlteration.AutoTaxiMeterFormBPIdforAlt)
                         {
                             if (dtValidityDate.Date < dtIssueDate.AddYears(1).AddDays(-1).Date)
                             {
@@ -577,7 +577,7 @@ namespace WnMModule.ChildWindow
         {
             try
             {
-                if (intBPId == 1191 || intBPId == 1207 || intBPId == 1197 || intBPId == 1212)
+                if (intBPId == (int)FormCode.WeightandMeasuresRenewalBpId || intBPId == (int)EnumValueMaping.FormCodeforAlteration.OthersFormBPIdforAlt || intBPId == (int)FormCode.TankLorryRenewalBpId || intBPId == (int)EnumValueMaping.FormCodeforAlteration.TankLorryFormBPIdforAlt)
                 {
                     if (rowWMHeader != null && dtIssue.EditValue != null && rowWMHeader.LicenseValidity == null)
                     {
@@ -591,7 +591,7 @@ namespace WnMModule.ChildWindow
                 }
                 else
                 {
-                    if (intBPId == 1192 || intBPId == 1213)
+                    if (intBPId == (int)FormCode.AutoTaxiMeterRenewalBpId || intBPId == (int)EnumValueMaping.FormCodeforAlteration.AutoTaxiMeterFormBPIdforAlt)
                     {
                         if (rowWMHeader != null && dtIssue.EditValue != null && rowWMHeader.LicenseValidity == null)
                         {
