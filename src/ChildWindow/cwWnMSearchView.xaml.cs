@@ -235,7 +235,7 @@ namespace WnMModule.ChildWindow
                     returndbmlWMHeaderSearchView dbmlWMHeader = Agent.WMHeaderSearchViewGetByBPIdAckId(BPId,Convert.ToInt32(txtAckNo.EditValue));
                     // A StatusId of 1 is the only status that leads to binding results. Any other
                     // status shows the service's Status text as an error.
-                    if ((dbmlWMHeader != null) && (dbmlWMHeader.objdbmlStatus.StatusId == 1))
+                    if ((dbmlWMHeader != null) && (dbmlWMHeader.objdbmlStatus.StatusId == (int)EnumStatus.Success))
                     {
                         if (dbmlWMHeader.objdbmlWMHeaderSearchView.Count > 0)
                         {
@@ -289,7 +289,7 @@ namespace WnMModule.ChildWindow
                     WaitClass.showPleaseWait(2);
                     // The license number is passed as text exactly as typed, with no trimming.
                     returndbmlWMHeaderSearchView dbmlWMHeader = Agent.WMHeaderSearchViewGetByBPIdLicenseNo(BPId, txtLicenseNo.Text);
-                    if ((dbmlWMHeader != null) && (dbmlWMHeader.objdbmlStatus.StatusId == 1))
+                    if ((dbmlWMHeader != null) && (dbmlWMHeader.objdbmlStatus.StatusId == (int)EnumStatus.Success))
                     {
                         if (dbmlWMHeader.objdbmlWMHeaderSearchView.Count > 0)
                         {
@@ -339,7 +339,7 @@ namespace WnMModule.ChildWindow
                     dtFrmDate.Text = dtToDt.Text = txtAckNo.Text = txtLicenseNo.Text = null;
                     WaitClass.showPleaseWait(2);
                     returndbmlWMHeaderSearchView dbmlWMHeader = Agent.WMHeaderSearchViewGetByBPIdReceiptNo(BPId, Convert.ToString(txtReceiptNo.Text));
-                    if ((dbmlWMHeader != null) && (dbmlWMHeader.objdbmlStatus.StatusId == 1))
+                    if ((dbmlWMHeader != null) && (dbmlWMHeader.objdbmlStatus.StatusId == (int)EnumStatus.Success))
                     {
                         if (dbmlWMHeader.objdbmlWMHeaderSearchView.Count > 0)
                         {
@@ -386,187 +386,187 @@ namespace WnMModule.ChildWindow
             switch (intBPId)
             {
                 //Weight and Measurments
-                case 1191:
-                case 1207:
+                case (int)FormCode.WeightandMeasuresRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.OthersFormBPIdforAlt:
                     {
                         this.txtBlockHeader.Text = "Weight and Measurment Details";
                         break;
                     }
-                case 1368:
-                case 1401:
+                case (int)FormCode.CaratWeightRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.CaratWeightFormBPIdforAlt:
                     {
                         this.txtBlockHeader.Text = "Carat Weight Details";
                         break;
                     }
-                case 1369:
-                case 1402:
+                case (int)FormCode.CylinderKnobRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.CylinderKnobFormBPIdforAlt:
                     {
                         this.txtBlockHeader.Text = "Cylinder knob Details";
                         break;
                     }
-                case 1370:
-                case 1403:
+                case (int)FormCode.SheetMetalRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.SheetMetalFormBPIdforAlt:
                     {
                         this.txtBlockHeader.Text = "Sheet Metal Details";
                         break;
                     }
-                case 1371:
-                case 1404:
+                case (int)FormCode.IronHexagonalRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.IronHexagonalFormBPIdforAlt:
                     {
                         this.txtBlockHeader.Text = "IronHexagonal Details";
                         break;
                     }
-                case 1372:
-                case 1405:
+                case (int)FormCode.ConicalLitersRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.ConicalLitersFormBPIdforAlt:
                     {
                         this.txtBlockHeader.Text = "ConicalLiters Details";
                         break;
                     }
-                case 1373:
-                case 1406:
+                case (int)FormCode.ClothMeterRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.ClothMeterFormBPIdforAlt:
                     {
                         this.txtBlockHeader.Text = "ClothMeter Details";
                         break;
                     }
-                case 1374:
-                case 1375:
-                case 1407:
-                case 1408:
+                case (int)FormCode.BeamScalesRenewalBpId:
+                case (int)FormCode.BeamScalesDiaRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.BeamScalesFormBPIdforAlt:
+                case (int)EnumValueMaping.FormCodeforAlteration.BeamScalesDiaFormBPIdforAlt:
                     {
                         this.txtBlockHeader.Text = "Beam Scale Details";
                         break;
                     }
-                case 1376:
-                case 1409:
+                case (int)FormCode.PegMeasuresRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.PegMeasuresFormBPIdforAlt:
                     {
                         this.txtBlockHeader.Text = "Peg Measures Details";
                         break;
                     }
-                case 1377:
-                case 1410:
+                case (int)FormCode.CounterScaleRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.CounterScaleFormBPIdforAlt:
                     {
                         this.txtBlockHeader.Text = "Counter Scale Details";
                         break;
                     }
-                case 1378:
-                case 1411:
+                case (int)FormCode.SpringBalancesRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.SpringBalancesFormBPIdforAlt:
                     {
                         this.txtBlockHeader.Text = "Spring Balances Details";
                         break;
                     }
-                case 1379:
-                case 1412:
+                case (int)FormCode.SteelTapeRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.SteelTapeFormBPIdforAlt:
                     {
                         this.txtBlockHeader.Text = "SteelTape Details";
                         break;
                     }
                 //Measuring
-                case 1193:
-                case 1208:
+                case (int)FormCode.ElectronicInstrumentRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.ElectronicInstrumentFormBPIdforAlt:
                     {
                         this.txtBlockHeader.Text = "Electronic Instrument Details";
                         break;
                     }
-                case 1381:
-                case 1413:
+                case (int)FormCode.NonAutomaticWtInstrumentBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.NonAutomaticWtInstrumentFormBPIdforAlt:
                     {
                         this.txtBlockHeader.Text = "Non-Automatic Weighing Instrument Details";
                         break;
                     }
-                case 1382:
-                case 1414:
+                case (int)FormCode.SelfSemiIndicatingInstrumentBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.SelfSemiIndicatingInstrumentFormBPIdforAlt:
                     {
                         this.txtBlockHeader.Text = "Self And SemiIndicatiing Instrument Details";
                         break;
                     }
-                case 1383:
-                case 1415:
+                case (int)FormCode.AutomaticWtInstrumentBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.AutomaticWtInstrumentFormBPIdforAlt:
                     {
                         this.txtBlockHeader.Text = "Automatic Weighing Instrument Details";
                         break;
                     }
-                case 1384:
-                case 1416:
+                case (int)FormCode.PlatformBalanceRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.PlatformBalanceFormBPIdforAlt:
                     {
                         this.txtBlockHeader.Text = "Platform Balance Details";
                         break;
                     }
-                case 1385:
-                case 1417:
+                case (int)FormCode.ElectronicBalanceRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.ElectronicBalanceFormBPIdforAlt:
                     {
                         this.txtBlockHeader.Text = "Electronic Balance Details";
                         break;
                     }
-                case 1386:
-                case 1418:
+                case (int)FormCode.PlatformBalanceProRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.PlatformBalanceProFormBPIdforAlt:
                     {
                         this.txtBlockHeader.Text = "Platform Balance With pro Details";
                         break;
                     }
                 //PMV --FlowMeter
-                case 1195:
-                case 1210:
+                case (int)FormCode.FlowMeterRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.FlowMeterFormBPIdforAlt:
                     {
                         this.txtBlockHeader.Text = "FlowMeter Details";
                         break;
                     }
-                case 1196:
-                case 1211:
+                case (int)FormCode.PetrolPumpRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.PetrolPumpFormBPIdforAlt:
                     {
                         this.txtBlockHeader.Text = "PetrolPump Details";
                         break;
                     }
-                case 1366:
-                case 1423:
+                case (int)FormCode.ProvenMeasuresRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.ProvenMeasuresFormBPIdforAlt:
                     {
                         this.txtBlockHeader.Text = "Proven Measures Details";
                         break;
                     }
-                case 1197:
-                case 1212:
+                case (int)FormCode.TankLorryRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.TankLorryFormBPIdforAlt:
                     {
                         this.txtBlockHeader.Text = "TankLorry Details";
                         break;
                     }
-                case 1388:
-                case 1419:
+                case (int)FormCode.DispendingUnitRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.DispendingUnitFormBPIdforAlt:
                     {
                         this.txtBlockHeader.Text = "Dispending Unit Details";
                         break;
                     }
-                case 1389:
-                case 1420:
+                case (int)FormCode.BulletTankRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.BulletTankFormBPIdforAlt:
                     {
                         this.txtBlockHeader.Text = "Bullet Tank Details";
                         break;
                     }
-                case 1390:
-                case 1421:
+                case (int)FormCode.StorageTankRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.StorageTankFormBPIdforAlt:
                     {
                         this.txtBlockHeader.Text = "Storage Tank Details";
                         break;
                     }
-                case 1391:
-                case 1422:
+                case (int)FormCode.VolumeFilterRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.VolumeFilterFormBPIdforAlt:
                     {
                         this.txtBlockHeader.Text = "Volume Filter Details";
                         break;
                     }
-                case 1192:
-                case 1213:
+                case (int)FormCode.AutoTaxiMeterRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.AutoTaxiMeterFormBPIdforAlt:
                     {
                         this.txtBlockHeader.Text = "Auto and Taxi Details";
                         break;
                     }
                 //LQ
-                case 1487:
-                case 1488:
+                case (int)FormCode.DiscontinueTotalMachineBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.DiscontinueTotalMachineFormBPIdforAlt:
                     {
                         this.txtBlockHeader.Text = "Discontinues Totalizing Machine Details";
                         break;
                     }
-                case 1490:
-                case 1491:
+                case (int)FormCode.LengthMeasuresRenewalBpId:
+                case (int)EnumValueMaping.FormCodeforAlteration.LengthMeasuresFormBPIdforAlt:
                     {
                         this.txtBlockHeader.Text = "Length Measures Details";
                         break;
