@@ -232,17 +232,17 @@ namespace WnMModule.ChildWindow
                     WaitClass.showPleaseWait(2);
                     // Convert.ToInt32 throws on text that is not a number. The catch below reports
                     // that case through the common exception handler.
-                    returndbmlWMHeaderSearchView dbmlWMHeader = Agent.WMHeaderSearchViewGetByBPIdAckId(BPId,Convert.ToInt32(txtAckNo.EditValue));
+                    returndbmlWMHeaderSearchView objreturndbmlWMHeaderSearchView = Agent.WMHeaderSearchViewGetByBPIdAckId(BPId,Convert.ToInt32(txtAckNo.EditValue));
                     // A StatusId of 1 is the only status that leads to binding results. Any other
                     // status shows the service's Status text as an error.
-                    if ((dbmlWMHeader != null) && (dbmlWMHeader.objdbmlStatus.StatusId == (int)EnumStatus.Success))
+                    if ((objreturndbmlWMHeaderSearchView != null) && (objreturndbmlWMHeaderSearchView.objdbmlStatus.StatusId == (int)EnumStatus.Success))
                     {
-                        if (dbmlWMHeader.objdbmlWMHeaderSearchView.Count > 0)
+                        if (objreturndbmlWMHeaderSearchView.objdbmlWMHeaderSearchView.Count > 0)
                         {
                             // The grid now holds the returned list directly, not a data-service
                             // query.
                             this.blnDataService = false;
-                            grdWnMSearch.ItemsSource = dbmlWMHeader.objdbmlWMHeaderSearchView;
+                            grdWnMSearch.ItemsSource = objreturndbmlWMHeaderSearchView.objdbmlWMHeaderSearchView;
                             WaitClass.closePleaseWait();
                         }
                         else
@@ -255,7 +255,7 @@ namespace WnMModule.ChildWindow
                     else
                     {
                         WaitClass.closePleaseWait();
-                        commonStatic.MessageBoxError(dbmlWMHeader != null ? dbmlWMHeader.objdbmlStatus.Status : "No result from the server.");
+                        commonStatic.MessageBoxError(objreturndbmlWMHeaderSearchView != null ? objreturndbmlWMHeaderSearchView.objdbmlStatus.Status : "No result from the server.");
                     }
                 }
                 else
@@ -288,13 +288,13 @@ namespace WnMModule.ChildWindow
                     dtFrmDate.Text = dtToDt.Text = txtReceiptNo.Text = txtAckNo.Text = null;
                     WaitClass.showPleaseWait(2);
                     // The license number is passed as text exactly as typed, with no trimming.
-                    returndbmlWMHeaderSearchView dbmlWMHeader = Agent.WMHeaderSearchViewGetByBPIdLicenseNo(BPId, txtLicenseNo.Text);
-                    if ((dbmlWMHeader != null) && (dbmlWMHeader.objdbmlStatus.StatusId == (int)EnumStatus.Success))
+                    returndbmlWMHeaderSearchView objreturndbmlWMHeaderSearchView = Agent.WMHeaderSearchViewGetByBPIdLicenseNo(BPId, txtLicenseNo.Text);
+                    if ((objreturndbmlWMHeaderSearchView != null) && (objreturndbmlWMHeaderSearchView.objdbmlStatus.StatusId == (int)EnumStatus.Success))
                     {
-                        if (dbmlWMHeader.objdbmlWMHeaderSearchView.Count > 0)
+                        if (objreturndbmlWMHeaderSearchView.objdbmlWMHeaderSearchView.Count > 0)
                         {
                             this.blnDataService = false;
-                            grdWnMSearch.ItemsSource = dbmlWMHeader.objdbmlWMHeaderSearchView;
+                            grdWnMSearch.ItemsSource = objreturndbmlWMHeaderSearchView.objdbmlWMHeaderSearchView;
                             WaitClass.closePleaseWait();
                         }
                         else
@@ -307,7 +307,7 @@ namespace WnMModule.ChildWindow
                     else
                     {
                         WaitClass.closePleaseWait();
-                        commonStatic.MessageBoxError(dbmlWMHeader != null ? dbmlWMHeader.objdbmlStatus.Status : "No result from the server.");
+                        commonStatic.MessageBoxError(objreturndbmlWMHeaderSearchView != null ? objreturndbmlWMHeaderSearchView.objdbmlStatus.Status : "No result from the server.");
                     }
                 }
                 else
@@ -338,13 +338,13 @@ namespace WnMModule.ChildWindow
                     // current grid contents.
                     dtFrmDate.Text = dtToDt.Text = txtAckNo.Text = txtLicenseNo.Text = null;
                     WaitClass.showPleaseWait(2);
-                    returndbmlWMHeaderSearchView dbmlWMHeader = Agent.WMHeaderSearchViewGetByBPIdReceiptNo(BPId, Convert.ToString(txtReceiptNo.Text));
-                    if ((dbmlWMHeader != null) && (dbmlWMHeader.objdbmlStatus.StatusId == (int)EnumStatus.Success))
+                    returndbmlWMHeaderSearchView objreturndbmlWMHeaderSearchView = Agent.WMHeaderSearchViewGetByBPIdReceiptNo(BPId, Convert.ToString(txtReceiptNo.Text));
+                    if ((objreturndbmlWMHeaderSearchView != null) && (objreturndbmlWMHeaderSearchView.objdbmlStatus.StatusId == (int)EnumStatus.Success))
                     {
-                        if (dbmlWMHeader.objdbmlWMHeaderSearchView.Count > 0)
+                        if (objreturndbmlWMHeaderSearchView.objdbmlWMHeaderSearchView.Count > 0)
                         {
                             this.blnDataService = false;
-                            grdWnMSearch.ItemsSource = dbmlWMHeader.objdbmlWMHeaderSearchView;
+                            grdWnMSearch.ItemsSource = objreturndbmlWMHeaderSearchView.objdbmlWMHeaderSearchView;
                             WaitClass.closePleaseWait();
                         }
                         else
@@ -357,7 +357,7 @@ namespace WnMModule.ChildWindow
                     else
                     {
                         WaitClass.closePleaseWait();
-                        commonStatic.MessageBoxError(dbmlWMHeader != null ? dbmlWMHeader.objdbmlStatus.Status : "No result from the server.");
+                        commonStatic.MessageBoxError(objreturndbmlWMHeaderSearchView != null ? objreturndbmlWMHeaderSearchView.objdbmlStatus.Status : "No result from the server.");
                     }
                 }
                 else
