@@ -18,15 +18,15 @@ namespace WnMModule.ChildWindow
         /// </summary>
         private bool CheckValidate()
         {
-            bool chkFlag = true;
+            bool blnResult = true;
             string strMessage = string.Empty;
 
             try
             {
                 // Any service other than the four IDs handled below falls here: registration needs
                 // only an inspector, later stages need at least one compartment row.
-                if (intBPId != 1192 && intBPId != 1213
-                && intBPId != 1197 && intBPId != 1212)
+                if (intBPId != (int)FormCode.AutoTaxiMeterRenewalBpId && intBPId != (int)EnumValueMaping.FormCodeforAlteration.AutoTaxiMeterFormBPIdforAlt
+                && intBPId != (int)FormCode.TankLorryRenewalBpId && intBPId != (int)EnumValueMaping.FormCodeforAlteration.TankLorryFormBPIdforAlt)
                 {
                    
                     if (intWorkflowId == CommonHardCodeFunctions.GetRegisterWorkFlowTypeId())
@@ -48,7 +48,7 @@ namespace WnMModule.ChildWindow
 
                 // For 1197 and 1212 the post-registration checks read vehicle details from
                 // rowWMHeader, while 1192 and 1213 read meter details from rowWMInspection.
-                if (intBPId == 1197 || intBPId == 1212)
+                if (intBPId == (int)FormCode.TankLorryRenewalBpId || intBPId == (int)EnumValueMaping.FormCodeforAlteration.TankLorryFormBPIdforAlt)
                 {
                     if (intWorkflowId == CommonHardCodeFunctions.GetRegisterWorkFlowTypeId())
                     {
@@ -87,7 +87,7 @@ namespace WnMModule.ChildWindow
                         }
                     }
                 }
-                if (intBPId == 1192 || intBPId == 1213)
+                if (intBPId == (int)FormCode.AutoTaxiMeterRenewalBpId || intBPId == (int)EnumValueMaping.FormCodeforAlteration.AutoTaxiMeterFormBPIdforAlt)
                 {
                     if (intWorkflowId == CommonHardCodeFunctions.GetRegisterWorkFlowTypeId())
                     {
@@ -155,7 +155,7 @@ namespace WnMModule.ChildWindow
                 // non-empty.
                 if (strMessage != null && strMessage != "")
                 {
-                    chkFlag = false;
+                    blnResult = false;
                     commonStatic.MessageBoxInformation(strMessage);
                 }
             }
@@ -163,10 +163,10 @@ namespace WnMModule.ChildWindow
             {
                 // Any exception during the checks counts as a failed validation, and its message
                 // is shown instead of the field list.
-                chkFlag = false;
+                blnResult = false;
                 commonStatic.MessageBoxInformation(ex.Message);
             }
-            return chkFlag;
+            return blnResult;
         }
     }
 }
