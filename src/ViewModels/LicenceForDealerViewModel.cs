@@ -2838,7 +2838,7 @@ namespace WnMModule.ViewModels
         private void EmployeeGetByDesignationId()
         {
             DSClient = Agent.GetDataServiceClient();
-            DSEmployee = Agent.DSEmployeeGetByDesignationIdOfficeId(CommonHardCodeFunctions.GetLMODesignationId(), SecurityInfoClient.OfficeId) as DataServiceQuery;
+            DSEmployee = Agent.DSEmployeeGetByDesignationIdOfficeId(CommonHardCodeFunctions.GetLMODesignationId(), SecurityInfoClient.OfficeId);
         }
         #endregion
 
