@@ -56,6 +56,10 @@ namespace FtpServer
             public void Dispose()
             {
                 Task.Run(() => host.StopAsync(CancellationToken.None)).Wait();
+                // A connection still closing changes its own state, so it is let finish before it is disposed.
+                var statistics = services.GetRequiredService<IFtpServer>().Statistics;
+                for (int waited = 0; statistics.ActiveConnections > 0 && waited < 5000; waited += 50)
+                    Thread.Sleep(50);
                 services.Dispose();
             }
         }
